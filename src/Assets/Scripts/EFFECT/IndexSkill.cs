@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class IndexSkill : MonoBehaviour
+{
+    public int indexSkill;
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+
+}

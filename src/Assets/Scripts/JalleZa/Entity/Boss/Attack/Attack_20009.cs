@@ -1,0 +1,31 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class Attack_20009 : UnityEngine.MonoBehaviour, IAttack
+{
+    public BossEntity bossEntity;
+    public void TakeDamage(string state)
+    {
+        if (bossEntity.target != null)
+        {
+            switch (state)
+            {
+                case "atk1":
+                    bossEntity.healthTarget.HitDamage((float)UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
+                    break;
+                case "atk2":
+                    break;
+                case "atk3":
+                    break;
+                case "skill1":
+                    GameSpawner.Instance.Create(UnityEngine.Resources.Load<UnityEngine.GameObject>("effect/monster/Effect_11014"), bossEntity.target.transform.position, 0.5f);
+                    bossEntity.healthTarget.HitDamage((float)UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
+                    break;
+                case "skill2":
+                    break;
+                case "skill3":
+                    break;
+            }
+        }
+    }
+}

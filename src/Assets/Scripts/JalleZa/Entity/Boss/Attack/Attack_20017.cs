@@ -1,0 +1,30 @@
+public class Attack_20017 : UnityEngine.MonoBehaviour, IAttack
+{
+    public BossEntity bossEntity;
+
+    public void TakeDamage(string state)
+    {
+        if (bossEntity.target != null)
+        {
+            switch (state)
+            {
+                case "atk1":
+                    bossEntity.healthTarget.HitDamage((float)UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
+                    break;
+                case "atk2":
+                    bossEntity.healthTarget.HitDamage((float)UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
+                    break;
+                case "atk3":
+                    break;
+                case "skill1":
+
+                    bossEntity.healthTarget.HitDamage((float)UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
+                    break;
+                case "skill2":
+                    break;
+                case "skill3":
+                    break;
+            }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+public class BossAttack20009 : UnityEngine.MonoBehaviour
+{
+    public BossEntity bossEntity;
+
+    private void OnTriggerEnter2D(UnityEngine.Collider2D collision)
+    {
+        if (collision.tag.Equals("Soldier_Tag"))
+        {
+            IHealth health = collision.gameObject.GetComponent<IHealth>();
+            if (health != null)
+            {
+                health.HitDamage((float)UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_red);
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+public class MessageChat : MonoBehaviour
+{
+	public tk2dTextMesh txtMessage;
+	private void Start()
+	{
+	}
+}

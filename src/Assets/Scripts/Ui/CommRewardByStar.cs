@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CommRewardByStar : MonoBehaviour {
+	void Start () {
+	
+	}
+
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+using DG.Tweening;
+using Spine.Unity;
+public class Pilot : MonoBehaviour {
+	public Transform end;
+	public float m_Atk;
+	Vector3 v3_End;
+	void Start () {
+		v3_End = end.TransformPoint (0, 0.15f, 0);
+		transform.DOMove (v3_End, 5f).SetSpeedBased ().SetEase (Ease.Linear).OnComplete(() =>{
+			Destroy(gameObject);
+		});
+	}
+	void OnTriggerEnter2D(Collider2D coll){
+
+		if (coll.gameObject.tag == "Monster_Tag" || coll.gameObject.tag == "Soldier_Tag") {
+			if (coll.gameObject.transform == end) {
+				IHealth iheath = coll.gameObject.GetComponent<IHealth> ();
+				if (iheath != null) {
+					iheath.HitDamage (m_Atk, EffectType.blood_red);
+				}
+				Destroy (gameObject);
+			}
+		}
+
+	}
+}

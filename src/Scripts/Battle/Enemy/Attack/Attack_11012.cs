@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+
+public class Attack_11012 : MonoBehaviour, IAttack
+{
+	public EnemyEntity enemyEntity;
+
+	public void TakeDamage(string state)
+	{
+		if (!(enemyEntity.target == null))
+		{
+			if (!(state == "atk1"))
+			{
+				if (state == "atk2")
+				{
+					enemyEntity.healthTarget.HitDamage(UnityEngine.Random.Range(enemyEntity.atkMin, enemyEntity.atkMax), EffectType.blood_white);
+				}
+			}
+			else
+			{
+				enemyEntity.healthTarget.HitDamage(UnityEngine.Random.Range(enemyEntity.atkMin, enemyEntity.atkMax), EffectType.blood_white);
+			}
+		}
+	}
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class Attack_62003 : MonoBehaviour, IAttack {
+
+	public SummonEntity summonEntity;
+
+	public void TakeDamage(string state) {
+
+		if (summonEntity.target != null) {
+
+			switch(state) {
+				case "atk1":
+					int atk = Random.Range(summonEntity.atkMin, summonEntity.atkMax);
+					summonEntity.healthTarget.HitDamage(atk, EffectType.blood_red);
+					break;
+				case "atk2":
+					break;
+				case "atk3":
+					break;
+
+				case "skill1":
+					Debug.Log("hoa gau");
+					break;
+				case "skill2":
+					break;
+				case "skill3":
+					break;
+			}
+		}
+	}
+}

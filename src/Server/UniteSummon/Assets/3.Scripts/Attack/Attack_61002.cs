@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class Attack_61002 : MonoBehaviour, IAttack {
+
+    public SummonEntity summonEntity;
+
+    public void TakeDamage(string state) {
+        if (summonEntity.target != null) {
+            switch (state) {
+                case "atk1":
+                    summonEntity.healthTarget.HitDamage(Random.Range(summonEntity.atkMin, summonEntity.atkMax), EffectType.blood_white);
+                    break;
+                case "atk2":
+                    summonEntity.healthTarget.HitDamage(Random.Range(summonEntity.atkMin, summonEntity.atkMax), EffectType.blood_white);
+                    break;
+                case "atk3":                
+                    break;
+                case "skill1":
+                    GameSpawner.Instance.Create(summonEntity.effect, Vector3.zero, transform, 3.0f);                   
+                    break;
+                case "skill2":                    
+                    break;
+                case "skill3":
+                    break;
+            }
+        }
+    }
+}
