@@ -1,0 +1,82 @@
+using System;
+using UnityEngine;
+
+namespace Play
+{
+    /// <summary>
+    /// Unity's scene files and prefabs, made from the game's classes: each object with the components
+    /// and children its scripts look up, and the inspector fields wired as the scene would hold them.
+    /// </summary>
+    public static class Scenes
+    {
+        public static void Register()
+        {
+            Host.SceneBuilder = Build;
+            Host.Prefabs["ui/UI_Door"] = UIDoor;
+        }
+
+        static void Build(string name)
+        {
+            switch (name)
+            {
+                case "menu": Menu(); break;
+                case "map": Map(); break;
+                default: Host.Log("[error] no scene " + name); break;
+            }
+        }
+
+        static GameObject Make(string name, Transform parent = null, float x = 0f, float y = 0f)
+        {
+            GameObject go = new GameObject(name);
+            if (parent != null) go.transform.SetParent(parent, false);
+            go.transform.localPosition = new Vector3(x, y, 0f);
+            return go;
+        }
+
+        static T Make<T>(string name, Transform parent = null, float x = 0f, float y = 0f) where T : Component
+        {
+            return Make(name, parent, x, y).AddComponent<T>();
+        }
+
+        static tk2dUIItem Button(string name, Transform parent, GameObject target, string method, float x = 0f, float y = 0f)
+        {
+            tk2dUIItem item = Make<tk2dUIItem>(name, parent, x, y);
+            item.gameObject.AddComponent<tk2dSprite>();
+            item.sendMessageTarget = target;
+            item.SendMessageOnClickMethodName = method;
+            return item;
+        }
+
+        static void MainCamera()
+        {
+            Camera cam = Make<Camera>("Main Camera");
+            cam.tag = "MainCamera";
+            cam.transform.position = new Vector3(0f, 0f, -10f);
+        }
+
+        // scene "menu": the first scene, holding the DontDestroyOnLoad singletons
+        static void Menu()
+        {
+            MainCamera();
+            Make<LifeCycleGame>("LifeCycleGame");
+            Make<AudioManager>("AudioManager").soundGroups = new AudioManager.SoundGroup[0];
+            MenuController menu = Make<MenuController>("MenuController");
+            Button("BtnPlay", null, menu.gameObject, "OnClickPlay", 0f, -1.5f);
+        }
+
+        // scene "map": filled by the map screen
+        static void Map()
+        {
+            MainCamera();
+        }
+
+        static GameObject UIDoor()
+        {
+            Door door = Make<Door>("UI_Door");
+            door.soundLoading = Resources.Load<AudioClip>("sound/loading");
+            door.m_DoorLeft = Make<tk2dSprite>("DoorLeft", door.transform, -2.4f).gameObject;
+            door.m_DoorRight = Make<tk2dSprite>("DoorRight", door.transform, 2.4f).gameObject;
+            return door.gameObject;
+        }
+    }
+}

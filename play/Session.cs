@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+namespace Play
+{
+    /// <summary>Starts the game as the device would and carries out a player's typed commands.</summary>
+    public static class Session
+    {
+        public const float Frame = 1f / 60f;
+
+        /// <summary>A fresh start of the game with the save kept in saveDir: the first scene is menu.</summary>
+        public static void Boot(string saveDir)
+        {
+            Host.Reset();
+            Application.persistentDataPath = saveDir;
+            PlayerPrefs.Load();
+            Scenes.Register();
+            Host.LoadScene("menu");
+        }
+
+        /// <summary>Runs one command line; false once the game has quit.</summary>
+        public static bool Run(string line)
+        {
+            string[] words = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0 || words[0].StartsWith("#")) return true;
+            try
+            {
+                switch (words[0])
+                {
+                    case "show": Host.Log(Show()); break;
+                    case "click": Click(words[1]); break;
+                    case "wait": Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
+                    case "key":
+                        if (words[1] != "escape") throw new ArgumentException("unknown key " + words[1]);
+                        Input.PressKey(KeyCode.Escape);
+                        Host.Step(Frame);
+                        break;
+                    case "pause": Host.Broadcast("OnApplicationPause", true); break;
+                    case "quit": Quit(); return false;
+                    default: Host.Log("[error] unknown command: " + words[0]); break;
+                }
+            }
+            catch (IndexOutOfRangeException) { Host.Log("[error] " + words[0] + " needs more words"); }
+            catch (FormatException) { Host.Log("[error] not a number: " + line); }
+            catch (ArgumentException e) { Host.Log("[error] " + e.Message); }
+            if (Host.QuitRequested) { Quit(); return false; }
+            return true;
+        }
+
+        public static void Wait(float seconds)
+        {
+            int frames = Math.Max(1, (int)Math.Round(seconds / Frame));
+            for (int i = 0; i < frames && !Host.QuitRequested; i++) Host.Step(Frame);
+        }
+
+        /// <summary>Taps the active button named name: its click events and SendMessage target fire.</summary>
+        public static void Click(string name)
+        {
+            tk2dUIItem item = Buttons().FirstOrDefault(b => b.gameObject.name == name);
+            if (item == null) throw new ArgumentException("no active button " + name);
+            item.SimulateClick();
+            Host.Step(Frame);
+        }
+
+        static void Quit()
+        {
+            Host.Broadcast("OnApplicationQuit", null);
+            PlayerPrefs.Save();
+            Host.QuitRequested = true;
+        }
+
+        static IEnumerable<tk2dUIItem> Buttons()
+        {
+            return Host.Objects.Where(go => go.activeInHierarchy)
+                .Select(go => go.GetComponent<tk2dUIItem>())
+                .Where(item => item != null && item.enabled);
+        }
+
+        /// <summary>What the screen shows: scene, dialogs, texts, buttons and the player's currencies.</summary>
+        public static string Show()
+        {
+            StringBuilder sb = new StringBuilder();
+            List<GameObject> live = Host.Objects.Where(go => go.activeInHierarchy).ToList();
+            sb.AppendLine("scene: " + Host.SceneName);
+            sb.AppendLine("dialogs: " + string.Join(", ", live.Where(go => go.name.StartsWith("Dialog")).Select(go => go.name)));
+            foreach (GameObject go in live)
+            {
+                tk2dTextMesh text = go.GetComponent<tk2dTextMesh>();
+                if (text != null && text.text != "") sb.AppendLine("text " + go.name + ": " + text.text.Replace("\n", " / "));
+            }
+            sb.AppendLine("buttons: " + string.Join(", ", Buttons().Select(b => b.gameObject.name)));
+            sb.Append("Star: " + GameStatic.Star + "  Diamond: " + GameStatic.Diamond);
+            return sb.ToString();
+        }
+    }
+}
