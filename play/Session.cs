@@ -33,7 +33,9 @@ namespace Play
                 {
                     case "show": Host.Log(Show()); break;
                     case "click": Click(words[1]); break;
-                    case "wait": Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
+                    case "wait": Wait(Number(words[1])); break;
+                    case "tap": Drag(Number(words[1]), Number(words[2]), Number(words[1]), Number(words[2]), 0); break;
+                    case "drag": Drag(Number(words[1]), Number(words[2]), Number(words[3]), Number(words[4]), 10); break;
                     case "key":
                         if (words[1] != "escape") throw new ArgumentException("unknown key " + words[1]);
                         Input.PressKey(KeyCode.Escape);
@@ -49,6 +51,25 @@ namespace Play
             catch (ArgumentException e) { Host.Log("[error] " + e.Message); }
             if (Host.QuitRequested) { Quit(); return false; }
             return true;
+        }
+
+        static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
+
+        /// <summary>Presses the mouse at the first world point, moves to the second over some frames, releases.</summary>
+        static void Drag(float x1, float y1, float x2, float y2, int moves)
+        {
+            Vector3 from = Camera.main.WorldToScreenPoint(new Vector3(x1, y1, 0f));
+            Vector3 to = Camera.main.WorldToScreenPoint(new Vector3(x2, y2, 0f));
+            from.z = to.z = 0f;
+            Input.SetMouse(0, true, from);
+            Host.Step(Frame);
+            for (int i = 1; i <= moves; i++)
+            {
+                Input.SetMouse(0, true, Vector3.Lerp(from, to, i / (float)moves));
+                Host.Step(Frame);
+            }
+            Input.SetMouse(0, false, to);
+            Host.Step(Frame);
         }
 
         public static void Wait(float seconds)

@@ -38,6 +38,14 @@ namespace UnityEngine
 
     public enum KeyCode { None = 0, Escape = 27 }
 
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public struct Touch
+    {
+        public TouchPhase phase;
+        public Vector2 position;
+    }
+
     public static class Input
     {
         public static Vector3 mousePosition { get; set; }
@@ -48,6 +56,9 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return down[button]; }
         public static bool GetMouseButtonUp(int button) { return up[button]; }
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
+        /// <summary>The host plays a mouse, never touches.</summary>
+        public static int touchCount { get { return 0; } }
+        public static Touch GetTouch(int index) { throw new System.ArgumentException("no touch " + index); }
 
         /// <summary>Host hook: the mouse button goes down or up at this screen point, for the next frame.</summary>
         public static void SetMouse(int button, bool pressed, Vector3 screenPosition)
