@@ -7,13 +7,18 @@ namespace Play
     /// Unity's scene files and prefabs, made from the game's classes: each object with the components
     /// and children its scripts look up, and the inspector fields wired as the scene would hold them.
     /// </summary>
-    public static class Scenes
+    public static partial class Scenes
     {
         public static void Register()
         {
             Host.SceneBuilder = Build;
             Host.Prefabs["ui/UI_Door"] = UIDoor;
+            RegisterGame();
         }
+
+        // scene "game" and the battle's prefabs (GameScene.cs)
+        static partial void RegisterGame();
+        static partial void BuildGame();
 
         static void Build(string name)
         {
@@ -21,6 +26,7 @@ namespace Play
             {
                 case "menu": Menu(); break;
                 case "map": Map(); break;
+                case "game": BuildGame(); break;
                 default: Host.Log("[error] no scene " + name); break;
             }
         }

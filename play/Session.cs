@@ -8,7 +8,7 @@ using UnityEngine;
 namespace Play
 {
     /// <summary>Starts the game as the device would and carries out a player's typed commands.</summary>
-    public static class Session
+    public static partial class Session
     {
         public const float Frame = 1f / 60f;
 
@@ -115,7 +115,11 @@ namespace Play
             }
             sb.AppendLine("buttons: " + string.Join(", ", Buttons().Select(b => b.gameObject.name)));
             sb.Append("Star: " + GameStatic.Star + "  Diamond: " + GameStatic.Diamond);
+            ShowBattle(sb);
             return sb.ToString();
         }
+
+        /// <summary>In battle: gold, house HP and each unit (GameScene.cs).</summary>
+        static partial void ShowBattle(StringBuilder sb);
     }
 }
