@@ -13,6 +13,7 @@ namespace Play
         {
             Host.SceneBuilder = Build;
             Host.Prefabs["ui/UI_Door"] = UIDoor;
+            RegisterMap();
             RegisterGame();
         }
 
@@ -44,20 +45,34 @@ namespace Play
             return Make(name, parent, x, y).AddComponent<T>();
         }
 
+        static T Make<T>(string name, Transform parent, bool active) where T : Component
+        {
+            T c = Make<T>(name, parent);
+            c.gameObject.SetActive(active);
+            return c;
+        }
+
+        static tk2dTextMesh Text(string name, Transform parent, float x = 0f, float y = 0f)
+        {
+            return Make<tk2dTextMesh>(name, parent, x, y);
+        }
+
         static tk2dUIItem Button(string name, Transform parent, GameObject target, string method, float x = 0f, float y = 0f)
         {
             tk2dUIItem item = Make<tk2dUIItem>(name, parent, x, y);
             item.gameObject.AddComponent<tk2dSprite>();
+            item.gameObject.AddComponent<BoxCollider>();
             item.sendMessageTarget = target;
             item.SendMessageOnClickMethodName = method;
             return item;
         }
 
-        static void MainCamera()
+        static Camera MainCamera()
         {
             Camera cam = Make<Camera>("Main Camera");
             cam.tag = "MainCamera";
             cam.transform.position = new Vector3(0f, 0f, -10f);
+            return cam;
         }
 
         // scene "menu": the first scene, holding the DontDestroyOnLoad singletons
@@ -68,12 +83,6 @@ namespace Play
             Make<AudioManager>("AudioManager").soundGroups = new AudioManager.SoundGroup[0];
             MenuController menu = Make<MenuController>("MenuController");
             Button("BtnPlay", null, menu.gameObject, "OnClickPlay", 0f, -1.5f);
-        }
-
-        // scene "map": filled by the map screen
-        static void Map()
-        {
-            MainCamera();
         }
 
         static GameObject UIDoor()

@@ -49,8 +49,22 @@ namespace Play
             catch (IndexOutOfRangeException) { Host.Log("[error] " + words[0] + " needs more words"); }
             catch (FormatException) { Host.Log("[error] not a number: " + line); }
             catch (ArgumentException e) { Host.Log("[error] " + e.Message); }
+            ReportToasts();
             if (Host.QuitRequested) { Quit(); return false; }
             return true;
+        }
+
+        static readonly HashSet<UIToast> toasts = new HashSet<UIToast>();
+
+        /// <summary>Prints each toast once, as it appears.</summary>
+        static void ReportToasts()
+        {
+            toasts.RemoveWhere(t => t == null);
+            foreach (GameObject go in Host.Objects)
+            {
+                UIToast toast = go.GetComponent<UIToast>();
+                if (toast != null && toasts.Add(toast)) Host.Log("[toast] " + toast.m_TxtMessage.text);
+            }
         }
 
         static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }

@@ -103,10 +103,7 @@ namespace UnityEngine
             if (type == typeof(GameObject))
             {
                 if (!Host.Prefabs.TryGetValue(path, out Func<GameObject> build)) { Debug.LogWarning("no prefab " + path); return null; }
-                Host.Building++;
-                try { o = build(); }
-                finally { Host.Building--; }
-                MarkPrefab(((GameObject)o).transform);
+                o = MakePrefab(build);
             }
             else if (type == typeof(TextAsset))
             {
@@ -124,6 +121,17 @@ namespace UnityEngine
             }
             loaded[key] = o;
             return o;
+        }
+
+        /// <summary>Host hook: builds a prefab, an asset that stays out of the scene and gets no messages.</summary>
+        public static GameObject MakePrefab(Func<GameObject> build)
+        {
+            Host.Building++;
+            GameObject go;
+            try { go = build(); }
+            finally { Host.Building--; }
+            MarkPrefab(go.transform);
+            return go;
         }
 
         static void MarkPrefab(Transform t)

@@ -30,7 +30,10 @@ public class tk2dBaseSprite : MonoBehaviour
 
 public class tk2dSprite : tk2dBaseSprite { }
 
-public class tk2dSlicedSprite : tk2dBaseSprite { }
+public class tk2dSlicedSprite : tk2dBaseSprite
+{
+    public Vector2 dimensions = new Vector2(100f, 100f);
+}
 
 public class tk2dClippedSprite : tk2dBaseSprite
 {

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Play;
 using UnityEngine;
 using Xunit;
@@ -21,12 +23,27 @@ namespace Game.Tests
             ResetGameStatic();
         }
 
+        static readonly FieldInfo[] staticFields = typeof(GameStatic).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+        static readonly object[] initial = staticFields.Select(f => Snapshot(f.GetValue(null))).ToArray();
+
+        // arrays of Prefs are kept as JSON, so that later changes to their elements don't reach the snapshot
+        static object Snapshot(object value)
+        {
+            return value is Array a ? a.Cast<object>().Select(JsonUtility.ToJson).ToArray() : value;
+        }
+
         /// <summary>GameStatic as a new process has it.</summary>
         protected static void ResetGameStatic()
         {
-            typeof(GameStatic).TypeInitializer.Invoke(null, null);
-            GameStatic.Star = 0;
-            GameStatic.Diamond = 0;
+            for (int i = 0; i < staticFields.Length; i++)
+            {
+                FieldInfo f = staticFields[i];
+                if (!f.FieldType.IsArray) { f.SetValue(null, initial[i]); continue; }
+                string[] json = (string[])initial[i];
+                Array a = Array.CreateInstance(f.FieldType.GetElementType(), json.Length);
+                for (int j = 0; j < json.Length; j++) a.SetValue(JsonUtility.FromJson(json[j], f.FieldType.GetElementType()), j);
+                f.SetValue(null, a);
+            }
         }
 
         protected void Boot() { Session.Boot(SaveDir); }

@@ -1,0 +1,170 @@
+using UnityEngine;
+
+namespace Play
+{
+    // scene "map": stage flags on a background three screens wide, the header and buttons on the camera,
+    // and the dialogs that MapChoose opens
+    public static partial class Scenes
+    {
+        public const int StageCount = 30;
+
+        static void RegisterMap()
+        {
+            Host.Prefabs["ui/Toast"] = Toast;
+            Host.Prefabs["ui/dialog/Dialog_UI_Award"] = DialogAward;
+            Host.Prefabs["ui/dialog/Dialog_UI_Mail"] = DialogMail;
+            Host.Prefabs["ui/dialog/Dialog_UI_Giftcode"] = () => Make("Dialog_UI_Giftcode");
+            Host.Prefabs["ui/dialog/Dialog_UI_DailyReward"] = () => Make("Dialog_UI_DailyReward");
+        }
+
+        static void Map()
+        {
+            Transform cam = MainCamera().transform;
+            MapChoose map = Make<MapChoose>("MapChoose");
+            map.musicMenu = Resources.Load<AudioClip>("sound/music_menu");
+            map.m_Camera = cam;
+            map.Anchor_Left_Camera = Make("Anchor_Left_Camera", cam, -4.8f).transform;
+            map.Anchor_Center_Camera = Make("Anchor_Center_Camera", cam).transform;
+            map.Anchor_Left_BG = Make("Anchor_Left_BG", null, -4.8f).transform;
+            map.Anchor_Right_BG = Make("Anchor_Right_BG", null, 24f).transform;
+            Transform middle = map.m_MiddleCenter = Make("MiddleCenter", cam).transform;
+
+            map.m_Header = Make<tk2dSprite>("Header", cam, -4.2f, 2.8f);
+            map.m_TxtStar = Text("TxtStar", cam, -2f, 2.8f);
+            map.m_TxtDiamond = Text("TxtDiamond", cam, 0f, 2.8f);
+            map.m_TxtLeftStar = Text("TxtLeftStar", cam, 1.5f, 2.8f);
+            map.m_TxtMiddleStar = Text("TxtMiddleStar", cam, 2.5f, 2.8f);
+            map.m_TxtRightStar = Text("TxtRightStar", cam, 3.5f, 2.8f);
+
+            GameObject target = map.gameObject;
+            string[] buttons = { "BtnBack", "OnClickBackScene", "BtnHeroes", "OnClickOpenHeroes", "BtnSummon", "OnClickOpenSummon",
+                "BtnShop", "OnClickOpenShop", "BtnSkill", "OnClickOpenSkiLL", "BtnAchievement", "OnClickOpenAchievement",
+                "BtnChest", "OnClickRewardByStar", "BtnRate", "OnClickRate", "BtnSetting", "OnClickSetting",
+                "BtnGiftcode", "OnClickGiftcode", "BtnDailyReward", "OnClickDailyReward", "BtnMail", "OnClickMail",
+                "BtnAddDiamonds", "OnClickAddDiamonds" };
+            for (int i = 0; i < buttons.Length; i += 2) Button(buttons[i], cam, target, buttons[i + 1], -4.4f + i * 0.34f, -2.8f);
+
+            for (int i = 0; i < StageCount; i++)
+            {
+                tk2dUIItem item = Button("Stage" + (i + 1), null, null, "OnClickFlag", -4f + i * 0.93f, i % 2 == 0 ? -0.6f : 0.6f);
+                StageFlag flag = item.gameObject.AddComponent<StageFlag>();
+                item.sendMessageTarget = flag.gameObject;
+                flag.m_StageIndex = i;
+                flag.m_TargetSprite = item.GetComponent<tk2dSprite>();
+                flag.m_BoxCollider = item.GetComponent<BoxCollider>();
+                flag.m_StarSprite1 = Make<tk2dSprite>("Star1", item.transform, -0.2f, 0.4f);
+                flag.m_StarSprite2 = Make<tk2dSprite>("Star2", item.transform, 0f, 0.45f);
+                flag.m_StarSprite3 = Make<tk2dSprite>("Star3", item.transform, 0.2f, 0.4f);
+            }
+
+            map.Dialog_MapShow = DialogMapShow(middle);
+            map.Dialog_Setting = DialogSetting(middle);
+            map.Dialog_Quit = DialogQuit(middle);
+            map.Dialog_Heroes = Inactive("Dialog_Heroes", middle);
+            map.Dialog_Summon = Inactive("Dialog_Summon", middle);
+            map.Dialog_Shop = Inactive("Dialog_Shop", middle);
+            map.Dialog_SkiLL = Inactive("Dialog_SkiLL", middle);
+            map.Dialog_Achievement = Inactive("Dialog_Achievement", middle);
+        }
+
+        static GameObject Inactive(string name, Transform parent)
+        {
+            GameObject go = Make(name, parent);
+            go.SetActive(false);
+            return go;
+        }
+
+        static GameObject Mask(Transform dialog)
+        {
+            tk2dSlicedSprite mask = Make<tk2dSlicedSprite>("Mask", dialog);
+            mask.color = new Color(0f, 0f, 0f, 0.6f);
+            return mask.gameObject;
+        }
+
+        static GameObject DialogMapShow(Transform parent)
+        {
+            Dialog_Map_Show d = Make<Dialog_Map_Show>("Dialog_Map_Show", parent, false);
+            d.m_Mask = Mask(d.transform);
+            Transform table = (d.m_Dialog = Make("Table", d.transform)).transform;
+            d.m_TxtStage = Text("TxtStage", table, 0f, 1.8f);
+            d.m_TxtDetail = Text("TxtDetail", table, 0f, 0.5f);
+            d.m_MiniView = Make<tk2dSprite>("MiniView", table, -2f, 0.5f);
+            d.m_Star1 = Make<tk2dSprite>("Star1", table, -0.5f, 1.3f);
+            d.m_Star2 = Make<tk2dSprite>("Star2", table, 0f, 1.3f);
+            d.m_Star3 = Make<tk2dSprite>("Star3", table, 0.5f, 1.3f);
+            string[] modes = { "BtnNormal", "BtnMedium", "BtnHard" };
+            for (int i = 0; i < modes.Length; i++)
+            {
+                tk2dUIItem mode = Button(modes[i], table, null, "OnClickIcon", -1f + i, -0.8f);
+                StageModeSwitch modeSwitch = mode.gameObject.AddComponent<StageModeSwitch>();
+                modeSwitch.m_LevelMode = i + 1;
+                mode.sendMessageTarget = mode.gameObject;
+            }
+            d.m_BtnNormal = table.Find("BtnNormal").GetComponent<tk2dSprite>();
+            d.m_BtnMedium = table.Find("BtnMedium").GetComponent<tk2dSprite>();
+            d.m_BtnHard = table.Find("BtnHard").GetComponent<tk2dSprite>();
+            Button("BtnPlayGame", table, d.gameObject, "OnClickPlayGame", 1f, -1.8f);
+            Button("BtnMapShowExit", table, d.gameObject, "OnClickExit", 2.5f, 1.8f);
+            return d.gameObject;
+        }
+
+        static GameObject DialogSetting(Transform parent)
+        {
+            Dialog_Setting d = Make<Dialog_Setting>("Dialog_Setting", parent, false);
+            d.m_Mask = Mask(d.transform);
+            Transform table = (d.m_Dialog = Make("Table", d.transform)).transform;
+            Button("BtnMusic", table, d.gameObject, "OnClickMusic", -1f);
+            Button("BtnSound", table, d.gameObject, "OnClickSound", 1f);
+            Button("BtnSettingExit", table, d.gameObject, "OnClickExit", 2f, 1.5f);
+            d.m_XMusic = Make("XMusic", table.Find("BtnMusic"));
+            d.m_XSound = Make("XSound", table.Find("BtnSound"));
+            return d.gameObject;
+        }
+
+        static GameObject DialogQuit(Transform parent)
+        {
+            Dialog_Quit d = Make<Dialog_Quit>("Dialog_Quit", parent, false);
+            d.m_Mask = Mask(d.transform);
+            Transform table = (d.m_Dialog = Make("Table", d.transform)).transform;
+            Button("BtnQuitYes", table, d.gameObject, "OnClickYes", -1f);
+            Button("BtnQuitNo", table, d.gameObject, "OnClickExit", 1f);
+            return d.gameObject;
+        }
+
+        static GameObject Toast()
+        {
+            UIToast toast = Make<UIToast>("Toast");
+            toast.m_Background = Make<tk2dSlicedSprite>("Background", toast.transform);
+            toast.m_TxtMessage = Text("Text", toast.transform);
+            return toast.gameObject;
+        }
+
+        static GameObject DialogAward()
+        {
+            Dialog_Award d = Make<Dialog_Award>("Dialog_UI_Award");
+            Mask(d.transform);
+            Transform table = (d.m_Dialog = Make("Table", d.transform)).transform;
+            d.m_Icon = Make<tk2dSprite>("Icon", table);
+            d.m_TxtAmount = Text("TxtAmount", table, 0f, -0.6f);
+            Button("BtnAwardOk", table, d.gameObject, "OnClickExit", 0f, -1.4f);
+            return d.gameObject;
+        }
+
+        static GameObject DialogMail()
+        {
+            Dialog_Mail d = Make<Dialog_Mail>("Dialog_UI_Mail");
+            d.m_Mask = Mask(d.transform);
+            Transform table = (d.m_Dialog = Make("Table", d.transform)).transform;
+            d.m_UIScroll = Make<tk2dUIScrollableArea>("Scroll", table);
+            d.m_Content = Make("Content", d.m_UIScroll.transform).transform;
+            d.m_UIMail = Resources.MakePrefab(() =>
+            {
+                MessageChat row = Make<MessageChat>("UIMail");
+                row.txtMessage = Text("TxtMessage", row.transform);
+                return row.gameObject;
+            });
+            Button("BtnMailClose", table, d.gameObject, "OnClickClose", 2.5f, 1.8f);
+            return d.gameObject;
+        }
+    }
+}
