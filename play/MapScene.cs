@@ -13,6 +13,7 @@ namespace Play
             Host.Prefabs["ui/Toast"] = Toast;
             Host.Prefabs["ui/dialog/Dialog_UI_Award"] = DialogAward;
             Host.Prefabs["ui/dialog/Dialog_UI_Mail"] = DialogMail;
+            Host.Prefabs["ui/dialog/Dialog_UI_WatchVideo"] = DialogWatchVideo;
             Host.Prefabs["ui/dialog/Dialog_UI_Giftcode"] = () => Make("Dialog_UI_Giftcode");
             Host.Prefabs["ui/dialog/Dialog_UI_DailyReward"] = () => Make("Dialog_UI_DailyReward");
         }
@@ -41,7 +42,7 @@ namespace Play
                 "BtnShop", "OnClickOpenShop", "BtnSkill", "OnClickOpenSkiLL", "BtnAchievement", "OnClickOpenAchievement",
                 "BtnChest", "OnClickRewardByStar", "BtnRate", "OnClickRate", "BtnSetting", "OnClickSetting",
                 "BtnGiftcode", "OnClickGiftcode", "BtnDailyReward", "OnClickDailyReward", "BtnMail", "OnClickMail",
-                "BtnAddDiamonds", "OnClickAddDiamonds" };
+                "BtnAddDiamonds", "OnClickAddDiamonds", "BtnWatchAds", "OnClickWatchAds" };
             for (int i = 0; i < buttons.Length; i += 2) Button(buttons[i], cam, target, buttons[i + 1], -4.4f + i * 0.34f, -2.8f);
 
             for (int i = 0; i < StageCount; i++)
@@ -62,9 +63,9 @@ namespace Play
             map.Dialog_Quit = DialogQuit(middle);
             map.Dialog_Heroes = Inactive("Dialog_Heroes", middle);
             map.Dialog_Summon = Inactive("Dialog_Summon", middle);
-            map.Dialog_Shop = Inactive("Dialog_Shop", middle);
-            map.Dialog_SkiLL = Inactive("Dialog_SkiLL", middle);
-            map.Dialog_Achievement = Inactive("Dialog_Achievement", middle);
+            map.Dialog_Shop = DialogShop(middle);
+            map.Dialog_SkiLL = DialogSkill(middle);
+            map.Dialog_Achievement = DialogAchievement(middle);
         }
 
         static GameObject Inactive(string name, Transform parent)
@@ -128,6 +129,91 @@ namespace Play
             Transform table = (d.m_Dialog = Make("Table", d.transform)).transform;
             Button("BtnQuitYes", table, d.gameObject, "OnClickYes", -1f);
             Button("BtnQuitNo", table, d.gameObject, "OnClickExit", 1f);
+            return d.gameObject;
+        }
+
+        static GameObject DialogSkill(Transform parent)
+        {
+            Dialog_SkiLL d = Make<Dialog_SkiLL>("Dialog_SkiLL", parent, false);
+            d.m_Mask = Mask(d.transform);
+            Transform table = (d.m_Dialog = Make("Table", d.transform)).transform;
+            d.m_TxtSkillPicked = Text("TxtSkillPicked", table, 0f, 1.8f);
+            d.m_Tickers = new GameObject[4];
+            for (int i = 0; i < 4; i++)
+            {
+                tk2dUIItem skill = Button("BtnSkill" + (i + 1), table, d.gameObject, "OnClickSelectSkill", -2.4f + i * 1.6f);
+                skill.gameObject.AddComponent<IndexSkill>().indexSkill = i;
+                d.m_Tickers[i] = Make("Ticker" + (i + 1), skill.transform, 0.4f, 0.4f);
+                Button("BtnSkillInfo" + (i + 1), table, d.gameObject, "OnClickUpgrade", -2.4f + i * 1.6f, -1f)
+                    .gameObject.AddComponent<IndexSkill>().indexSkill = i;
+            }
+            Button("BtnSkillExit", table, d.gameObject, "OnClickExit", 3f, 1.8f);
+
+            Dialog_Skill_Upgrade up = Make<Dialog_Skill_Upgrade>("Dialog_Skill_Upgrade", d.transform, false);
+            d.m_DialogUpgrade = up.gameObject;
+            up.m_SpriteIcon = Make<tk2dSprite>("SpriteIcon", up.transform, -1.5f, 0.5f);
+            up.m_TxtCoolDown = Text("TxtCoolDown", up.transform, -1.5f, -0.3f);
+            up.m_TxtName = Text("TxtName", up.transform, 0.5f, 1f);
+            up.m_TxtDesc = Text("TxtDesc", up.transform, 0.5f, 0f);
+            up.m_TextCost = Text("TextCost", up.transform, 0.5f, -1f);
+            Button("BtnSkillUp", up.transform, up.gameObject, "OnClickUpgrade", 1.5f, -1f);
+            Button("BtnSkillUpExit", up.transform, up.gameObject, "OnClickExit", 2.5f, 1.5f);
+            return d.gameObject;
+        }
+
+        static GameObject DialogAchievement(Transform parent)
+        {
+            Dialog_Achievement d = Make<Dialog_Achievement>("Dialog_Achievement", parent, false);
+            d.m_Mask = Mask(d.transform);
+            Transform table = (d.m_Dialog = Make("Table", d.transform)).transform;
+            d.m_UIScroll = Make<tk2dUIScrollableArea>("Scroll", table);
+            d.m_Content = Make("Content", d.m_UIScroll.transform).transform;
+            d.m_UIMission = Resources.MakePrefab(() =>
+            {
+                UIMissionTemplate row = Make<UIMissionTemplate>("UIMission");
+                tk2dUIItem claim = row.gameObject.AddComponent<tk2dUIItem>();
+                claim.sendMessageTarget = row.gameObject;
+                claim.SendMessageOnClickMethodName = "OnClickMissionTemplate";
+                row.m_SpriteBorder = row.gameObject.AddComponent<tk2dSprite>();
+                row.m_SpriteIcon = Make<tk2dSprite>("Icon", row.transform, -2.5f);
+                row.m_TxtNameMission = Text("TxtName", row.transform, -1f, 0.2f);
+                row.m_TxtDescMission = Text("TxtDesc", row.transform, -1f, -0.2f);
+                row.m_TxtProgress = Text("TxtProgress", row.transform, 1.5f);
+                row.m_TxtTarget = Text("TxtTarget", row.transform, 1.9f);
+                row.m_ClipProgress = Make<tk2dClippedSprite>("ClipProgress", row.transform, 1.7f, -0.2f);
+                row.m_TxtAward = Text("TxtAward", row.transform, 2.6f);
+                return row.gameObject;
+            });
+            Button("BtnAchievementExit", table, d.gameObject, "OnClickExit", 3f, 1.8f);
+            return d.gameObject;
+        }
+
+        static GameObject DialogShop(Transform parent)
+        {
+            Dialog_Shop d = Make<Dialog_Shop>("Dialog_Shop", parent, false);
+            d.m_Mask = Mask(d.transform);
+            Transform table = (d.m_Dialog = Make("Table", d.transform)).transform;
+            d.m_Scroll_Diamond = Make<tk2dUIScrollableArea>("ScrollDiamond", table).gameObject;
+            d.m_Scroll_Items = Make<tk2dUIScrollableArea>("ScrollItems", table).gameObject;
+            for (int i = 0; i < 5; i++)
+                Button("BtnBuyDiamonds" + i, d.m_Scroll_Diamond.transform, d.gameObject, "OnClickBuyDiamonds" + i, -2.4f + i * 1.2f);
+            tk2dUIItem tabDiamond = Button("BtnTabDiamond", table, d.gameObject, "OnClickSwitchTab", -1f, 1.8f);
+            tabDiamond.gameObject.AddComponent<Index>().m_Index = 0;
+            d.m_Btn_Diamond = tabDiamond.GetComponent<tk2dSprite>();
+            tk2dUIItem tabItems = Button("BtnTabItems", table, d.gameObject, "OnClickSwitchTab", 1f, 1.8f);
+            tabItems.gameObject.AddComponent<Index>().m_Index = 1;
+            d.m_Btn_Items = tabItems.GetComponent<tk2dSprite>();
+            Button("BtnShopExit", table, d.gameObject, "OnClickExit", 3f, 1.8f);
+            return d.gameObject;
+        }
+
+        static GameObject DialogWatchVideo()
+        {
+            Dialog_WatchVideo d = Make<Dialog_WatchVideo>("Dialog_UI_WatchVideo");
+            d.m_Mask = Mask(d.transform);
+            Transform table = (d.m_Table = Make("Table", d.transform)).transform;
+            Button("BtnAccept", table, d.gameObject, "OnClickAccept", -1f, -1f);
+            Button("BtnCancel", table, d.gameObject, "OnClickCancel", 1f, -1f);
             return d.gameObject;
         }
 

@@ -80,6 +80,7 @@ namespace Play
         {
             MainCamera();
             Make<LifeCycleGame>("LifeCycleGame");
+            Make<AdsVideoController>("AdsVideoController");
             Make<AudioManager>("AudioManager").soundGroups = new AudioManager.SoundGroup[0];
             MenuController menu = Make<MenuController>("MenuController");
             Button("BtnPlay", null, menu.gameObject, "OnClickPlay", 0f, -1.5f);

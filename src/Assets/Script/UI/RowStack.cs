@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class RowStack
+{
+    public GameObject[] m_RowData;
+}
