@@ -1,5 +1,5 @@
 // Not a Unity API: the host's hook into the Unity stand-in. It keeps the live objects, sends the
-// MonoBehaviour messages, runs the frame loop (Start, Update, coroutines, invokes, tweens, destroys)
+// MonoBehaviour messages, runs the frame loop (Start, Update, coroutines, invokes, tweens, Spine, triggers, destroys)
 // and loads scenes through the builder that the host program (play/) registers.
 using System;
 using System.Collections;
@@ -77,6 +77,8 @@ namespace UnityEngine
             RunCoroutines();
             RunInvokes();
             DG.Tweening.DOTween.Tick(Time.deltaTime, Time.unscaledDeltaTime);
+            Spine.Unity.SkeletonAnimation.TickAll(Time.deltaTime);
+            Physics2D.TriggerPass();
             EndOfFrame();
             Input.EndFrame();
         }

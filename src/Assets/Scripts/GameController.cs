@@ -1,0 +1,125 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+// The battle: loads the selected stage's level, sets the HUD's gold and house HP, sends the monster
+// waves from camp B, keeps both camps, finds targets, and opens the result when the battle ends.
+public class GameController : MonoBehaviour
+{
+    public List<GameObject> listCampA = new List<GameObject>();    // the player's side
+    public List<GameObject> listCampB = new List<GameObject>();    // the enemies
+    public CameraDragMove scrCameraDragMove;
+
+    // the Blessing and Fog support skills' values, which allies read when those skills act on them
+    public int hp_recovery;
+    public float time_step_hp_recovery;
+    public int time_action_hp_recovery;
+    public int mist_defense;
+    public float mist_time_action;
+
+    Level level;
+    bool isLastWay;
+    bool isGameWinLose;
+    IEnumerator spawnWays;
+
+    void Start()
+    {
+        TextAsset levelAsset = Resources.Load<TextAsset>("level/level_" + (GameStatic.m_StageSelected + 1));
+        level = DataConnector.GetLevelById(levelAsset.text);
+
+        UIController.Instance.Gold = level.default_gold;
+        UIController.Instance.Hp = level.default_hp;
+        UIController.Instance.SetWayProgressBar(0, level.group_monsters.Count);
+
+        spawnWays = SpawnWays();
+        StartCoroutine(spawnWays);
+    }
+
+    void OnEnable()
+    {
+        GameEventManager.StartListening("OnGameWinLose", OnGameWinLose);
+    }
+
+    void OnDisable()
+    {
+        GameEventManager.StopListening("OnGameWinLose", OnGameWinLose);
+    }
+
+    // each wave comes time_span seconds after the one before
+    IEnumerator SpawnWays()
+    {
+        for (int i = 0; i < level.group_monsters.Count; i++)
+        {
+            yield return new WaitForSeconds(level.group_monsters[i].time_span);
+            foreach (string id in level.group_monsters[i].id_span)
+            {
+                SpawnMonster(id, scrCameraDragMove.scrTileObjects.GetPointBByRandom().position);
+            }
+            UIController.Instance.SetWayProgressBar(i + 1, level.group_monsters.Count);
+        }
+        isLastWay = true;
+        GameEventManager.TriggerEvent("OnLastWay", null);
+    }
+
+    GameObject SpawnMonster(string id, Vector3 position)
+    {
+        GameObject monster = GameSpawner.Instance.Create(Resources.Load<GameObject>("monster/" + id), position);
+        monster.name = id;
+        monster.GetComponent<EnemyEntity>().gameController = this;
+        listCampB.Add(monster);
+        return monster;
+    }
+
+    public void SpawnSkeleton(string monsterId, Vector3 pos)
+    {
+        SpawnMonster(monsterId, pos);
+    }
+
+    // the selected hero, at camp A
+    public void SpawnPlayer()
+    {
+        string id = GameStatic.m_HeroPrefs[GameStatic.m_HeroSelected].Id;
+        GameObject player = GameSpawner.Instance.Create(Resources.Load<GameObject>("hero/" + id), scrCameraDragMove.scrTileObjects.GetPointAByRandom().position);
+        player.name = id;
+        listCampA.Add(player);
+    }
+
+    public bool CheckLastWay()
+    {
+        return isLastWay;
+    }
+
+    // the nearest living one of candidates
+    public GameObject FindTarget(GameObject self, List<GameObject> candidates)
+    {
+        GameObject nearest = null;
+        float nearestDistance = float.MaxValue;
+        foreach (GameObject candidate in candidates)
+        {
+            if (candidate == null || !candidate.activeInHierarchy)
+                continue;
+            float distance = Vector2.Distance(self.transform.position, candidate.transform.position);
+            if (distance < nearestDistance)
+            {
+                nearestDistance = distance;
+                nearest = candidate;
+            }
+        }
+        return nearest;
+    }
+
+    public GameObject GetEnemyNearest(GameObject self, List<GameObject> candidates)
+    {
+        return FindTarget(self, candidates);
+    }
+
+    void OnGameWinLose(GameEventArgs arg0)
+    {
+        if (isGameWinLose)
+            return;
+        isGameWinLose = true;
+        StopCoroutine(spawnWays);
+        UIController.Instance.StopRewardByTime();
+        UIController.Instance.CreateDialogWinLose(arg0.Boolean);
+    }
+}

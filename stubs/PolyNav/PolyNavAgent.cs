@@ -1,0 +1,43 @@
+// Stand-in for PolyNav (2D pathfinding, nodecanvas): a PolyNavAgent walks in a straight line to its
+// destination at maxSpeed in the frame loop (no navigation mesh, every point is reachable) and reports
+// its arrival through OnDestinationReached.
+using System;
+using UnityEngine;
+
+namespace PolyNav { class Namespace { } }
+
+public class PolyNavAgent : MonoBehaviour
+{
+    public float maxSpeed = 3.5f;
+    public float stoppingDistance = 0.1f;
+    public float avoidRadius;
+    public float lookAheadDistance = 1f;
+
+    public event Action OnDestinationReached;
+    public event Action OnDestinationInvalid;
+
+    Vector2 goal;
+    bool moving;
+
+    public bool SetDestination(Vector2 destination)
+    {
+        goal = destination;
+        moving = true;
+        return true;
+    }
+
+    public void Stop() { moving = false; }
+
+    void Update()
+    {
+        if (!moving) return;
+        Vector3 p = transform.position;
+        Vector3 next = Vector3.MoveTowards(new Vector3(p.x, p.y, 0f), goal, maxSpeed * Time.deltaTime);
+        transform.position = new Vector3(next.x, next.y, p.z);
+        if (Vector2.Distance(next, goal) <= stoppingDistance)
+        {
+            moving = false;
+            OnDestinationReached?.Invoke();
+        }
+    }
+}
