@@ -42,6 +42,7 @@ namespace Play
                         Host.Step(Frame);
                         break;
                     case "pause": Host.Broadcast("OnApplicationPause", true); break;
+                    case "battle": Battle((int)Number(words[1]), (int)Number(words[2])); break;
                     case "quit": Quit(); return false;
                     default: Host.Log("[error] unknown command: " + words[0]); break;
                 }
