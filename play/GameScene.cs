@@ -21,7 +21,7 @@ namespace Play
 
         static partial void RegisterGame()
         {
-            foreach (string map in MapNames) Host.Prefabs[map] = MapPrefab;
+            foreach (string map in MapNames) Host.Prefabs[map] = () => MapPrefab(map.Substring(4));
             for (int id = 11001; id <= 11023; id++) RegisterMonster(id.ToString());
             for (int id = 12001; id <= 12020; id++) RegisterMonster(id.ToString());
             foreach (string word in Effects.Take(2)) Host.Prefabs["effect/general/" + word] = () => Blood(word);
@@ -105,13 +105,15 @@ namespace Play
             house.m_CampA = Make<HouseHealth>("Castle", house.transform, 0.7f).gameObject;
             house.m_CampA.tag = "Soldier_Tag";
             house.m_CampA.layer = LayerMask.NameToLayer("Soldier_Layer");
-            house.m_CampA.AddComponent<BoxCollider2D>().size = new Vector2(1f, 1.5f);
+            CircleCollider2D gate = house.m_CampA.AddComponent<CircleCollider2D>();   // small, so monsters stop within their search range of it
+            gate.radius = 0.1f;
+            gate.offset = new Vector2(0f, 0.15f);
         }
 
         // a map: 14.4 × 6.4 units from its upper-left corner, camp A on the left, camp B on the right
-        static GameObject MapPrefab()
+        static GameObject MapPrefab(string name)
         {
-            MapController map = Make<MapController>("map");
+            MapController map = Make<MapController>(name);
             TiledMap tiled = map.gameObject.AddComponent<TiledMap>();
             tiled.NumTilesWide = 45;
             tiled.NumTilesHigh = 20;

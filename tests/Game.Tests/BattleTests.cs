@@ -1,0 +1,221 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Play;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class BattleTests : GameTest, IDisposable
+    {
+        static readonly FieldInfo Rng = typeof(UnityEngine.Random).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static);
+
+        /// <summary>Random.value and Random.Range(int,int) answer fixed values: value, and the lower bound.</summary>
+        class FixedRandom : System.Random
+        {
+            readonly double value;
+            public FixedRandom(double value) { this.value = value; }
+            public override double NextDouble() { return value; }
+            public override int Next(int min, int max) { return min; }
+        }
+
+        public new void Dispose()
+        {
+            Rng.SetValue(null, new System.Random());
+            base.Dispose();
+        }
+
+        GameController Game { get { return GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>(); } }
+        static UIController UI { get { return UIController.Instance; } }
+        static Vector3 Castle { get { return HouseController.instance.m_CampA.transform.position; } }
+
+        void Battle(int stage, int mode)
+        {
+            Boot();
+            Session.Battle(stage, mode);
+        }
+
+        /// <summary>A monster dx from the castle, one frame on (started).</summary>
+        EnemyEntity Spawn(string id, float dx)
+        {
+            Game.SpawnSkeleton(id, Castle + new Vector3(dx, 0f, 0f));
+            EnemyEntity monster = Game.listCampB.Last().GetComponent<EnemyEntity>();
+            Run("wait 0.01");
+            return monster;
+        }
+
+        static float Hp(EnemyEntity e) { return (float)typeof(EnemyEntity).GetField("currentHp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(e); }
+
+        [Fact]
+        public void ABattleSetsUpTheStagesMapHudAndFirstWave()
+        {
+            Battle(1, 1);
+            Assert.NotNull(Host.Find("map_cd_01_001(Clone)"));
+            string screen = Session.Show();
+            Assert.Contains("scene: game", screen);
+            Assert.Contains("text HouseHp: 500/500", screen);
+            Assert.Contains("text Gold: 101", screen);
+
+            Run("wait 5.3");
+            screen = Session.Show();
+            Assert.Equal(2, screen.Split('\n').Count(l => l.StartsWith("unit 11001 (enemy) HP 30/30 Chasing")));
+            Assert.Contains("text WayMonster: 1/3", screen);
+        }
+
+        [Fact]
+        public void GoldComesEachSecondFromKillsAndFromADroppedCoinClicked()
+        {
+            Battle(1, 1);
+            Run("wait 10");
+            Assert.Equal(111, UI.Gold);
+
+            Rng.SetValue(null, new FixedRandom(0.05));   // the gold band of the drop odds: a coin of 8
+            Spawn("11001", 3f).HitDamage(100f, EffectType.blood_red);
+            Assert.Equal(111 + 3, UI.Gold);
+            Assert.Contains("kill_reward(Clone)", Host.Objects.Select(o => o.name));
+            Run("wait 0.02", "click gold_reward(Clone)");
+            Assert.Equal(111 + 3 + 8, UI.Gold);
+            Assert.Contains("text Gold: 122", Session.Show());
+        }
+
+        [Fact]
+        public void RangedMonstersShootArrowsAndWavesWalkToTheCastleAndHitIt()
+        {
+            Battle(1, 1);
+            Spawn("11004", 2f);
+            Run("wait 2.8");
+            Assert.NotNull(Host.Find("arrow(Clone)"));
+            Run("wait 1");
+            Assert.Null(Host.Find("arrow(Clone)"));
+            Assert.InRange(500f - UI.CurrentHouseHp, 7f, 9f);
+
+            float hp = UI.CurrentHouseHp;
+            Run("wait 36");
+            List<GameObject> walkers = Game.listCampB.Where(m => m.name == "11001").ToList();
+            Assert.Equal(2, walkers.Count);
+            Assert.All(walkers, m => Assert.InRange(m.transform.position.x, Castle.x, Castle.x + 1f));
+            Assert.Contains("unit 11001 (enemy) HP 30/30 Attacking", Session.Show());
+            Assert.True(UI.CurrentHouseHp < hp);
+        }
+
+        [Fact]
+        public void LosingStopsTheBattleShowsLoseAndContinueSavesAndGoesToTheMap()
+        {
+            Battle(1, 1);
+            Spawn("11001", 0.2f);
+            UI.CurrentHouseHp = 3f;
+            Run("wait 3");
+            string screen = Session.Show();
+            Assert.Contains("dialogs: Dialog_WinLose(Clone)", screen);
+            Assert.Contains("result: lose", screen);
+            Assert.Contains("text HouseHp: 0/500", screen);
+            int gold = UI.Gold;
+            Run("wait 4");
+            Assert.Equal(gold, UI.Gold);
+            Assert.Single(Game.listCampB);
+
+            GameStatic.Diamond = 9;
+            Run("click BtnContinue", "wait 2");
+            Assert.Equal("map", Host.SceneName);
+            Assert.Equal("9", Xxtea.Decrypt(PlayerPrefs.GetString(Xxtea.Encrypt("Diamond"))));
+        }
+
+        [Fact]
+        public void ADragPansTheCameraWithinTheMapsEdges()
+        {
+            Battle(1, 1);
+            Transform cam = Camera.main.transform;
+            Assert.Equal(0f, cam.position.x, 3);
+            Run("drag 2 1 -1 1");
+            Assert.Equal(3f, cam.position.x, 2);
+            Run("drag 3 1 -5 1");
+            Assert.Equal(4.8f, cam.position.x, 2);
+            Run("drag 4 1 12 1");
+            Assert.Equal(0f, cam.position.x, 2);
+        }
+
+        [Fact]
+        public void FindTargetPicksTheNearestLivingCandidate()
+        {
+            Battle(1, 1);
+            GameObject self = new GameObject("self");
+            GameObject Unit(float x) { GameObject u = new GameObject("u" + x); u.transform.position = new Vector3(x, 0f, 0f); return u; }
+            GameObject dead = Unit(0.5f), hidden = Unit(1f), near = Unit(-2f), far = Unit(3f);
+            UnityEngine.Object.Destroy(dead);
+            hidden.SetActive(false);
+            Run("wait 0.02");
+            Assert.Same(near, Game.FindTarget(self, new List<GameObject> { far, dead, hidden, near }));
+            Assert.Null(Game.FindTarget(self, new List<GameObject> { dead, hidden }));
+        }
+
+        [Fact]
+        public void EachWaveComesItsTimeSpanAfterThePreviousOneAndTheLastIsAnnounced()
+        {
+            Battle(1, 1);
+            bool lastWay = false;
+            UnityEngine.Events.UnityAction<GameEventArgs> onLastWay = a => lastWay = true;
+            GameEventManager.StartListening("OnLastWay", onLastWay);
+            int[] counts = { 0, 2, 2, 4, 4, 7 };
+            float[] times = { 4.9f, 5.1f, 16.9f, 17.1f, 28.9f, 29.1f };
+            for (int i = 0; i < times.Length; i++)
+            {
+                Run("wait " + (times[i] - Time.time).ToString(System.Globalization.CultureInfo.InvariantCulture));
+                Assert.Equal(counts[i], Game.listCampB.Count);
+                Assert.Equal(i == 5, Game.CheckLastWay());
+                Assert.Equal(i == 5, lastWay);
+            }
+            GameEventManager.StopListening("OnLastWay", onLastWay);
+        }
+
+        [Fact]
+        public void AHitLosesTheMonstersDefenceUnlessItIsNoMore()
+        {
+            Battle(1, 1);
+            EnemyEntity m = Spawn("11002", 5f);   // hp 60, def 3
+            m.HitDamage(10f);
+            Assert.Equal(53f, Hp(m));
+            m.HitDamage(3f);
+            Assert.Equal(50f, Hp(m));
+        }
+
+        [Theory]
+        [InlineData(1, 80, 13, 4)]
+        [InlineData(2, 120, 20, 6)]
+        [InlineData(3, 160, 26, 8)]
+        public void HarderModesScaleTheMonstersStats(int mode, int hp, int atkMin, int def)
+        {
+            Battle(1, mode);
+            EnemyEntity m = Spawn("11003", 5f);
+            Assert.Equal(new[] { hp, atkMin, def }, new[] { m.hp, m.atkMin, m.def });
+        }
+
+        [Theory]
+        [InlineData(0.0280, "diamond_reward(Clone)")]
+        [InlineData(0.0281, "gold_reward(Clone)")]
+        [InlineData(0.1214, "gold_reward(Clone)")]
+        [InlineData(0.1216, null)]
+        public void AKillDropsAGemOrACoinByTheOdds3And10In107(double roll, string drop)
+        {
+            Battle(1, 1);
+            Rng.SetValue(null, new FixedRandom(roll));
+            Spawn("11001", 3f).HitDamage(100f, EffectType.blood_red);
+            string[] names = { "diamond_reward(Clone)", "gold_reward(Clone)" };
+            Assert.Equal(drop == null ? new string[0] : new[] { drop }, Host.Objects.Select(o => o.name).Where(names.Contains).ToArray());
+        }
+
+        [Fact]
+        public void TheBattleIsLostWhenTheHouseHpReachesZeroNotBefore()
+        {
+            Battle(1, 1);
+            HouseHealth castle = HouseController.instance.m_CampA.GetComponent<HouseHealth>();
+            castle.HitDamage(499f);
+            Run("wait 0.1");
+            Assert.Null(Host.Find("Dialog_WinLose(Clone)"));
+            castle.HitDamage(1f);
+            Run("wait 0.1");
+            Assert.NotNull(Host.Find("Dialog_WinLose(Clone)"));
+        }
+    }
+}
