@@ -262,7 +262,7 @@ namespace Play
                     sb.Append(Convert.ToInt32(Field(health, "currentHp")) + "/" + Field(health, "hp"));
                     SkeletonAnimation skeleton = (SkeletonAnimation)Field(health, "skeletonAnimation");
                     bool dead = (bool)Field(health, "dead");
-                    sb.Append(" " + (dead ? "dead" : Field(health, "currentState") + " " + skeleton.state) + " at " + (Vector2)unit.transform.position);
+                    sb.Append(" " + (dead ? "dead" : Field(health, "currentState") + " [" + skeleton.state + "]") + " at " + (Vector2)unit.transform.position);
                 }
             }
         }
