@@ -50,7 +50,7 @@ namespace PathologicalGames
             return t;
         }
 
-        public void Despawn(Transform instance)
+        void Despawn(Transform instance)
         {
             int i = spawned.FindIndex(e => e.Value == instance);
             if (i < 0) return;

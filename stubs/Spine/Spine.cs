@@ -13,21 +13,21 @@ namespace Spine
     public class Animation
     {
         public string Name { get; private set; }
-        public float Duration { get; private set; }
-        public Animation(string name, float duration) { Name = name; Duration = duration; }
+        internal float Duration { get; private set; }
+        internal Animation(string name, float duration) { Name = name; Duration = duration; }
     }
 
     public class Event
     {
         readonly string name;
-        public Event(string name) { this.name = name; }
+        internal Event(string name) { this.name = name; }
         public override string ToString() { return name; }
     }
 
     public class TrackEntry
     {
         public Animation Animation { get; internal set; }
-        public bool Loop { get; internal set; }
+        internal bool Loop { get; set; }
         internal float time;
         internal int loops;
         internal bool eventFired;
@@ -36,12 +36,13 @@ namespace Spine
     public class Skin
     {
         public string Name { get; private set; }
-        public Skin(string name) { Name = name; }
+        internal Skin(string name) { Name = name; }
     }
 
     public class Skeleton
     {
         public bool FlipX { get; set; }
+        /// <summary>Not called by the game: the host reads the skin set.</summary>
         public Skin Skin { get; private set; }
         public void SetSkin(string skinName) { Skin = new Skin(skinName); }
     }
@@ -62,7 +63,7 @@ namespace Spine
         public event CompleteDelegate Complete;
 
         /// <summary>Without skeleton data, every animation lasts this long.</summary>
-        public const float DefaultDuration = 1f;
+        internal const float DefaultDuration = 1f;
         TrackEntry current;
 
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
@@ -78,7 +79,7 @@ namespace Spine
         public override string ToString() { return current == null ? "<none>" : current.Animation.Name; }
 
         /// <summary>Advances track 0 by delta seconds, firing its event and Complete on the way.</summary>
-        public void Update(float delta)
+        internal void Update(float delta)
         {
             TrackEntry entry = current;
             if (entry == null || delta <= 0f) return;

@@ -74,7 +74,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public const int DefaultRaycastLayers = ~(1 << 2);
+        const int DefaultRaycastLayers = ~(1 << 2);
         static readonly HashSet<KeyValuePair<Collider2D, Collider2D>> touching = new HashSet<KeyValuePair<Collider2D, Collider2D>>(Pairs.Instance);
 
         class Pairs : IEqualityComparer<KeyValuePair<Collider2D, Collider2D>>
@@ -100,11 +100,9 @@ namespace UnityEngine
             return Live(layerMask).Find(c => c.Overlaps(point, radius));
         }
 
-        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius) { return OverlapCircleAll(point, radius, DefaultRaycastLayers); }
-
-        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask)
+        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius)
         {
-            return Live(layerMask).FindAll(c => c.Overlaps(point, radius)).ToArray();
+            return Live(DefaultRaycastLayers).FindAll(c => c.Overlaps(point, radius)).ToArray();
         }
 
         /// <summary>The game casts with a zero direction: the collider under the point.</summary>
