@@ -1,3 +1,4 @@
+using Spine.Unity;
 using UnityEngine;
 
 namespace Play
@@ -61,8 +62,8 @@ namespace Play
             map.Dialog_MapShow = DialogMapShow(middle);
             map.Dialog_Setting = DialogSetting(middle);
             map.Dialog_Quit = DialogQuit(middle);
-            map.Dialog_Heroes = Inactive("Dialog_Heroes", middle);
-            map.Dialog_Summon = Inactive("Dialog_Summon", middle);
+            map.Dialog_Heroes = DialogHeroes(middle);
+            map.Dialog_Summon = DialogSummon(middle);
             map.Dialog_Shop = DialogShop(middle);
             map.Dialog_SkiLL = DialogSkill(middle);
             map.Dialog_Achievement = DialogAchievement(middle);
@@ -129,6 +130,82 @@ namespace Play
             Transform table = (d.m_Dialog = Make("Table", d.transform)).transform;
             Button("BtnQuitYes", table, d.gameObject, "OnClickYes", -1f);
             Button("BtnQuitNo", table, d.gameObject, "OnClickExit", 1f);
+            return d.gameObject;
+        }
+
+        static T Indexed<T>(tk2dUIItem item, int index) where T : Component
+        {
+            item.gameObject.AddComponent<Index>().m_Index = index;
+            return item.GetComponent<T>();
+        }
+
+        static GameObject DialogHeroes(Transform parent)
+        {
+            Dialog_Heroes d = Make<Dialog_Heroes>("Dialog_Heroes", parent, false);
+            d.m_Mask = Mask(d.transform);
+            Transform table = (d.m_Dialog = Make("Table", d.transform)).transform;
+            for (int i = 0; i < 5; i++) Indexed<tk2dSprite>(Button("BtnHero" + (i + 1), table, d.gameObject, "OnClickSelectHero", -3.5f + i * 0.86f, 0f), i);
+            d.m_Comm_Hero_Selected = Make("HeroSelected", table, -3.5f).transform;
+            d.m_Comm_Check_Selected = Make("HeroChecked", table, -3.75f, 0.27f).transform;
+            d.m_Comm_Avatar = Make<tk2dSprite>("Avatar", table, 1.5f, 1f);
+            d.m_Comm_Mask_Avatar = Make<tk2dSprite>("AvatarMask", d.m_Comm_Avatar.transform);
+            d.m_Skill_Icon_Global = Make<tk2dSprite>("SkillIcon", table, 1.5f, -0.8f);
+            tk2dSprite[] icons = new tk2dSprite[4];
+            d.m_Stack_Layout = new RowStack[4];
+            for (int i = 0; i < 4; i++)
+            {
+                icons[i] = Indexed<tk2dSprite>(Button("BtnHeroSkill" + (i + 1), table, d.gameObject, "OnClickSelectSkill", -1.5f + i * 0.8f, -0.8f), i);
+                d.m_Stack_Layout[i] = new RowStack { m_RowData = new GameObject[4] };
+                for (int j = 0; j < 4; j++) d.m_Stack_Layout[i].m_RowData[j] = Make("Pip" + (j + 1), icons[i].transform, -0.3f + j * 0.2f, -0.4f);
+            }
+            d.m_Skill_Icon_1 = icons[0];
+            d.m_Skill_Icon_2 = icons[1];
+            d.m_Skill_Icon_3 = icons[2];
+            d.m_Skill_Icon_4 = icons[3];
+            d.m_Skill_Stack = new GameObject[0];
+            d.m_Comm_Skill_Selected = Make("SkillSelected", table, -1.5f, -0.8f).transform;
+            string[] texts = { "TxtHeroSkillName", "TxtHeroSkillDesc", "TxtHeroCost", "TxtHeroLevel", "TxtHeroHp", "TxtHeroAttack",
+                "TxtHeroDefense", "TxtHeroAttackSpeed", "TxtHeroMoveSpeed", "TxtHeroAttackInterval" };
+            tk2dTextMesh[] t = new tk2dTextMesh[texts.Length];
+            for (int i = 0; i < texts.Length; i++) t[i] = Text(texts[i], table, 2.8f, 1.5f - i * 0.3f);
+            d.m_Text_Name = t[0]; d.m_Text_Desc = t[1]; d.m_Text_Cost = t[2]; d.m_Text_Level = t[3]; d.m_Text_Hp = t[4];
+            d.m_Text_Attack = t[5]; d.m_Text_Defense = t[6]; d.m_Text_AttackSpeed = t[7]; d.m_Text_MoveSpeed = t[8]; d.m_Text_AttackInterval = t[9];
+            tk2dUIItem upgrade = Make<tk2dUIItem>("BtnUpgradeHero", table, 2.8f, -1.8f);
+            upgrade.sendMessageTarget = d.gameObject;
+            upgrade.SendMessageOnClickMethodName = "OnClickUpgradeHero";
+            d.m_Btn_Upgrade = upgrade.gameObject.AddComponent<tk2dSlicedSprite>();
+            Make("LabelUpgrade", upgrade.transform);
+            Make("LabelSelect", upgrade.transform);
+            Button("BtnHeroesExit", table, d.gameObject, "OnClickExit", 3.8f, 2f);
+            return d.gameObject;
+        }
+
+        static GameObject DialogSummon(Transform parent)
+        {
+            Dialog_Summon d = Make<Dialog_Summon>("Dialog_Summon", parent, false);
+            d.m_Mask = Mask(d.transform);
+            Transform table = (d.m_Dialog = Make("Table", d.transform)).transform;
+            for (int i = 0; i < 10; i++) Indexed<tk2dSprite>(Button("BtnSummon" + (i + 1), table, d.gameObject, "OnClickSelectSummon", -1.15f + i % 5 * 0.8f, i < 5 ? 1f : 0.2f), i);
+            d.m_Comm_Summon_Selected = Make("SummonSelected", table, -1.15f, 1f).transform;
+            d.m_Animation = Make<SkeletonAnimation>("Preview", table, -3f, 0f);
+            d.m_Animation.skeletonDataAsset = Resources.Load<SkeletonDataAsset>("ui/skeletonData/ui_npc_0");
+            d.m_Text_Name = Text("TxtSummonName", table, 2.8f, 1.5f);
+            d.m_Text_Desc = Text("TxtSummonStory", table, 2.8f, 1f);
+            d.m_Text_Hp = Text("TxtSummonHp", table, 2.8f, 0.4f);
+            d.m_Text_Attack = Text("TxtSummonAttack", table, 2.8f, 0.1f);
+            d.m_Text_Defense = Text("TxtSummonDefense", table, 2.8f, -0.2f);
+            d.m_Text_MoveSpeed = Text("TxtSummonMoveSpeed", table, 2.8f, -0.5f);
+            Button("BtnSummonUpgrade", table, d.gameObject, "OnClickSummonUpgrade", 2.8f, -1.8f);
+            Button("BtnSummonExit", table, d.gameObject, "OnClickExit", 3.8f, 2f);
+
+            Dialog_Summon_Upgrade up = Make<Dialog_Summon_Upgrade>("Dialog_Summon_Upgrade", d.transform, false);
+            d.m_Dialog_Upgrade = up.gameObject;
+            up.m_Image_Icon = Make<tk2dSprite>("SummonIcon", up.transform, -1.5f, 0.5f);
+            up.m_Text_Name = Text("TxtSummonUpName", up.transform, 0.5f, 1f);
+            up.m_Text_Desc = Text("TxtSummonUpDesc", up.transform, 0.5f, 0f);
+            up.m_Text_Cost = Text("TxtSummonUpCost", up.transform, 0.5f, -1f);
+            up.m_BtnUpgrade = Button("BtnSummonUp", up.transform, up.gameObject, "OnClickUp", 1.5f, -1f).gameObject;
+            Button("BtnSummonUpExit", up.transform, up.gameObject, "OnClickExit", 2.5f, 1.5f);
             return d.gameObject;
         }
 

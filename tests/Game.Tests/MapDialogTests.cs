@@ -14,6 +14,69 @@ namespace Game.Tests
 
         static string Text(string name) { return Host.Find(name).GetComponent<tk2dTextMesh>().text; }
 
+        static string Sprite(string name) { return Host.Find(name).GetComponent<tk2dBaseSprite>().CurrentSprite.name; }
+
+        [Fact]
+        public void HeroesAreBoughtSelectedAndLevelledUpWithDiamonds()
+        {
+            GameStatic.Diamond = 175;
+            GoToMap();
+            Run("click BtnHeroes", "wait 0.6", "click BtnHero2");
+            Assert.Equal("Fire Balls", Text("TxtHeroSkillName"));
+            Run("click BtnUpgradeHero", "wait 1");
+            Assert.Equal(25, GameStatic.Diamond);
+            Assert.Equal((1, 1, 1), (GameStatic.m_HeroPrefs[1].Unlock, GameStatic.m_HeroPrefs[1].Level, GameStatic.m_HeroSelected));
+            Assert.Equal("ico_90005", Sprite("Icon"));
+            Assert.Equal("90005_head", Sprite("Header"));
+            Assert.Null(Host.Find("Dialog_Heroes"));
+
+            Run("click BtnAwardOk", "wait 0.6", "click BtnHeroes", "wait 0.6", "click BtnHero1", "click BtnUpgradeHero");
+            Assert.Equal(0, GameStatic.m_HeroSelected);
+            Assert.Equal("90001_head", Sprite("Header"));
+            Assert.Equal(25, GameStatic.Diamond);
+            Run("click BtnUpgradeHero");
+            Assert.Equal(5, GameStatic.Diamond);
+            Assert.Equal(2, GameStatic.m_HeroPrefs[0].Level);
+            Assert.Equal("1750", Text("TxtHeroHp"));
+            Assert.True(Host.Find("BtnHeroSkill2").transform.Find("Pip1").gameObject.activeSelf);
+            Run("click BtnUpgradeHero");
+            Assert.Contains("[toast] Not enough diamond to upgrade.", Output.ToString());
+            Assert.Equal(2, GameStatic.m_HeroPrefs[0].Level);
+        }
+
+        [Fact]
+        public void AHeroStopsAtLevelTen()
+        {
+            GameStatic.Diamond = 1000;
+            GameStatic.m_HeroPrefs[0].Level = 10;
+            GoToMap();
+            Run("click BtnHeroes", "wait 0.6");
+            Assert.Null(Host.Find("BtnUpgradeHero"));
+            Assert.Equal("3750", Text("TxtHeroHp"));
+        }
+
+        [Fact]
+        public void SummonsAreUpgradedWithDiamondsUpToLevelThree()
+        {
+            GameStatic.Diamond = 350;
+            GoToMap();
+            Run("click BtnSummon", "wait 0.6", "click BtnSummon3");
+            Assert.Equal("Assassin ^C00ff00ffLv.1", Text("TxtSummonName"));
+            Assert.StartsWith("There is a secret", Text("TxtSummonStory"));
+            Run("click BtnSummonUpgrade", "click BtnSummonUp");
+            Assert.Equal(250, GameStatic.Diamond);
+            Assert.Equal(2, GameStatic.m_SummonPrefs[2].level);
+            Assert.Equal("1109", Text("TxtSummonHp"));
+            Assert.Equal("200", Text("TxtSummonUpCost"));
+            Run("click BtnSummonUp");
+            Assert.Equal(50, GameStatic.Diamond);
+            Assert.Equal(3, GameStatic.m_SummonPrefs[2].level);
+            Assert.Null(Host.Find("BtnSummonUp"));
+            Run("click BtnSummonUpExit", "click BtnSummon1", "click BtnSummonUpgrade", "click BtnSummonUp");
+            Assert.Contains("[toast] Not enough diamond to upgrade.", Output.ToString());
+            Assert.Equal(1, GameStatic.m_SummonPrefs[0].level);
+        }
+
         [Fact]
         public void SupportSkillsAreSelectedTwoAtMostAndUpgradedWithDiamonds()
         {
