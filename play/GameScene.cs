@@ -34,6 +34,7 @@ namespace Play
             Host.Prefabs["bullet/arrow"] = Arrow;
             Host.Prefabs["bullet/bl_11014"] = Bullet11014;
             Host.Prefabs["ui/dialog/Dialog_WinLose"] = DialogWinLose;
+            RegisterUnits();
         }
 
         static void Set(object target, string field, object value)
@@ -108,6 +109,7 @@ namespace Play
             CircleCollider2D gate = house.m_CampA.AddComponent<CircleCollider2D>();   // small, so monsters stop within their search range of it
             gate.radius = 0.1f;
             gate.offset = new Vector2(0f, 0.15f);
+            BuildUnits(ui, house);
         }
 
         // a map: 14.4 × 6.4 units from its upper-left corner, camp A on the left, camp B on the right

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI (UnityEngine.UI) and in-app purchasing namespaces: the game fills an Image; nothing is drawn.
+// Stand-in for Unity's UI (UnityEngine.UI), event-system, assertion and in-app purchasing namespaces: the game fills an Image; nothing is drawn.
 namespace UnityEngine.UI
 {
     public class Image : Behaviour
@@ -10,5 +10,17 @@ namespace UnityEngine.UI
 namespace UnityEngine.Purchasing
 {
     /// <summary>AdsVideoController imports this namespace; nothing in it is called.</summary>
+    public static class Namespace { }
+}
+
+namespace UnityEngine.EventSystems
+{
+    /// <summary>The summons' attack scripts import this namespace; nothing in it is called.</summary>
+    public static class Namespace { }
+}
+
+namespace UnityEngine.Assertions.Comparers
+{
+    /// <summary>MonsterBoss imports this namespace; nothing in it is called.</summary>
     public static class Namespace { }
 }

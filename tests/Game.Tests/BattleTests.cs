@@ -95,7 +95,9 @@ namespace Game.Tests
             Assert.InRange(500f - UI.CurrentHouseHp, 7f, 9f);
 
             float hp = UI.CurrentHouseHp;
-            Run("wait 36");
+            Run("wait 6");   // the allied soldiers, come at 8 s, die: the first wave walks on to the castle
+            foreach (SoldierEntity soldier in Game.listCampA.Select(u => u.GetComponent<SoldierEntity>()).Where(s => s != null).ToList()) soldier.Die();
+            Run("wait 30");
             List<GameObject> walkers = Game.listCampB.Where(m => m.name == "11001").ToList();
             Assert.Equal(2, walkers.Count);
             Assert.All(walkers, m => Assert.InRange(m.transform.position.x, Castle.x, Castle.x + 1f));
@@ -117,7 +119,7 @@ namespace Game.Tests
             int gold = UI.Gold;
             Run("wait 4");
             Assert.Equal(gold, UI.Gold);
-            Assert.Single(Game.listCampB);
+            Assert.Equal(2, Game.listCampB.Count);   // the monster and the boss
 
             GameStatic.Diamond = 9;
             Run("click BtnContinue", "wait 2");
@@ -160,7 +162,7 @@ namespace Game.Tests
             bool lastWay = false;
             UnityEngine.Events.UnityAction<GameEventArgs> onLastWay = a => lastWay = true;
             GameEventManager.StartListening("OnLastWay", onLastWay);
-            int[] counts = { 0, 2, 2, 4, 4, 7 };
+            int[] counts = { 1, 3, 3, 5, 5, 8 };   // the boss, then the waves
             float[] times = { 4.9f, 5.1f, 16.9f, 17.1f, 28.9f, 29.1f };
             for (int i = 0; i < times.Length; i++)
             {

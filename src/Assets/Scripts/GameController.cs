@@ -1,9 +1,11 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 // The battle: loads the selected stage's level, sets the HUD's gold and house HP, sends the monster
-// waves from camp B, keeps both camps, finds targets, and opens the result when the battle ends.
+// waves from camp B, sets the boss at its point and the allied soldiers and summons at camp A, keeps
+// both camps, finds targets, and opens the result when the battle ends.
 public class GameController : MonoBehaviour
 {
     public List<GameObject> listCampA = new List<GameObject>();    // the player's side
@@ -21,6 +23,7 @@ public class GameController : MonoBehaviour
     bool isLastWay;
     bool isGameWinLose;
     IEnumerator spawnWays;
+    IEnumerator spawnSoldiers;
 
     void Start()
     {
@@ -33,6 +36,9 @@ public class GameController : MonoBehaviour
 
         spawnWays = SpawnWays();
         StartCoroutine(spawnWays);
+        spawnSoldiers = SpawnSoldiers();
+        StartCoroutine(spawnSoldiers);
+        SpawnBoss(level.boss_id, scrCameraDragMove.scrTileObjects.bossPoint.position);
     }
 
     void OnEnable()
@@ -68,6 +74,63 @@ public class GameController : MonoBehaviour
         monster.GetComponent<EnemyEntity>().gameController = this;
         listCampB.Add(monster);
         return monster;
+    }
+
+    // each group of soldiers comes time_span seconds after the one before; each soldier of an id stands
+    // at its [x, y] on the map
+    IEnumerator SpawnSoldiers()
+    {
+        foreach (GroupSoldiers group in level.group_soldiers)
+        {
+            yield return new WaitForSeconds(group.time_span);
+            foreach (KeyValuePair<string, List<Dictionary<int, string>>> soldiers in group.id_span)
+            {
+                foreach (Dictionary<int, string> point in soldiers.Value)
+                {
+                    Vector3 position = scrCameraDragMove.scrMapController.transform.TransformPoint(
+                        float.Parse(point[0], CultureInfo.InvariantCulture), float.Parse(point[1], CultureInfo.InvariantCulture), 0f);
+                    SpawnSoldier(soldiers.Key, position);
+                }
+            }
+        }
+    }
+
+    void SpawnSoldier(string id, Vector3 position)
+    {
+        GameObject soldier = GameSpawner.Instance.Create(Resources.Load<GameObject>("soldier/" + id), position);
+        soldier.name = id;
+        soldier.GetComponent<SoldierEntity>().gameController = this;
+        listCampA.Add(soldier);
+    }
+
+    void SpawnBoss(string id, Vector3 position)
+    {
+        GameObject boss = GameSpawner.Instance.Create(Resources.Load<GameObject>("boss/" + id), position);
+        boss.name = id;
+        boss.GetComponent<BossEntity>().gameController = this;
+        listCampB.Add(boss);
+    }
+
+    // a summon of that id, at camp A
+    public void SpawnSummon(string summonId)
+    {
+        SpawnClone(summonId, scrCameraDragMove.scrTileObjects.GetPointAByRandom().position);
+    }
+
+    public GameObject SpawnClone(string summonId, Vector3 pos)
+    {
+        return SpawnClone(Resources.Load<GameObject>("summon/" + summonId), pos);
+    }
+
+    // a summon's prefab is kept inactive: the clone takes the prefab's name (its id) before it reads its data
+    public GameObject SpawnClone(GameObject prefab, Vector3 pos)
+    {
+        GameObject summon = GameSpawner.Instance.Create(prefab, pos);
+        summon.name = prefab.name;
+        summon.GetComponent<SummonEntity>().gameController = this;
+        summon.SetActive(true);
+        listCampA.Add(summon);
+        return summon;
     }
 
     public void SpawnSkeleton(string monsterId, Vector3 pos)
@@ -119,6 +182,7 @@ public class GameController : MonoBehaviour
             return;
         isGameWinLose = true;
         StopCoroutine(spawnWays);
+        StopCoroutine(spawnSoldiers);
         UIController.Instance.StopRewardByTime();
         UIController.Instance.CreateDialogWinLose(arg0.Boolean);
     }

@@ -66,7 +66,7 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 		m_AtkMax = item.attack_max;
 		m_Def = item.defense;
 		m_atkRange = item.attack_area;
-		m_reachRange = item.reach_area;
+		m_reachRange = item.attack_search;
 		m_MoveSpeed = item.move_speed / 100f;
 		m_AttackInterval = item.attack_interval/100f;
 		currentHp = m_Hp;

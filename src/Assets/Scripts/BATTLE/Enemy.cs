@@ -104,7 +104,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
             this.m_Def = this.m_MonsterData.defense;
             this.m_atkRange = (float)this.m_MonsterData.attack_area;
             this.m_atkSearch = (float)this.m_MonsterData.attack_search;
-            this.m_reachRange = (float)this.m_MonsterData.reach_area;
+            this.m_reachRange = (float)this.m_MonsterData.attack_search;
             this.m_MoveSpeed = (float)this.m_MonsterData.move_speed;
             this.m_AttackInterval = this.m_MonsterData.attack_interval;
             this.m_AwardGold = this.m_MonsterData.kill_reward;

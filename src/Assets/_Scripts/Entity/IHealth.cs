@@ -2,4 +2,5 @@
 public interface IHealth
 {
 	void HitDamage(float damage, EffectType effect_type);
+	void HitDamage(float damage);
 }

@@ -61,7 +61,7 @@ public class MonsterBoss : MonoBehaviour, IHealth, IDeath {
         m_AtkMax = monsterDatabase.attack_max;
         m_Def = monsterDatabase.defense;
         m_atkRange = monsterDatabase.attack_area;
-        m_reachRange = monsterDatabase.reach_area;
+        m_reachRange = monsterDatabase.attack_search;
         m_MoveSpeed = monsterDatabase.move_speed;
         m_AttackInterval = monsterDatabase.attack_interval;
         m_AwardGold = monsterDatabase.kill_reward;
