@@ -167,7 +167,7 @@ namespace Game.Tests
             for (int i = 0; i < times.Length; i++)
             {
                 Run("wait " + (times[i] - Time.time).ToString(System.Globalization.CultureInfo.InvariantCulture));
-                Assert.Equal(counts[i], Game.listCampB.Count);
+                Assert.Equal(counts[i], Game.listCampB.Count + GameStatic.m_CountEnemyKilled);   // those the soldiers killed too
                 Assert.Equal(i == 5, Game.CheckLastWay());
                 Assert.Equal(i == 5, lastWay);
             }
