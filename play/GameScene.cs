@@ -243,6 +243,7 @@ namespace Play
             sb.Append("gold: " + ui.Gold + "  house HP: " + ui.CurrentHouseHp + "/" + ui.Hp);
             foreach (Dialog_WinLose result in Host.Objects.Select(go => go.GetComponent<Dialog_WinLose>()).Where(d => d != null))
                 sb.Append("\nresult: " + result.skeletonAnimation.skeleton.Skin?.Name);
+            ShowGreyed(sb);
             GameController game = controller.GetComponent<GameController>();
             foreach (var (side, list) in new[] { ("ally", game.listCampA), ("enemy", game.listCampB) })
             {

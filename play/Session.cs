@@ -112,7 +112,7 @@ namespace Play
         {
             return Host.Objects.Where(go => go.activeInHierarchy)
                 .Select(go => go.GetComponent<tk2dUIItem>())
-                .Where(item => item != null && item.enabled);
+                .Where(item => item != null && item.enabled && item.GetComponent<BoxCollider>()?.enabled != false);   // a disabled collider takes no tap
         }
 
         /// <summary>What the screen shows: scene, dialogs, texts, buttons and the player's currencies.</summary>

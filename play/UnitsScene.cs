@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using Spine.Unity;
 using UnityEngine;
 
@@ -92,7 +93,7 @@ namespace Play
             Type type = typeof(BossAttack).Assembly.GetType("BossAttack" + id) ?? typeof(BossAttack);
             Set(hitbox.AddComponent(type), "bossEntity", go.GetComponent<BossEntity>());
             BoxCollider2D box = hitbox.AddComponent<BoxCollider2D>();
-            box.size = new Vector2(0.8f, 0.3f);
+            box.size = new Vector2(1.3f, 0.3f);   // the boss's reach: its body and attack range
             box.isTrigger = true;
             return go;
         }
@@ -130,6 +131,16 @@ namespace Play
             bullet.gameObject.layer = LayerMask.NameToLayer("BulletSoldier_Layer");
             bullet.gameObject.AddComponent<CircleCollider2D>().isTrigger = true;
             return bullet;
+        }
+    }
+
+    public static partial class Session
+    {
+        /// <summary>The buttons shown greyed for want of gold: a faded sprite, or a mask over a summon icon.</summary>
+        static void ShowGreyed(StringBuilder sb)
+        {
+            sb.Append("\ngreyed: " + string.Join(", ", Buttons().Where(b => b.GetComponent<tk2dSprite>()?.color.a < 1f
+                || b.GetComponent<UIIconSummon>()?.m_Mask.activeSelf == true).Select(b => b.gameObject.name)));
         }
     }
 }

@@ -1,0 +1,221 @@
+using System.Linq;
+using System.Reflection;
+using Play;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class UnitsTests : GameTest, System.IDisposable
+    {
+        static readonly FieldInfo Rng = typeof(UnityEngine.Random).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static);
+
+        /// <summary>Random.value answers value; Random.Range(int,int) its lower bound.</summary>
+        class FixedRandom : System.Random
+        {
+            readonly double value;
+            public FixedRandom(double value) { this.value = value; }
+            public override double NextDouble() { return value; }
+            public override int Next(int min, int max) { return min; }
+        }
+
+        public new void Dispose()
+        {
+            Rng.SetValue(null, new System.Random());
+            base.Dispose();
+        }
+
+        static GameController Game { get { return GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>(); } }
+        static UIController UI { get { return UIController.Instance; } }
+        static BossEntity Boss { get { return Game.listCampB.Select(u => u.GetComponent<BossEntity>()).First(b => b != null); } }
+        static string Buttons { get { return Session.Show().Split('\n').First(l => l.StartsWith("buttons:")); } }
+        static string Greyed { get { return Session.Show().Split('\n').First(l => l.StartsWith("greyed:")); } }
+        static float Hp(Component unit) { return (float)unit.GetType().GetField("currentHp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(unit); }
+
+        /// <summary>The stage's battle, one frame on, with gold set and no gold by time.</summary>
+        void Battle(int stage, int mode, int gold)
+        {
+            Boot();
+            GameStatic.m_StageSelected = stage - 1;
+            GameStatic.m_StageModeSelected = mode;
+            Host.LoadScene("game");
+            Run("wait 0.01");
+            UI.StopRewardByTime();
+            UI.Gold = gold;
+        }
+
+        [Fact]
+        public void UpgradingTheCastleSpendsGoldRaisesItsHpAndUnlocksTheRacesSummons()
+        {
+            Battle(1, 1, 150);
+            Run("click House");
+            Assert.Equal("greyed: BtnUpgradeHuman, BtnUpgradeOrc", Greyed);
+            Run("click BtnUpgradeHuman");
+            Assert.Equal(150, UI.Gold);
+            Assert.Equal(500, UI.Hp);
+
+            Run("drag 3 1 -1 1");
+            UI.Gold = 600;   // the castle is off screen: with enough gold its marker shows, and opens the bubble
+            Run("click BtnHouseMarker");
+            Assert.Equal("greyed: ", Greyed);
+            Run("click BtnUpgradeHuman", "wait 0.2");
+            Assert.Equal(400, UI.Gold);
+            Assert.Contains("text HouseHp: 5000/5000", Session.Show());
+            Assert.Contains("Summon61001", Buttons);
+            Assert.DoesNotContain("Summon61002", Buttons);
+            Assert.DoesNotContain("BtnUpgrade", Buttons);
+
+            Run("click House", "click BtnUpgradeGeneral");
+            Assert.Equal(50, UI.Gold);
+            Assert.Equal(10000, UI.Hp);
+            Assert.DoesNotContain("Summon62001", Buttons);
+        }
+
+        [Fact]
+        public void ASummonBoughtWithGoldWalksToAnEnemyAndKillsItWithItsLevelsStats()
+        {
+            GameStatic.m_SummonPrefs[0].level = 2;
+            Battle(1, 1, 300);
+            Rng.SetValue(null, new FixedRandom(0.5));   // blows at their lowest
+            Run("click House", "click BtnUpgradeHuman");
+            Game.SpawnSkeleton("11002", HouseController.instance.m_CampA.transform.position + new Vector3(3f, 0f, 0f));
+            GameObject monster = Game.listCampB.Last();
+            Run("click Summon61001");
+            Assert.Equal(300 - 200 - 75, UI.Gold);
+            Assert.Contains("unit 61001 (ally) HP 1069/1069", Session.Show());
+            Run("wait 5.5");
+            Assert.Equal(60f - (44f - 3f), Hp(monster.GetComponent<EnemyEntity>()));   // a blow of level 2's lowest attack, less its defence
+            Run("wait 3.5");
+            Assert.DoesNotContain(monster, Game.listCampB);
+            Assert.Equal(1, GameStatic.m_CountEnemyKilled);
+        }
+
+        [Fact]
+        public void TheLevelsSoldiersJoinCampAOnTheirTimeSpanAndFightTheWave()
+        {
+            Battle(1, 1, 100);
+            Rng.SetValue(null, new FixedRandom(0.5));
+            Run("wait 7.9");
+            Assert.DoesNotContain("unit 51001", Session.Show());
+            Run("wait 0.12");
+            Vector3[] soldiers = Game.listCampA.Where(u => u.name == "51001").Select(u => u.transform.position).ToArray();
+            Assert.Equal(2, soldiers.Length);   // at their points on the map: x 2.4, y -3.7 and -4.5 from its upper-left corner
+            Assert.All(soldiers, p => Assert.InRange(p.x, -2.45f, -2.3f));
+            Assert.Equal(new[] { -0.5, -1.3 }, soldiers.Select(p => System.Math.Round(p.y, 1)));
+            Run("wait 14");
+            Assert.True(GameStatic.m_CountEnemyKilled > 0 || Game.listCampB.Any(m => m.name == "11001" && Hp(m.GetComponent<EnemyEntity>()) < 30f));
+        }
+
+        [Fact]
+        public void TheBossHitsWithItsHitboxThenItsAttacks()
+        {
+            Battle(1, 1, 100);
+            Rng.SetValue(null, new FixedRandom(0.5));   // the boss's blows are its lowest: 20, 12 past a summon's defence of 8
+            GameObject summon = Game.SpawnClone("61001", Boss.transform.position + new Vector3(-1f, 0f, 0f));
+            SummonEntity entity = summon.GetComponent<SummonEntity>();
+            Run("wait 0.02");
+            Assert.Equal(851f, Hp(entity));
+            Run("wait 2");
+            Assert.Equal(851f - 12f, Hp(entity));   // walking into the boss's hitbox
+            Run("wait 3");
+            Assert.True(Hp(entity) <= 851f - 24f);  // and its atk1, through Attack_20001
+        }
+
+        [Fact]
+        public void SomeBossesSummonSkeletons()
+        {
+            Battle(4, 1, 100);
+            Rng.SetValue(null, new FixedRandom(0.95));   // past the 90 in 100 of atk1: skill1
+            Game.SpawnClone("61001", Boss.transform.position + new Vector3(-0.3f, 0f, 0f));
+            Run("wait 4");
+            Assert.Equal(5, Game.listCampB.Count(m => m.name == "11021"));
+        }
+
+        [Fact]
+        public void KillingTheBossWinsAndTheStageKeepsTheModesStarsAndUnlocksTheNextOnTheMap()
+        {
+            Battle(1, 2, 100);
+            Boss.HitDamage(100000f);
+            Run("wait 0.1");
+            Assert.Contains("result: win", Session.Show());
+            Run("click BtnContinue", "wait 2", "quit");
+            ResetGameStatic();
+            Boot();
+            Run("click BtnPlay", "wait 4.5");
+            Assert.Equal("tongguang2", Host.Find("Stage1").GetComponent<tk2dSprite>().CurrentSprite.name);
+            Assert.Equal("xinguang", Host.Find("Stage2").GetComponent<tk2dSprite>().CurrentSprite.name);
+            Assert.Equal("xinguang2", Host.Find("Stage3").GetComponent<tk2dSprite>().CurrentSprite.name);
+        }
+
+        [Fact]
+        public void EachOrcUpgradeCostsMoreAndUnlocksOneThenThreeThenFiveSummons()
+        {
+            Battle(1, 1, 5000);
+            int[] costs = { 225, 400, 575, 765 };
+            int[] hps = { 5000, 10000, 15000, 20000 };
+            int[] icons = { 1, 1, 3, 5 };
+            for (int i = 0; i < 4; i++)
+            {
+                string button = i == 0 ? "BtnUpgradeOrc" : "BtnUpgradeGeneral";
+                UI.Gold = costs[i] - 1;
+                Run("wait 0.2", "click House");
+                if (i > 0) Assert.Contains("text UpgradeCost: " + costs[i], Session.Show());
+                Run("click " + button, "wait 0.2");
+                Assert.Equal(costs[i] - 1, UI.Gold);
+                UI.Gold = costs[i];
+                Run("click House", "click " + button);
+                Assert.Equal(0, UI.Gold);
+                Assert.Equal(hps[i], UI.Hp);
+                Assert.Equal(icons[i], UI.OrcIcons.Count(o => o.activeSelf));
+                Assert.DoesNotContain(UI.HumanIcons, h => h.activeSelf);
+            }
+        }
+
+        [Fact]
+        public void ASummonCostsItsPriceThenWaitsFiveSecondsAndWithoutGoldNothingIsSpent()
+        {
+            Battle(1, 1, 300);
+            Run("click House", "click BtnUpgradeHuman");
+            Run("click Summon61001");
+            Assert.Equal(25, UI.Gold);
+            Assert.DoesNotContain("Summon61001", Buttons);   // cooling down
+            Run("wait 4.9");
+            Assert.DoesNotContain("Summon61001", Buttons);
+            Run("wait 0.2");
+            Assert.Equal("greyed: Summon61001", Greyed);
+            Run("click Summon61001");
+            Assert.Equal(25, UI.Gold);
+            Assert.Single(Game.listCampA, u => u.name == "61001");
+        }
+
+        [Fact]
+        public void TheBossGuardsItsPointUntilTheLastWaveThenGoesForCampA()
+        {
+            Battle(1, 1, 100);
+            UI.Hp = 100000;
+            Vector3 point = Boss.transform.position;
+            Run("wait 8.1");   // the soldiers, come at 8 s, die: nothing comes near the boss
+            foreach (SoldierEntity soldier in Game.listCampA.Select(u => u.GetComponent<SoldierEntity>()).Where(s => s != null).ToList()) soldier.Die();
+            Run("wait 20.7");
+            Assert.InRange(Vector2.Distance(Boss.transform.position, point), 0f, 1.3f);
+            Assert.Null(Boss.target);
+            Run("wait 0.5");
+            Assert.Contains(Boss.target, Game.listCampA);
+            Run("wait 10");
+            Assert.True(Boss.transform.position.x < point.x - 4f);
+        }
+
+        [Theory]
+        [InlineData(true, 3, 1)]
+        [InlineData(false, 0, 0)]
+        public void AWinKeepsTheModeAsTheStagesStarsAndUnlocksTheNextStageOnly(bool win, int stars, int nextUnlock)
+        {
+            Battle(3, 3, 100);
+            if (win) Boss.HitDamage(100000f); else HouseController.instance.m_CampA.GetComponent<HouseHealth>().HitDamage(100000f);
+            Run("wait 0.1");
+            Assert.Equal(stars, GameStatic.m_StagePrefs[2].level);
+            Assert.Equal(nextUnlock, GameStatic.m_StagePrefs[3].unlock);
+            Assert.Equal(0, GameStatic.m_StagePrefs[4].unlock);
+        }
+    }
+}
