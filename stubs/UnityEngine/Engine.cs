@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine services (Unity engine): Time, Debug, Input, Resources, SceneManager,
-// Application, Screen, Camera, audio, attributes and UnityAction. Nothing is drawn or heard.
+// Application, Screen, Camera, audio, MeshRenderer's sorting order, attributes and UnityAction. Nothing is drawn or heard.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -221,6 +221,11 @@ namespace UnityEngine
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip c, float volumeScale) { }
+    }
+
+    public class MeshRenderer : Component
+    {
+        public int sortingOrder;
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }

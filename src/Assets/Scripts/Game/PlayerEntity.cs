@@ -802,7 +802,7 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
                                 GameSpawner.Instance.Create(m_EffectSkill2, new Vector3(0, 0, 0), myTransform, skill2Property.time_action);
                                 var m_AttackInterval_Stogare = atkInterval;
                                 StartCoroutine(InvokeMethod(() => {
-                                    atkInterval = atkInterval - atkInterval * (skill2Property.time_action / 100f);
+                                    atkInterval = atkInterval - atkInterval * (skill2Property.percentage_atk_speed / 100f);
                                     m_Animation.timeScale = 1.5f;
                                 }, skill2Property.time_action, 1, () => {
                                     atkInterval = m_AttackInterval_Stogare;

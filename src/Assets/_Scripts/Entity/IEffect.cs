@@ -1,4 +1,12 @@
 /// <summary>A unit that item, skill and support effects act on.</summary>
 public interface IEffect
 {
+	void Stun(float time);
+	void Freeze();
+	void Poison();
+	void Speedup();
+	void Thunder();
+	void Wrathup();
+	void HpRecovery();
+	void Mist();
 }
