@@ -14,7 +14,7 @@ namespace Play
     {
         /// <summary>GameResources' keys: the effect prefabs under effect/general/.</summary>
         static readonly string[] Effects = { "blood_red", "blood_white", "crit", "miss", "bzzt", "kapow", "kboom", "oof", "pow",
-            "puff", "shunt", "sok", "whaam", "zap", "kill_reward", "gold_reward", "diamond_reward" };
+            "puff", "shunt", "sok", "whaam", "zap", "kill_reward", "gold_reward", "diamond_reward", "Effect_Freeze", "Effect_Poison", "Effect_Stun" };
 
         static readonly string[] MapNames = Enumerable.Range(1, 30).Select(i => "map/map_" +
             (i <= 5 ? "cd_01" : i <= 10 ? "cd_02" : i <= 16 ? "cd_03" : i <= 20 ? "cd_04" : "sm_01") + "_" + i.ToString("000")).ToArray();
@@ -34,6 +34,7 @@ namespace Play
             Host.Prefabs["bullet/arrow"] = Arrow;
             Host.Prefabs["bullet/bl_11014"] = Bullet11014;
             Host.Prefabs["ui/dialog/Dialog_WinLose"] = DialogWinLose;
+            RegisterHero();
         }
 
         static void Set(object target, string field, object value)
@@ -84,7 +85,6 @@ namespace Play
             ui.transform.localPosition = new Vector3(0f, 0f, 10f);
             ui.scrGameController = game;
             ui.scrCameraDragMove = drag;
-            ui.m_DialogPause = Inactive(ui.transform, "Dialog_Pause", 1)[0];
             ui.m_Hero_Header = Make<tk2dSprite>("HeroHeader", ui.transform, -4.3f, 2.8f);
             ui.m_Txt_Hero_Level = Make<tk2dTextMesh>("HeroLevel", ui.transform, -4.0f, 2.6f);
             ui.m_Clip_House_Health = Make<tk2dClippedSprite>("HouseHealth", ui.transform, -3f, 2.9f);
@@ -95,8 +95,6 @@ namespace Play
             ui.m_Text_Way_Monster = Make<tk2dTextMesh>("WayMonster", ui.slider.transform);
             ui.UI_Upgrade_House = Make<HouseUpgrade>("UI_Upgrade_House", ui.transform, -3.6f, 0.6f).gameObject;
             ui.UI_Upgrade_House.SetActive(false);
-            ui.SupportIcons = Inactive(ui.transform, "SupportIcon", 4);
-            ui.SkillIcons = Inactive(ui.transform, "SkillIcon", 4);
 
             // the castle: camp A's target, tapped to upgrade
             HouseController house = Make<HouseController>("House", null, -3.6f, -0.6f);
@@ -108,6 +106,8 @@ namespace Play
             CircleCollider2D gate = house.m_CampA.AddComponent<CircleCollider2D>();   // small, so monsters stop within their search range of it
             gate.radius = 0.1f;
             gate.offset = new Vector2(0f, 0.15f);
+
+            BuildHeroHud(ui, drag);
         }
 
         // a map: 14.4 × 6.4 units from its upper-left corner, camp A on the left, camp B on the right
@@ -147,6 +147,7 @@ namespace Play
             enemy.id = id;
             enemy.skeletonAnimation = go.AddComponent<SkeletonAnimation>();
             go.AddComponent<PolyNavAgent>();
+            go.AddComponent<MakeMapObject>().redIcon = Resources.Load<GameObject>("ui/minimap/icon_monster");
             CircleCollider2D body = go.AddComponent<CircleCollider2D>();
             body.radius = 0.15f;
             body.offset = new Vector2(0f, 0.15f);
@@ -250,8 +251,8 @@ namespace Play
                     sb.Append("\nunit " + unit.name + " (" + side + ") HP ");
                     if (health is HouseHealth) { sb.Append(ui.CurrentHouseHp + "/" + ui.Hp); continue; }
                     sb.Append(Convert.ToInt32(Field(health, "currentHp")) + "/" + Field(health, "hp"));
-                    SkeletonAnimation skeleton = (SkeletonAnimation)Field(health, "skeletonAnimation");
-                    bool dead = (bool)Field(health, "dead");
+                    SkeletonAnimation skeleton = (SkeletonAnimation)(Field(health, "skeletonAnimation") ?? Field(health, "m_Animation"));
+                    bool dead = (bool)(Field(health, "dead") ?? Field(health, "isDie"));
                     sb.Append(" " + (dead ? "dead" : Field(health, "currentState") + " [" + skeleton.state + "]") + " at " + (Vector2)unit.transform.position);
                 }
             }

@@ -108,11 +108,12 @@ namespace Play
             Host.QuitRequested = true;
         }
 
+        // a button whose collider is off (a cooling skill icon) can't be tapped
         static IEnumerable<tk2dUIItem> Buttons()
         {
             return Host.Objects.Where(go => go.activeInHierarchy)
                 .Select(go => go.GetComponent<tk2dUIItem>())
-                .Where(item => item != null && item.enabled);
+                .Where(item => item != null && item.enabled && (item.GetComponent<BoxCollider>() == null || item.GetComponent<BoxCollider>().enabled));
         }
 
         /// <summary>What the screen shows: scene, dialogs, texts, buttons and the player's currencies.</summary>

@@ -1,7 +1,8 @@
 // Stand-in for the Spine runtime (spine-csharp and spine-unity, the 2.x/early 3.x API the game uses):
-// SkeletonAnimation with its AnimationState on track 0. With no skeleton data (the art is missing) every
-// animation lasts 1 s of game time; those named atk…, attack… or skill… fire one Spine event named "event"
-// halfway; Complete fires at the end, and at each loop's end. Nothing is drawn.
+// SkeletonAnimation with its AnimationState on track 0, starting the inspector's animation if one is set.
+// With no skeleton data (the art is missing) every animation lasts 1 s of game time; those named atk…,
+// attack… or skill… fire one Spine event named "event" halfway; Complete fires at the end, and at each
+// loop's end. Nothing is drawn.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -159,7 +160,15 @@ namespace Spine.Unity
             if (overwrite) stateValue = null;
         }
 
-        void Awake() { live.Add(this); }
+        /// <summary>The inspector's Animation Name and Loop: the animation it starts with, if any.</summary>
+        public string AnimationName;
+        public bool loop;
+
+        void Awake()
+        {
+            live.Add(this);
+            if (!string.IsNullOrEmpty(AnimationName)) state.SetAnimation(0, AnimationName, loop);
+        }
         void OnDestroy() { live.Remove(this); }
 
         /// <summary>Host hook: advances every active skeleton by the frame's game time.</summary>

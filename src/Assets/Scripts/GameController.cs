@@ -24,6 +24,8 @@ public class GameController : MonoBehaviour
 
     void Start()
     {
+        SetSupportValues();
+        SpawnPlayer();
         TextAsset levelAsset = Resources.Load<TextAsset>("level/level_" + (GameStatic.m_StageSelected + 1));
         level = DataConnector.GetLevelById(levelAsset.text);
 
@@ -33,6 +35,18 @@ public class GameController : MonoBehaviour
 
         spawnWays = SpawnWays();
         StartCoroutine(spawnWays);
+    }
+
+    // Blessing (support skill 1) and Fog (support skill 2) at the levels the player has upgraded them to
+    void SetSupportValues()
+    {
+        SkillItem blessing = DataSkill.SkillDictionary[1][GameStatic.m_SkillPrefs[1].Level];
+        hp_recovery = blessing.hp;
+        time_step_hp_recovery = blessing.time_step;
+        time_action_hp_recovery = blessing.time_action;
+        SkillItem fog = DataSkill.SkillDictionary[2][GameStatic.m_SkillPrefs[2].Level];
+        mist_defense = fog.defense;
+        mist_time_action = fog.time_action;
     }
 
     void OnEnable()
@@ -75,12 +89,13 @@ public class GameController : MonoBehaviour
         SpawnMonster(monsterId, pos);
     }
 
-    // the selected hero, at camp A
+    // the selected hero, at camp A; its prefab is inactive, so that the hero wakes under its id
     public void SpawnPlayer()
     {
         string id = GameStatic.m_HeroPrefs[GameStatic.m_HeroSelected].Id;
         GameObject player = GameSpawner.Instance.Create(Resources.Load<GameObject>("hero/" + id), scrCameraDragMove.scrTileObjects.GetPointAByRandom().position);
         player.name = id;
+        player.SetActive(true);
         listCampA.Add(player);
     }
 
