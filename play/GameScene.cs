@@ -242,6 +242,7 @@ namespace Play
             sb.Append("gold: " + ui.Gold + "  house HP: " + ui.CurrentHouseHp + "/" + ui.Hp);
             foreach (Dialog_WinLose result in Host.Objects.Select(go => go.GetComponent<Dialog_WinLose>()).Where(d => d != null))
                 sb.Append("\nresult: " + result.skeletonAnimation.skeleton.Skin?.Name);
+            ShowMinimap(sb);
             GameController game = controller.GetComponent<GameController>();
             foreach (var (side, list) in new[] { ("ally", game.listCampA), ("enemy", game.listCampB) })
             {
@@ -254,6 +255,7 @@ namespace Play
                     SkeletonAnimation skeleton = (SkeletonAnimation)(Field(health, "skeletonAnimation") ?? Field(health, "m_Animation"));
                     bool dead = (bool)(Field(health, "dead") ?? Field(health, "isDie"));
                     sb.Append(" " + (dead ? "dead" : Field(health, "currentState") + " [" + skeleton.state + "]") + " at " + (Vector2)unit.transform.position);
+                    ShowEffects(sb, unit);
                 }
             }
         }

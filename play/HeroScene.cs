@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Text;
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
@@ -289,6 +291,26 @@ namespace Play
             Set(map, "topRightCorner", Make("TopRight", minimap, 1.5f, 0.3f).transform);
             Set(map, "bottomLeftCorner", Make("BottomLeft", minimap, -1.5f, -0.3f).transform);
             Set(map, "bottomRightCorner", Make("BottomRight", minimap, 1.5f, -0.3f).transform);
+        }
+    }
+
+    public static partial class Session
+    {
+        /// <summary>The effects that items and skills have put on a unit (wrathup, speedup, Effect_Freeze...).</summary>
+        static void ShowEffects(StringBuilder sb, GameObject unit)
+        {
+            string[] effects = Enumerable.Range(0, unit.transform.childCount).Select(i => unit.transform.GetChild(i).gameObject)
+                .Where(c => c.activeSelf && c.name.EndsWith("(Clone)")).Select(c => c.name.Replace("(Clone)", "")).ToArray();
+            if (effects.Length > 0) sb.Append(" with " + string.Join(", ", effects));
+        }
+
+        /// <summary>In battle: where the minimap's view frame stands, and each unit's icon, in the minimap's coordinates.</summary>
+        static void ShowMinimap(StringBuilder sb)
+        {
+            CameraDragMove drag = Camera.main.GetComponent<CameraDragMove>();
+            sb.Append("\nminimap: view at " + drag.m_CommViewMinimap.localPosition.x.ToString("0.00", CultureInfo.InvariantCulture) + ", icons:");
+            foreach (MapObject o in MinimapController.mapObjects)
+                sb.Append(" " + o.icon.name.Replace("(Clone)", "") + " " + (Vector2)o.icon.transform.localPosition);
         }
     }
 }

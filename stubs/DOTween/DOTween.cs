@@ -1,5 +1,6 @@
 // Stand-in for DOTween (DG.Tweening, Demigiant) with its tk2d module: tweens advance in the host's
-// frame loop and finish at their duration; eases are linear, paths are straight segments.
+// frame loop and finish at their duration; eases are linear, paths are straight segments; as in safe
+// mode, an error in a tween's callback ends that tween only.
 // Only the members the game calls.
 using System;
 using System.Collections.Generic;
@@ -121,7 +122,15 @@ namespace DG.Tweening
                 if (t.killed || t.complete || (t.target is UnityEngine.Object o && o == null)) { active.Remove(t); continue; }
                 t.elapsed += t.unscaled ? unscaledDeltaTime : deltaTime;
                 if (t.elapsed < t.delay) continue;
-                if (t.Goto(t.elapsed - t.delay)) active.Remove(t);
+                bool done;
+                try { done = t.Goto(t.elapsed - t.delay); }
+                catch (Exception e)
+                {
+                    // as DOTween's safe mode: an error inside a tween's callback (its objects gone with the scene) ends that tween only
+                    Debug.LogWarning("DOTween: an error inside a tween callback was taken care of: " + e.Message);
+                    done = true;
+                }
+                if (done) active.Remove(t);
             }
         }
 

@@ -39,6 +39,9 @@ namespace Game.Tests
             Host.LoadScene("game");
             Run("wait 0.01");
             if (stage == 1) Run("click BtnTutorialClose", "wait 0.75");   // the first stage opens the tutorial
+            GameObject hero = Game.listCampA.Find(u => u.GetComponent<PlayerEntity>() != null);   // these rules are the monsters' and the castle's: the hero would fight
+            Game.listCampA.Remove(hero);
+            UnityEngine.Object.Destroy(hero);
         }
 
         /// <summary>A monster dx from the castle, one frame on (started).</summary>
@@ -96,9 +99,6 @@ namespace Game.Tests
             Assert.InRange(500f - UI.CurrentHouseHp, 7f, 9f);
 
             float hp = UI.CurrentHouseHp;
-            GameObject hero = Game.listCampA.Find(u => u.GetComponent<PlayerEntity>() != null);   // else the walkers fight the hero first
-            Game.listCampA.Remove(hero);
-            UnityEngine.Object.Destroy(hero);
             Run("wait 36");
             List<GameObject> walkers = Game.listCampB.Where(m => m.name == "11001").ToList();
             Assert.Equal(2, walkers.Count);
