@@ -2,7 +2,7 @@
 // SkeletonAnimation with its AnimationState on track 0, starting the inspector's animation if one is set.
 // With no skeleton data (the art is missing) every animation lasts 1 s of game time; those named atk…,
 // attack… or skill… fire one Spine event named "event" halfway; Complete fires at the end, and at each
-// loop's end. Nothing is drawn.
+// loop's end. An error in a handler is logged, as Unity logs one in a skeleton's Update. Nothing is drawn.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -177,7 +177,9 @@ namespace Spine.Unity
             foreach (SkeletonAnimation s in live.ToArray())
             {
                 if (s == null) { live.Remove(s); continue; }
-                if (s.isActiveAndEnabled) s.state.Update(deltaTime * s.timeScale);
+                if (!s.isActiveAndEnabled) continue;
+                try { s.state.Update(deltaTime * s.timeScale); }
+                catch (Exception e) { Debug.LogException(e); }   // as Unity does for an error in a skeleton's Update: logged, the frame goes on
             }
         }
     }
