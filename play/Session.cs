@@ -108,6 +108,7 @@ namespace Play
             Host.QuitRequested = true;
         }
 
+        // a button whose collider is off (a cooling skill icon) can't be tapped
         static IEnumerable<tk2dUIItem> Buttons()
         {
             return Host.Objects.Where(go => go.activeInHierarchy)

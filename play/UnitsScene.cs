@@ -19,8 +19,8 @@ namespace Play
             for (int id = 51001; id <= 51008; id++) RegisterSoldier(id.ToString());
             for (int id = 52001; id <= 52008; id++) RegisterSoldier(id.ToString());
             foreach (string id in DataBoss.bossDictionary.Keys) Host.Prefabs["boss/" + id] = () => Boss(id);
-            Host.Prefabs["bullet/pilot"] = () => Bullet<Pilot>("pilot").gameObject;
-            Host.Prefabs["bullet/circle"] = () => { Circle c = Bullet<Circle>("circle"); c.m_Animation = c.gameObject.AddComponent<SkeletonAnimation>(); return c.gameObject; };
+            Host.Prefabs["bullet/pilot"] = () => RoundBullet<Pilot>("pilot").gameObject;
+            Host.Prefabs["bullet/circle"] = () => { Circle c = RoundBullet<Circle>("circle"); c.m_Animation = c.gameObject.AddComponent<SkeletonAnimation>(); return c.gameObject; };
             foreach (string id in new[] { "61001", "61002", "61004", "61005", "62002" })
                 Host.Prefabs["effect/summon/Effect_" + id] = () => Make<SkeletonAnimation>("Effect_" + id).gameObject;
         }
@@ -125,7 +125,7 @@ namespace Play
             return go;
         }
 
-        static T Bullet<T>(string name) where T : Component
+        static T RoundBullet<T>(string name) where T : Component
         {
             T bullet = Make<T>(name);
             bullet.gameObject.layer = LayerMask.NameToLayer("BulletSoldier_Layer");

@@ -31,13 +31,10 @@ namespace Game.Tests
         static UIController UI { get { return UIController.Instance; } }
         static Vector3 Castle { get { return HouseController.instance.m_CampA.transform.position; } }
 
-        void Battle(int stage, int mode)
+        new void Battle(int stage, int mode)
         {
-            Boot();
-            GameStatic.m_StageSelected = stage - 1;
-            GameStatic.m_StageModeSelected = mode;
-            Host.LoadScene("game");
-            Run("wait 0.01");
+            base.Battle(stage, mode);
+            WithoutHero();
         }
 
         /// <summary>A monster dx from the castle, one frame on (started).</summary>

@@ -48,6 +48,26 @@ namespace Game.Tests
 
         protected void Boot() { Session.Boot(SaveDir); }
 
+        /// <summary>The stage's battle in the mode, as the map's Play button starts it, past the first stage's tutorial.</summary>
+        protected void Battle(int stage, int mode)
+        {
+            Boot();
+            GameStatic.m_StageSelected = stage - 1;
+            GameStatic.m_StageModeSelected = mode;
+            Host.LoadScene("game");
+            Run("wait 0.01");
+            if (stage == 1) Run("click BtnTutorialClose", "wait 0.75");
+        }
+
+        /// <summary>Takes the hero out of camp A, for rules that are the other units': the hero would fight.</summary>
+        protected static void WithoutHero()
+        {
+            GameController game = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>();
+            GameObject hero = game.listCampA.Find(u => u.GetComponent<PlayerEntity>() != null);
+            game.listCampA.Remove(hero);
+            UnityEngine.Object.Destroy(hero);
+        }
+
         protected void Run(params string[] commands)
         {
             foreach (string c in commands) Session.Run(c);

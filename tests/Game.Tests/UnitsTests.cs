@@ -35,11 +35,8 @@ namespace Game.Tests
         /// <summary>The stage's battle, one frame on, with gold set and no gold by time.</summary>
         void Battle(int stage, int mode, int gold)
         {
-            Boot();
-            GameStatic.m_StageSelected = stage - 1;
-            GameStatic.m_StageModeSelected = mode;
-            Host.LoadScene("game");
-            Run("wait 0.01");
+            Battle(stage, mode);
+            WithoutHero();
             UI.StopRewardByTime();
             UI.Gold = gold;
         }
@@ -95,7 +92,7 @@ namespace Game.Tests
         {
             Battle(1, 1, 100);
             Rng.SetValue(null, new FixedRandom(0.5));
-            Run("wait 7.9");
+            Session.Wait(7.92f - Time.time);   // the battle's clock: the tutorial held it
             Assert.DoesNotContain("unit 51001", Session.Show());
             Run("wait 0.12");
             Vector3[] soldiers = Game.listCampA.Where(u => u.name == "51001").Select(u => u.transform.position).ToArray();
@@ -194,7 +191,7 @@ namespace Game.Tests
             Battle(1, 1, 100);
             UI.Hp = 100000;
             Vector3 point = Boss.transform.position;
-            Run("wait 8.1");   // the soldiers, come at 8 s, die: nothing comes near the boss
+            Session.Wait(8.12f - Time.time);   // the soldiers, come at 8 s, die: nothing comes near the boss
             foreach (SoldierEntity soldier in Game.listCampA.Select(u => u.GetComponent<SoldierEntity>()).Where(s => s != null).ToList()) soldier.Die();
             Run("wait 20.7");
             Assert.InRange(Vector2.Distance(Boss.transform.position, point), 0f, 1.3f);
