@@ -8,26 +8,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class BattleTests : GameTest, IDisposable
+    public class BattleTests : GameTest
     {
-        static readonly FieldInfo Rng = typeof(UnityEngine.Random).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static);
-
-        /// <summary>Random.value and Random.Range(int,int) answer fixed values: value, and the lower bound.</summary>
-        class FixedRandom : System.Random
-        {
-            readonly double value;
-            public FixedRandom(double value) { this.value = value; }
-            public override double NextDouble() { return value; }
-            public override int Next(int min, int max) { return min; }
-        }
-
-        public new void Dispose()
-        {
-            Rng.SetValue(null, new System.Random());
-            base.Dispose();
-        }
-
-        GameController Game { get { return GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>(); } }
         static UIController UI { get { return UIController.Instance; } }
         static Vector3 Castle { get { return HouseController.instance.m_CampA.transform.position; } }
 
@@ -71,7 +53,7 @@ namespace Game.Tests
             Run("wait 10");
             Assert.Equal(111, UI.Gold);
 
-            Rng.SetValue(null, new FixedRandom(0.05));   // the gold band of the drop odds: a coin of 8
+            FixRandom(0.05);   // the gold band of the drop odds: a coin of 8
             Spawn("11001", 3f).HitDamage(100f, EffectType.blood_red);
             Assert.Equal(111 + 3, UI.Gold);
             Assert.Contains("kill_reward(Clone)", Host.Objects.Select(o => o.name));
@@ -201,7 +183,7 @@ namespace Game.Tests
         public void AKillDropsAGemOrACoinByTheOdds3And10In107(double roll, string drop)
         {
             Battle(1, 1);
-            Rng.SetValue(null, new FixedRandom(roll));
+            FixRandom(roll);
             Spawn("11001", 3f).HitDamage(100f, EffectType.blood_red);
             string[] names = { "diamond_reward(Clone)", "gold_reward(Clone)" };
             Assert.Equal(drop == null ? new string[0] : new[] { drop }, Host.Objects.Select(o => o.name).Where(names.Contains).ToArray());

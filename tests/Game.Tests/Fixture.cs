@@ -48,6 +48,21 @@ namespace Game.Tests
 
         protected void Boot() { Session.Boot(SaveDir); }
 
+        static readonly FieldInfo Rng = typeof(UnityEngine.Random).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static);
+
+        /// <summary>Random.value answers value, and Random.Range(int,int) its lower bound.</summary>
+        class FixedRandom : System.Random
+        {
+            readonly double value;
+            public FixedRandom(double value) { this.value = value; }
+            public override double NextDouble() { return value; }
+            public override int Next(int min, int max) { return min; }
+        }
+
+        protected static void FixRandom(double value) { Rng.SetValue(null, new FixedRandom(value)); }
+
+        protected static GameController Game { get { return GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>(); } }
+
         /// <summary>The stage's battle in the mode, as the map's Play button starts it, past the first stage's tutorial.</summary>
         protected void Battle(int stage, int mode)
         {
@@ -62,9 +77,8 @@ namespace Game.Tests
         /// <summary>Takes the hero out of camp A, for rules that are the other units': the hero would fight.</summary>
         protected static void WithoutHero()
         {
-            GameController game = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>();
-            GameObject hero = game.listCampA.Find(u => u.GetComponent<PlayerEntity>() != null);
-            game.listCampA.Remove(hero);
+            GameObject hero = Game.listCampA.Find(u => u.GetComponent<PlayerEntity>() != null);
+            Game.listCampA.Remove(hero);
             UnityEngine.Object.Destroy(hero);
         }
 
@@ -75,6 +89,7 @@ namespace Game.Tests
 
         public void Dispose()
         {
+            Rng.SetValue(null, new System.Random());
             Host.Reset();
             Host.Output = Console.Out;
             if (Directory.Exists(SaveDir)) Directory.Delete(SaveDir, true);

@@ -7,24 +7,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class HeroTests : GameTest, IDisposable
+    public class HeroTests : GameTest
     {
-        static readonly FieldInfo Rng = typeof(UnityEngine.Random).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static);
-
-        /// <summary>Random.value is 0.5 and Random.Range(int,int) its lower bound: camp points and spawns are the first, hits the least.</summary>
-        class FixedRandom : System.Random
-        {
-            public override double NextDouble() { return 0.5; }
-            public override int Next(int min, int max) { return min; }
-        }
-
-        public new void Dispose()
-        {
-            Rng.SetValue(null, new System.Random());
-            base.Dispose();
-        }
-
-        static GameController Game { get { return GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>(); } }
         static PlayerEntity Hero { get { return Game.listCampA.Select(u => u.GetComponent<PlayerEntity>()).FirstOrDefault(p => p != null); } }
         static string Shown { get { return Session.Show(); } }
         static bool Clickable(string button) { return Shown.Split('\n').First(l => l.StartsWith("buttons: ")).Substring(9).Split(", ").Contains(button); }
@@ -35,7 +19,7 @@ namespace Game.Tests
         /// <summary>A battle of the stage with the hero at camp A's first point, the tutorial closed on stage 1.</summary>
         void Battle(int stage = 1)
         {
-            Rng.SetValue(null, new FixedRandom());
+            FixRandom(0.5);
             Battle(stage, 1);
         }
 

@@ -6,26 +6,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class UnitsTests : GameTest, System.IDisposable
+    public class UnitsTests : GameTest
     {
-        static readonly FieldInfo Rng = typeof(UnityEngine.Random).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static);
-
-        /// <summary>Random.value answers value; Random.Range(int,int) its lower bound.</summary>
-        class FixedRandom : System.Random
-        {
-            readonly double value;
-            public FixedRandom(double value) { this.value = value; }
-            public override double NextDouble() { return value; }
-            public override int Next(int min, int max) { return min; }
-        }
-
-        public new void Dispose()
-        {
-            Rng.SetValue(null, new System.Random());
-            base.Dispose();
-        }
-
-        static GameController Game { get { return GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>(); } }
         static UIController UI { get { return UIController.Instance; } }
         static BossEntity Boss { get { return Game.listCampB.Select(u => u.GetComponent<BossEntity>()).First(b => b != null); } }
         static string Buttons { get { return Session.Show().Split('\n').First(l => l.StartsWith("buttons:")); } }
@@ -73,7 +55,7 @@ namespace Game.Tests
         {
             GameStatic.m_SummonPrefs[0].level = 2;
             Battle(1, 1, 300);
-            Rng.SetValue(null, new FixedRandom(0.5));   // blows at their lowest
+            FixRandom(0.5);   // blows at their lowest
             Run("click House", "click BtnUpgradeHuman");
             Game.SpawnSkeleton("11002", HouseController.instance.m_CampA.transform.position + new Vector3(3f, 0f, 0f));
             GameObject monster = Game.listCampB.Last();
@@ -91,7 +73,7 @@ namespace Game.Tests
         public void TheLevelsSoldiersJoinCampAOnTheirTimeSpanAndFightTheWave()
         {
             Battle(1, 1, 100);
-            Rng.SetValue(null, new FixedRandom(0.5));
+            FixRandom(0.5);
             Session.Wait(7.92f - Time.time);   // the battle's clock: the tutorial held it
             Assert.DoesNotContain("unit 51001", Session.Show());
             Run("wait 0.12");
@@ -107,7 +89,7 @@ namespace Game.Tests
         public void TheBossHitsWithItsHitboxThenItsAttacks()
         {
             Battle(1, 1, 100);
-            Rng.SetValue(null, new FixedRandom(0.5));   // the boss's blows are its lowest: 20, 12 past a summon's defence of 8
+            FixRandom(0.5);   // the boss's blows are its lowest: 20, 12 past a summon's defence of 8
             GameObject summon = Game.SpawnClone("61001", Boss.transform.position + new Vector3(-1f, 0f, 0f));
             SummonEntity entity = summon.GetComponent<SummonEntity>();
             Run("wait 0.02");
@@ -122,7 +104,7 @@ namespace Game.Tests
         public void SomeBossesSummonSkeletons()
         {
             Battle(4, 1, 100);
-            Rng.SetValue(null, new FixedRandom(0.95));   // past the 90 in 100 of atk1: skill1
+            FixRandom(0.95);   // past the 90 in 100 of atk1: skill1
             Game.SpawnClone("61001", Boss.transform.position + new Vector3(-0.3f, 0f, 0f));
             Run("wait 4");
             Assert.Equal(5, Game.listCampB.Count(m => m.name == "11021"));
