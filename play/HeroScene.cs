@@ -272,7 +272,7 @@ namespace Play
             pause.x_Sound = Make<tk2dSprite>("XSound", pause.m_Dialog.transform).gameObject;
             ui.m_DialogPause = pause.gameObject;
 
-            // the tutorial, which the first stage opens
+            // the tutorial, which GameController opens on the first stage
             Dialog_Tutorial tutorial = Make<Dialog_Tutorial>("Dialog_Tutorial", hud, false);
             tutorial.m_Mask = Make<tk2dSlicedSprite>("TutorialMask", tutorial.transform).gameObject;
             tutorial.m_Dialog = Make<tk2dSprite>("TutorialBoard", tutorial.transform).gameObject;
@@ -282,7 +282,8 @@ namespace Play
             tutorial.m_TxtBoss = Text("TxtBoss", tutorial.m_Dialog.transform);
             tutorial.m_TxtSoldier = Text("TxtSoldier", tutorial.m_Dialog.transform);
             Button("BtnTutorialClose", tutorial.m_Dialog.transform, tutorial.gameObject, "OnClickClose", 2f, 1.5f);
-            tutorial.gameObject.SetActive(GameStatic.m_StageSelected == 0);
+            tutorial.gameObject.SetActive(false);
+            ui.scrGameController.m_DialogTutorial = tutorial.gameObject;
 
             // the minimap: its corners, where MinimapController draws the units' icons
             Transform minimap = drag.m_CommViewMinimap.parent;

@@ -11,6 +11,7 @@ public class GameController : MonoBehaviour
     public List<GameObject> listCampA = new List<GameObject>();    // the player's side
     public List<GameObject> listCampB = new List<GameObject>();    // the enemies
     public CameraDragMove scrCameraDragMove;
+    public GameObject m_DialogTutorial;    // the first stage opens it
 
     // the Blessing and Fog support skills' values, which allies read when those skills act on them
     public int hp_recovery;
@@ -29,6 +30,10 @@ public class GameController : MonoBehaviour
     {
         SetSupportValues();
         SpawnPlayer();
+        if (GameStatic.m_StageSelected == 0)
+        {
+            m_DialogTutorial.SetActive(true);
+        }
         TextAsset levelAsset = Resources.Load<TextAsset>("level/level_" + (GameStatic.m_StageSelected + 1));
         level = DataConnector.GetLevelById(levelAsset.text);
 
