@@ -10,7 +10,6 @@ namespace Game.Tests
 {
     public class BattleTests : GameTest
     {
-        static UIController UI { get { return UIController.Instance; } }
         static Vector3 Castle { get { return HouseController.instance.m_CampA.transform.position; } }
 
         new void Battle(int stage, int mode)
@@ -28,7 +27,6 @@ namespace Game.Tests
             return monster;
         }
 
-        static float Hp(EnemyEntity e) { return (float)typeof(EnemyEntity).GetField("currentHp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(e); }
 
         [Fact]
         public void ABattleSetsUpTheStagesMapHudAndFirstWave()

@@ -61,6 +61,19 @@ namespace Game.Tests
 
         protected static void FixRandom(double value) { Rng.SetValue(null, new FixedRandom(value)); }
 
+        protected static UIController UI { get { return UIController.Instance; } }
+        protected static string Text(string name) { return Host.Find(name).GetComponent<tk2dTextMesh>().text; }
+        protected static string Sprite(string name) { return Host.Find(name).GetComponent<tk2dBaseSprite>().CurrentSprite.name; }
+        protected static float Hp(Component unit) { return (float)unit.GetType().GetField("currentHp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(unit); }
+
+        /// <summary>From the menu to the map, as a player goes: Play, then the doors close and open.</summary>
+        protected void GoToMap()
+        {
+            Boot();
+            Run("click BtnPlay", "wait 4.5");
+            Assert.Equal("map", Host.SceneName);
+        }
+
         protected static GameController Game { get { return GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>(); } }
 
         /// <summary>The stage's battle in the mode, as the map's Play button starts it, past the first stage's tutorial.</summary>

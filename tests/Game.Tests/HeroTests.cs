@@ -13,7 +13,6 @@ namespace Game.Tests
         static string Shown { get { return Session.Show(); } }
         static bool Clickable(string button) { return Shown.Split('\n').First(l => l.StartsWith("buttons: ")).Substring(9).Split(", ").Contains(button); }
         static object Field(object o, string name) { return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o); }
-        static float Hp(EnemyEntity e) { return (float)Field(e, "currentHp"); }
         static bool Dead(EnemyEntity e) { return (bool)Field(e, "dead"); }
 
         /// <summary>A battle of the stage with the hero at camp A's first point, the tutorial closed on stage 1.</summary>

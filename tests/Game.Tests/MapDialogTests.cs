@@ -6,16 +6,6 @@ namespace Game.Tests
 {
     public class MapDialogTests : GameTest
     {
-        void GoToMap()
-        {
-            Boot();
-            Run("click BtnPlay", "wait 4.5");
-        }
-
-        static string Text(string name) { return Host.Find(name).GetComponent<tk2dTextMesh>().text; }
-
-        static string Sprite(string name) { return Host.Find(name).GetComponent<tk2dBaseSprite>().CurrentSprite.name; }
-
         [Fact]
         public void HeroesAreBoughtSelectedAndLevelledUpWithDiamonds()
         {

@@ -7,15 +7,6 @@ namespace Game.Tests
 {
     public class MapTests : GameTest
     {
-        void GoToMap()
-        {
-            Boot();
-            Run("click BtnPlay", "wait 4.5");
-            Assert.Equal("map", Host.SceneName);
-        }
-
-        static string Text(string name) { return Host.Find(name).GetComponent<tk2dTextMesh>().text; }
-        static string Sprite(string name) { return Host.Find(name).GetComponent<tk2dSprite>().CurrentSprite.name; }
         static float CameraX { get { return Camera.main.transform.position.x; } }
 
         [Fact]

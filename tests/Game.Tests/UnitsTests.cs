@@ -8,11 +8,9 @@ namespace Game.Tests
 {
     public class UnitsTests : GameTest
     {
-        static UIController UI { get { return UIController.Instance; } }
         static BossEntity Boss { get { return Game.listCampB.Select(u => u.GetComponent<BossEntity>()).First(b => b != null); } }
         static string Buttons { get { return Session.Show().Split('\n').First(l => l.StartsWith("buttons:")); } }
         static string Greyed { get { return Session.Show().Split('\n').First(l => l.StartsWith("greyed:")); } }
-        static float Hp(Component unit) { return (float)unit.GetType().GetField("currentHp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(unit); }
 
         /// <summary>The stage's battle, one frame on, with gold set and no gold by time.</summary>
         void Battle(int stage, int mode, int gold)
