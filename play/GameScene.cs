@@ -43,18 +43,6 @@ namespace Play
             target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
         }
 
-        static T[] Children<T>(Transform parent, string name, int count) where T : Component
-        {
-            return Enumerable.Range(0, count).Select(i => Make<T>(name + i, parent)).ToArray();
-        }
-
-        static GameObject[] Inactive(Transform parent, string name, int count)
-        {
-            GameObject[] objects = Children<Transform>(parent, name, count).Select(t => t.gameObject).ToArray();
-            foreach (GameObject go in objects) go.SetActive(false);
-            return objects;
-        }
-
         static partial void BuildGame()
         {
             Make<SpawnPool>("PoolManager").poolName = "PoolManager";
@@ -62,9 +50,7 @@ namespace Play
             Make<GameSpawner>("GameSpawner");
 
             // the camera, its screen-edge anchors and the minimap frame it moves
-            Camera cam = Make<Camera>("Main Camera");
-            cam.tag = "MainCamera";
-            cam.transform.position = new Vector3(0f, 0f, -10f);
+            Camera cam = MainCamera();
             CameraDragMove drag = cam.gameObject.AddComponent<CameraDragMove>();
             drag.Anchor_MiddleLeft = Make("Anchor_MiddleLeft", cam.transform, -4.8f, 0f).transform;
             drag.Anchor_MiddleRight = Make("Anchor_MiddleRight", cam.transform, 4.8f, 0f).transform;

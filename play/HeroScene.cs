@@ -282,7 +282,6 @@ namespace Play
             tutorial.m_TxtBoss = Text("TxtBoss", tutorial.m_Dialog.transform);
             tutorial.m_TxtSoldier = Text("TxtSoldier", tutorial.m_Dialog.transform);
             Button("BtnTutorialClose", tutorial.m_Dialog.transform, tutorial.gameObject, "OnClickClose", 2f, 1.5f);
-            tutorial.gameObject.SetActive(false);
             ui.scrGameController.m_DialogTutorial = tutorial.gameObject;
 
             // the minimap: its corners, where MinimapController draws the units' icons

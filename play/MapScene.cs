@@ -69,13 +69,6 @@ namespace Play
             map.Dialog_Achievement = DialogAchievement(middle);
         }
 
-        static GameObject Inactive(string name, Transform parent)
-        {
-            GameObject go = Make(name, parent);
-            go.SetActive(false);
-            return go;
-        }
-
         static GameObject Mask(Transform dialog)
         {
             tk2dSlicedSprite mask = Make<tk2dSlicedSprite>("Mask", dialog);
