@@ -116,18 +116,9 @@ namespace Spine.Unity
     public class SkeletonRenderer : MonoBehaviour
     {
         public SkeletonDataAsset skeletonDataAsset;
-        Spine.Skeleton skeletonValue;
-        SkeletonRenderer skeletonOwner;
+        [NonSerialized] Spine.Skeleton skeletonValue;   // runtime state: a clone makes its own
 
-        /// <summary>This renderer's own skeleton (a clone never shares its prefab's).</summary>
-        public Spine.Skeleton skeleton
-        {
-            get
-            {
-                if (skeletonValue == null || !ReferenceEquals(skeletonOwner, this)) { skeletonValue = new Spine.Skeleton(); skeletonOwner = this; }
-                return skeletonValue;
-            }
-        }
+        public Spine.Skeleton skeleton { get { return skeletonValue ?? (skeletonValue = new Spine.Skeleton()); } }
 
         public Spine.Skeleton Skeleton { get { return skeleton; } }
 
@@ -140,19 +131,10 @@ namespace Spine.Unity
     public class SkeletonAnimation : SkeletonRenderer
     {
         public float timeScale = 1f;
-        Spine.AnimationState stateValue;
-        SkeletonAnimation stateOwner;
+        [NonSerialized] Spine.AnimationState stateValue;   // runtime state: a clone makes its own
         static readonly List<SkeletonAnimation> live = new List<SkeletonAnimation>();
 
-        /// <summary>This animation's own state (a clone never shares its prefab's).</summary>
-        public Spine.AnimationState state
-        {
-            get
-            {
-                if (stateValue == null || !ReferenceEquals(stateOwner, this)) { stateValue = new Spine.AnimationState(); stateOwner = this; }
-                return stateValue;
-            }
-        }
+        public Spine.AnimationState state { get { return stateValue ?? (stateValue = new Spine.AnimationState()); } }
 
         public override void Initialize(bool overwrite)
         {

@@ -356,8 +356,8 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.Name == "gameObjectValue" || f.Name == "awoken" || f.Name == "started" || f.Name == "destroyed") continue;
-                    if (!stub && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    if (!stub && (f.IsDefined(typeof(NonSerializedAttribute)) || !Serializable(f.FieldType))) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute))) continue;
+                    if (!stub && ((!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || !Serializable(f.FieldType))) continue;
                     f.SetValue(to, CopyValue(f.GetValue(from), map, stub));
                 }
             }
