@@ -59,9 +59,9 @@ namespace Play
             Transform minimap = Make("Minimap", cam.transform, 0f, 2.8f).transform;
             drag.Anchor_MiddleLeft_Minimap = Make("Anchor_MiddleLeft_Minimap", minimap, -1.5f).transform;
             drag.Anchor_MiddleRight_Minimap = Make("Anchor_MiddleRight_Minimap", minimap, 1.5f).transform;
-            drag.Anchor_MinLeft_Minimap = Make("Anchor_MinLeft_Minimap", minimap, -1.2f).transform;
-            drag.Anchor_MaxRight_Minimap = Make("Anchor_MaxRight_Minimap", minimap, 1.2f).transform;
-            drag.m_CommViewMinimap = Make<tk2dSprite>("CommViewMinimap", minimap, -1.2f).transform;
+            drag.Anchor_MinLeft_Minimap = Make("Anchor_MinLeft_Minimap", minimap, -0.5f).transform;
+            drag.Anchor_MaxRight_Minimap = Make("Anchor_MaxRight_Minimap", minimap, 0.5f).transform;
+            drag.m_CommViewMinimap = Make<tk2dSprite>("CommViewMinimap", minimap, -0.5f).transform;
 
             GameController game = Make<GameController>("GameController");
             game.tag = "GameController";

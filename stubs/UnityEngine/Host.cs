@@ -66,10 +66,7 @@ namespace UnityEngine
         public static void Step(float dt)
         {
             Time.Advance(dt);
-            foreach (MonoBehaviour mb in behaviours.ToArray())
-            {
-                if (!mb.destroyed && !mb.started && mb.isActiveAndEnabled) { mb.started = true; CallMessage(mb, "Start", null); }
-            }
+            StartNew();
             foreach (MonoBehaviour mb in behaviours.ToArray())
             {
                 if (!mb.destroyed && mb.started && mb.isActiveAndEnabled) CallMessage(mb, "Update", null);
@@ -78,9 +75,18 @@ namespace UnityEngine
             RunInvokes();
             DG.Tweening.DOTween.Tick(Time.deltaTime, Time.unscaledDeltaTime);
             Spine.Unity.SkeletonAnimation.TickAll(Time.deltaTime);
+            StartNew();   // those made during the frame start before they meet triggers
             Physics2D.TriggerPass();
             EndOfFrame();
             Input.EndFrame();
+        }
+
+        static void StartNew()
+        {
+            foreach (MonoBehaviour mb in behaviours.ToArray())
+            {
+                if (!mb.destroyed && !mb.started && mb.isActiveAndEnabled) { mb.started = true; CallMessage(mb, "Start", null); }
+            }
         }
 
         /// <summary>Processes due destroys and a requested scene load, as at a frame's end.</summary>

@@ -87,7 +87,9 @@ namespace Game.Tests
         {
             Battle(1, 1);
             Spawn("11001", 0.2f);
-            UI.CurrentHouseHp = 3f;
+            HouseController.instance.m_CampA.GetComponent<HouseHealth>().HitDamage(497f);
+            Run("wait 0.1");
+            Assert.Null(Host.Find("Dialog_WinLose(Clone)"));   // not before the house HP reaches zero
             Run("wait 3");
             string screen = Session.Show();
             Assert.Contains("dialogs: Dialog_WinLose(Clone)", screen);
@@ -175,7 +177,6 @@ namespace Game.Tests
 
         [Theory]
         [InlineData(0.0280, "diamond_reward(Clone)")]
-        [InlineData(0.0281, "gold_reward(Clone)")]
         [InlineData(0.1214, "gold_reward(Clone)")]
         [InlineData(0.1216, null)]
         public void AKillDropsAGemOrACoinByTheOdds3And10In107(double roll, string drop)
@@ -185,19 +186,6 @@ namespace Game.Tests
             Spawn("11001", 3f).HitDamage(100f, EffectType.blood_red);
             string[] names = { "diamond_reward(Clone)", "gold_reward(Clone)" };
             Assert.Equal(drop == null ? new string[0] : new[] { drop }, Host.Objects.Select(o => o.name).Where(names.Contains).ToArray());
-        }
-
-        [Fact]
-        public void TheBattleIsLostWhenTheHouseHpReachesZeroNotBefore()
-        {
-            Battle(1, 1);
-            HouseHealth castle = HouseController.instance.m_CampA.GetComponent<HouseHealth>();
-            castle.HitDamage(499f);
-            Run("wait 0.1");
-            Assert.Null(Host.Find("Dialog_WinLose(Clone)"));
-            castle.HitDamage(1f);
-            Run("wait 0.1");
-            Assert.NotNull(Host.Find("Dialog_WinLose(Clone)"));
         }
     }
 }

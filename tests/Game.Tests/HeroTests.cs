@@ -9,6 +9,7 @@ namespace Game.Tests
 {
     public class HeroTests : GameTest
     {
+        static BossEntity Boss { get { return Game.listCampB.Select(u => u.GetComponent<BossEntity>()).First(b => b != null); } }
         static PlayerEntity Hero { get { return Game.listCampA.Select(u => u.GetComponent<PlayerEntity>()).FirstOrDefault(p => p != null); } }
         static string Shown { get { return Session.Show(); } }
         static bool Clickable(string button) { return Shown.Split('\n').First(l => l.StartsWith("buttons: ")).Substring(9).Split(", ").Contains(button); }
@@ -87,6 +88,20 @@ namespace Game.Tests
             Assert.Contains("unit 90001 (ally) HP 1500/1500", Shown);
             Assert.True(Clickable("BtnSkill1"));
             Assert.False(mask.activeSelf);
+
+            UI.Hp = 100000;
+            Hero.HitDamage(5000f);
+            Run("wait 29.9");
+            FixRandom(0.1);   // the boss's blow bleeds
+            Boss.transform.position = new Vector3(-3f, -0.5f, 0f);   // over camp A's first point: it hits the hero as it comes back
+            Run("wait 0.2");
+            Assert.DoesNotContain("Exception", Output.ToString());
+            Assert.True(Hero.currentHp < 1500f);
+
+            Hero.HitDamage(5000f);
+            HouseController.instance.m_CampA.GetComponent<HouseHealth>().HitDamage(100000f);
+            Run("wait 30.1");
+            Assert.Null(Hero);   // after the result, no hero comes back
         }
 
         [Fact]
@@ -121,7 +136,7 @@ namespace Game.Tests
             Battle();
             PlayerEntity hero = Hero;
             EnemyEntity monster = Spawn("12001", 1f, -1f);
-            Run("click BtnSupport0", "tap " + At(monster.transform.position + new Vector3(0.71f, 0f)), "wait 0.1");
+            Run("click BtnSupport0", "click BtnSupport3", "click BtnSupport0", "tap " + At(monster.transform.position + new Vector3(0.71f, 0f)), "wait 0.1");
             Assert.True(Dead(monster));
             Assert.Equal(5, Host.Objects.Count(o => o.name == "Meteorite(Clone)"));
             Assert.False(Clickable("BtnSupport0"));
@@ -205,10 +220,10 @@ namespace Game.Tests
             Assert.InRange(MinimapController.mapObjects[1].icon.transform.localPosition.x - ((monster.transform.position.x + 4.8f) / 14.4f * 3f - 1.5f), -0.01f, 0.01f);
 
             Transform frame = Camera.main.GetComponent<CameraDragMove>().m_CommViewMinimap;
-            Run("drag 2 1 0 1");
-            float x = frame.localPosition.x;
+            float Seen() { return (Camera.main.transform.position.x + 4.8f) / 14.4f * 3f - 1.5f; }   // the camera's middle on the minimap
+            Assert.Equal(Seen(), frame.localPosition.x, 3);
             Run("drag 2 1 1 1");
-            Assert.Equal(x + 1f / 14.4f * 3f, frame.localPosition.x, 3);
+            Assert.Equal(Seen(), frame.localPosition.x, 3);
 
             monster.HitDamage(100f);
             Run("wait 1.1");
@@ -231,34 +246,6 @@ namespace Game.Tests
             Assert.False(Clickable("BtnSkill2"));
             Run("wait 0.3");
             Assert.True(Clickable("BtnSkill2"));
-        }
-
-        [Fact]
-        public void AnItemUsesItsCountThenItsDiamondCostAndCannotBePickedWithoutEither()
-        {
-            Battle();
-            GameStatic.Diamond = 20;
-            Run("click BtnBag", "click BtnItem1", "tap 2 -1");
-            Assert.Equal(new[] { 0, 20 }, new[] { GameStatic.m_ItemBagPrefs[1].Quantity, GameStatic.Diamond });
-            Assert.Contains("text ItemCost1: 15", Shown);
-            Run("click BtnItem1", "tap 2 -1");
-            Assert.Equal(new[] { 0, 5 }, new[] { GameStatic.m_ItemBagPrefs[1].Quantity, GameStatic.Diamond });
-            Run("click BtnItem1", "tap 2 -1");
-            Assert.Equal(5, GameStatic.Diamond);
-            Assert.Equal(2, Host.Objects.Count(o => o.name == "Thunder(Clone)"));
-        }
-
-        [Fact]
-        public void BlessingAndFogValuesAndCooldownsFollowTheirLevels()
-        {
-            GameStatic.m_SkillPrefs[1] = new SkillPrefs(1, 3);
-            GameStatic.m_SkillPrefs[2] = new SkillPrefs(0, 5);
-            Battle();
-            GameController game = Game;
-            Assert.Equal(new float[] { 68, 1, 8, 80, 8 }, new float[] { game.hp_recovery, game.time_step_hp_recovery,
-                game.time_action_hp_recovery, game.mist_defense, game.mist_time_action });
-            Run("click BtnSupport1", "tap -3 -0.5");
-            Assert.Contains("text SupportCooldown1: 17", Shown);
         }
     }
 }

@@ -20,7 +20,9 @@ namespace Game.Tests
             Assert.Equal("90005_head", Sprite("Header"));
             Assert.Null(Host.Find("Dialog_Heroes"));
 
-            Run("click BtnAwardOk", "wait 0.6", "click BtnHeroes", "wait 0.6", "click BtnHero1", "click BtnUpgradeHero");
+            Run("click BtnAwardOk", "wait 0.6", "click BtnHeroes", "wait 0.6");
+            Assert.Equal("Fire Balls", Text("TxtHeroSkillName"));   // the selected hero's first skill
+            Run("click BtnHero1", "click BtnUpgradeHero");
             Assert.Equal(0, GameStatic.m_HeroSelected);
             Assert.Equal("90001_head", Sprite("Header"));
             Assert.Equal(25, GameStatic.Diamond);

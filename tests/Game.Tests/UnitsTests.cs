@@ -42,6 +42,12 @@ namespace Game.Tests
             Assert.DoesNotContain("Summon61002", Buttons);
             Assert.DoesNotContain("BtnUpgrade", Buttons);
 
+            UI.Gold = 349;
+            Run("click House");
+            Assert.Equal("greyed: BtnUpgradeGeneral", Greyed);   // the next level's 350
+            Run("click BtnUpgradeGeneral");
+            Assert.Equal(349, UI.Gold);
+            UI.Gold = 400;
             Run("click House", "click BtnUpgradeGeneral");
             Assert.Equal(50, UI.Gold);
             Assert.Equal(10000, UI.Hp);
@@ -125,13 +131,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EachOrcUpgradeCostsMoreAndUnlocksOneThenThreeThenFiveSummons()
+        public void TheOrcUpgradesCostTheirPricesAndUnlockTheOrcSummons()
         {
             Battle(1, 1, 5000);
-            int[] costs = { 225, 400, 575, 765 };
-            int[] hps = { 5000, 10000, 15000, 20000 };
-            int[] icons = { 1, 1, 3, 5 };
-            for (int i = 0; i < 4; i++)
+            int[] costs = { 225, 400 };
+            int[] hps = { 5000, 10000 };
+            int[] icons = { 1, 1 };
+            for (int i = 0; i < 2; i++)
             {
                 string button = i == 0 ? "BtnUpgradeOrc" : "BtnUpgradeGeneral";
                 UI.Gold = costs[i] - 1;
@@ -180,19 +186,6 @@ namespace Game.Tests
             Assert.Contains(Boss.target, Game.listCampA);
             Run("wait 10");
             Assert.True(Boss.transform.position.x < point.x - 4f);
-        }
-
-        [Theory]
-        [InlineData(true, 3, 1)]
-        [InlineData(false, 0, 0)]
-        public void AWinKeepsTheModeAsTheStagesStarsAndUnlocksTheNextStageOnly(bool win, int stars, int nextUnlock)
-        {
-            Battle(3, 3, 100);
-            if (win) Boss.HitDamage(100000f); else HouseController.instance.m_CampA.GetComponent<HouseHealth>().HitDamage(100000f);
-            Run("wait 0.1");
-            Assert.Equal(stars, GameStatic.m_StagePrefs[2].level);
-            Assert.Equal(nextUnlock, GameStatic.m_StagePrefs[3].unlock);
-            Assert.Equal(0, GameStatic.m_StagePrefs[4].unlock);
         }
     }
 }

@@ -160,6 +160,8 @@ public class GameController : MonoBehaviour
     // the selected hero, at camp A; its prefab is inactive, so that the hero wakes under its id
     public void SpawnPlayer()
     {
+        if (isGameWinLose)
+            return;
         string id = GameStatic.m_HeroPrefs[GameStatic.m_HeroSelected].Id;
         GameObject player = GameSpawner.Instance.Create(Resources.Load<GameObject>("hero/" + id), scrCameraDragMove.scrTileObjects.GetPointAByRandom().position);
         player.name = id;

@@ -10,9 +10,26 @@ public class UIIconSupport : MonoBehaviour {
 	public tk2dSprite m_Border;
 	public tk2dTextMesh m_Text_Cooldown;
 
+	void OnEnable ()
+	{
+		GameEventManager.StartListening ("OnTriggerClickUIIconSupport", OnTriggerClickUIIconSupport);
+	}
+
+	void OnDisable ()
+	{
+		GameEventManager.StopListening ("OnTriggerClickUIIconSupport", OnTriggerClickUIIconSupport);
+	}
+
+	void OnTriggerClickUIIconSupport (GameEventArgs arg0)
+	{
+		if (arg0.GameObject != gameObject)
+			m_IsUIIconSupport = false;
+	}
+
 	public void OnClickUIIconSupport ()
 	{
 		if (!m_IsUIIconSupport) {
+			GameEventManager.TriggerEvent ("OnTriggerClickUIIconSupport", new GameEventArgs () { GameObject = gameObject });
 			m_IsUIIconSupport = true;
 
 			GameEventManager.TriggerEvent ("OnAttackSupport", new GameEventArgs () {

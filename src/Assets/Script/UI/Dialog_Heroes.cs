@@ -50,7 +50,7 @@ public class Dialog_Heroes : MonoBehaviour {
 		m_HeroSkillProperty = DataConnector.GetHeroSkillPropertyById(GameStatic.m_HeroPrefs[GameStatic.m_HeroSelected].Id);
 		m_Dialog.transform.DOScale (Vector3.zero, 0.5f).From ().SetEase (Ease.OutBack, 1.5f);
 		SetDetailHeroSelected (GameStatic.m_HeroSelected);
-		SetDetailSkillSelected (GameStatic.m_HeroSelected);
+		SetDetailSkillSelected (0);
 		SetHeroChecked (GameStatic.m_HeroSelected);
 	}
 
@@ -454,6 +454,6 @@ public class Dialog_Heroes : MonoBehaviour {
 			GameStatic.m_HeroPrefs[m_Index].Skill4 = 4;
 			break;
 		}
-		SetDetailSkillSelected (m_Index);
+		SetDetailSkillSelected (0);
 	}
 }

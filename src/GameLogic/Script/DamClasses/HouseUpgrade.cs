@@ -110,7 +110,7 @@ public class HouseUpgrade : MonoBehaviour {
             else
                 m_Icon_Orc.color = new Color(1F, 1F, 1F, 1F);
         }
-        else if (UIController.Instance.Gold < m_UpgradeCost[UIController.Instance.strEthos][intLevel])
+        else if (intLevel >= 3 || UIController.Instance.Gold < m_UpgradeCost[UIController.Instance.strEthos][intLevel + 1])
             m_Icon_General.color = new Color(1F, 1F, 1F, 0.5F);
         else
             m_Icon_General.color = new Color(1F, 1F, 1F, 1F);
