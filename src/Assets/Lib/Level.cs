@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-// A stage's level file, as DataConnector.GetLevelById reads it; the names are the file's keys.
 public class Level
 {
     public Level(int level, string map_id, int default_gold, int default_hp, LevelDifficulty level_difficulty, List<GroupMonsters> group_monsters, List<GroupSoldiers> group_soldiers, string boss_id)
@@ -39,7 +38,6 @@ public class LevelDifficulty
     public float hard { get; set; }
 }
 
-// A wave: the monsters (by id) that come time_span seconds after the previous wave.
 public class GroupMonsters
 {
     public GroupMonsters(int time_span, List<string> id_span)

@@ -3,17 +3,13 @@ using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
-// The battle: loads the selected stage's level, sets the HUD's gold and house HP, sends the monster
-// waves from camp B, sets the boss at its point and the allied soldiers and summons at camp A, keeps
-// both camps, finds targets, and opens the result when the battle ends.
 public class GameController : MonoBehaviour
 {
-    public List<GameObject> listCampA = new List<GameObject>();    // the player's side
-    public List<GameObject> listCampB = new List<GameObject>();    // the enemies
+    public List<GameObject> listCampA = new List<GameObject>();
+    public List<GameObject> listCampB = new List<GameObject>();
     public CameraDragMove scrCameraDragMove;
-    public GameObject m_DialogTutorial;    // the first stage opens it
+    public GameObject m_DialogTutorial;
 
-    // the Blessing and Fog support skills' values, which allies read when those skills act on them
     public int hp_recovery;
     public float time_step_hp_recovery;
     public int time_action_hp_recovery;
@@ -48,7 +44,6 @@ public class GameController : MonoBehaviour
         SpawnBoss(level.boss_id, scrCameraDragMove.scrTileObjects.bossPoint.position);
     }
 
-    // Blessing (support skill 1) and Fog (support skill 2) at the levels the player has upgraded them to
     void SetSupportValues()
     {
         SkillItem blessing = DataSkill.SkillDictionary[1][GameStatic.m_SkillPrefs[1].Level];
@@ -70,7 +65,6 @@ public class GameController : MonoBehaviour
         GameEventManager.StopListening("OnGameWinLose", OnGameWinLose);
     }
 
-    // each wave comes time_span seconds after the one before
     IEnumerator SpawnWays()
     {
         for (int i = 0; i < level.group_monsters.Count; i++)
@@ -95,8 +89,6 @@ public class GameController : MonoBehaviour
         return monster;
     }
 
-    // each group of soldiers comes time_span seconds after the one before; each soldier of an id stands
-    // at its [x, y] on the map
     IEnumerator SpawnSoldiers()
     {
         foreach (GroupSoldiers group in level.group_soldiers)
@@ -130,7 +122,6 @@ public class GameController : MonoBehaviour
         listCampB.Add(boss);
     }
 
-    // a summon of that id, at camp A
     public void SpawnSummon(string summonId)
     {
         SpawnClone(summonId, scrCameraDragMove.scrTileObjects.GetPointAByRandom().position);
@@ -141,7 +132,6 @@ public class GameController : MonoBehaviour
         return SpawnClone(Resources.Load<GameObject>("summon/" + summonId), pos);
     }
 
-    // a summon's prefab is kept inactive: the clone takes the prefab's name (its id) before it reads its data
     public GameObject SpawnClone(GameObject prefab, Vector3 pos)
     {
         GameObject summon = GameSpawner.Instance.Create(prefab, pos);
@@ -157,7 +147,6 @@ public class GameController : MonoBehaviour
         SpawnMonster(monsterId, pos);
     }
 
-    // the selected hero, at camp A; its prefab is inactive, so that the hero wakes under its id
     public void SpawnPlayer()
     {
         if (isGameWinLose)
@@ -174,7 +163,6 @@ public class GameController : MonoBehaviour
         return isLastWay;
     }
 
-    // the nearest living one of candidates
     public GameObject FindTarget(GameObject self, List<GameObject> candidates)
     {
         GameObject nearest = null;

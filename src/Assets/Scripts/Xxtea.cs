@@ -1,8 +1,6 @@
 using System;
 using System.Text;
 
-// XXTEA (Wheeler and Needham's corrected block TEA) with the game's key; text in, Base64 text out.
-// No random part: the same text always gives the same cipher, so encrypted PlayerPrefs keys can be found again.
 public static class Xxtea
 {
     private const uint DELTA = 0x9E3779B9;
@@ -70,7 +68,6 @@ public static class Xxtea
         return v;
     }
 
-    // little-endian words; with includeLength the byte count is kept in an extra last word
     private static uint[] ToUInt32Array(byte[] data, bool includeLength)
     {
         int length = data.Length;

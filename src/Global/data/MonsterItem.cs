@@ -1,4 +1,3 @@
-// A monster's row of DataMonster: the same columns as a boss's.
 public class MonsterItem : BossItem
 {
     public MonsterItem(int hp, int attack_min, int attack_max, int defense, float attack_area, float attack_search, float move_speed, float attack_interval, int kill_reward)

@@ -21,7 +21,6 @@ public class Dialog_Achievement : MonoBehaviour
 		}
 		m_Rows.Clear();
 
-		// Một dòng cho mỗi nhiệm vụ chưa nhận thưởng
 		float y = 0f;
 		for (int i = 0; i < DataMissions.m_MissionsData.Count; i++)
 		{

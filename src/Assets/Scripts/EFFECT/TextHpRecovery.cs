@@ -1,7 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
 
-// The "+hp" that rises over a unit that recovers health (prefab effect/support/text_hp_recovery).
 public class TextHpRecovery : MonoBehaviour
 {
     [SerializeField]

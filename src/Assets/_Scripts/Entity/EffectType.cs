@@ -1,4 +1,3 @@
-/// <summary>The blood a hit splashes; the names are GameResources keys.</summary>
 public enum EffectType
 {
 	blood_red,

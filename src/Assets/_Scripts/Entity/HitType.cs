@@ -1,4 +1,3 @@
-/// <summary>The comic word a hit pops up; the names are GameResources keys.</summary>
 public enum HitType
 {
 	none,

@@ -1,6 +1,5 @@
 using System;
 
-/// <summary>A unit that tells its attackers when it dies.</summary>
 public interface IDeath
 {
 	event EventHandler OnKilled;

@@ -1,4 +1,3 @@
-/// <summary>A unit that item, skill and support effects act on.</summary>
 public interface IEffect
 {
 	void Stun(float time);

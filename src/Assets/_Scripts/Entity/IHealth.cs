@@ -1,4 +1,3 @@
-/// <summary>Something that takes damage: a unit or the castle.</summary>
 public interface IHealth
 {
 	void HitDamage(float damage);

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The battle's shared effect prefabs (blood, hit words, rewards...), keyed by prefab name.
 public class GameResources : MonoBehaviour
 {
     public static GameResources Instance;

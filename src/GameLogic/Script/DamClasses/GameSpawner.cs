@@ -1,7 +1,5 @@
 using UnityEngine;
 
-// Puts a prefab's clone in the battle: at a world position, or at a local position under a parent,
-// and destroys it after lifeTime seconds when one is given.
 public class GameSpawner : MonoBehaviour
 {
     public static GameSpawner Instance;
