@@ -36,24 +36,22 @@ namespace UnityEngine
         public static void LogException(Exception e) { Host.Log("[exception] " + e); }
     }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Moved, Ended }
 
     public struct Touch
     {
         public TouchPhase phase;
-        public Vector2 position;
     }
 
     public static class Input
     {
         public static Vector3 mousePosition { get; set; }
-        static readonly bool[] held = new bool[3], down = new bool[3], up = new bool[3];
+        static readonly bool[] held = new bool[3], up = new bool[3];
         static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
         public static bool GetMouseButton(int button) { return held[button]; }
-        public static bool GetMouseButtonDown(int button) { return down[button]; }
         public static bool GetMouseButtonUp(int button) { return up[button]; }
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
         /// <summary>The host plays a mouse, never touches.</summary>
@@ -64,7 +62,6 @@ namespace UnityEngine
         public static void SetMouse(int button, bool pressed, Vector3 screenPosition)
         {
             mousePosition = screenPosition;
-            if (pressed && !held[button]) down[button] = true;
             if (!pressed && held[button]) up[button] = true;
             held[button] = pressed;
         }
@@ -75,7 +72,6 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             keysDown.Clear();
-            Array.Clear(down, 0, 3);
             Array.Clear(up, 0, 3);
         }
 
@@ -145,7 +141,7 @@ namespace UnityEngine
         internal static void Clear() { loaded.Clear(); }
     }
 
-    public enum SystemLanguage { English = 10, Vietnamese = 39, Unknown = 42 }
+    public enum SystemLanguage { English = 10, Vietnamese = 39 }
 
 
     public static class Application
@@ -172,7 +168,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 3.2f;
 
         public static Camera main
@@ -207,10 +202,7 @@ namespace UnityEngine
         public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(p), Vector3.forward); }
     }
 
-    public class AudioClip : Object
-    {
-        public float length { get { return 1f; } }
-    }
+    public class AudioClip : Object { }
 
     public class AudioSource : Behaviour
     {
@@ -235,7 +227,6 @@ namespace UnityEngine
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
 }
 

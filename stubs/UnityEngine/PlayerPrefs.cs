@@ -33,14 +33,9 @@ namespace UnityEngine
         }
 
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
-        public static void DeleteAll() { values.Clear(); }
         public static void SetString(string key, string value) { values[key] = "s" + value; }
         public static void SetInt(string key, int value) { values[key] = "i" + value; }
-        public static void SetFloat(string key, float value) { values[key] = "f" + value.ToString("R", System.Globalization.CultureInfo.InvariantCulture); }
         public static string GetString(string key) { return GetString(key, ""); }
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
 
         public static string GetString(string key, string defaultValue)
         {
@@ -50,12 +45,6 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue)
         {
             return values.TryGetValue(key, out string v) && v[0] == 'i' ? int.Parse(v.Substring(1)) : defaultValue;
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            return values.TryGetValue(key, out string v) && v[0] == 'f'
-                ? float.Parse(v.Substring(1), System.Globalization.CultureInfo.InvariantCulture) : defaultValue;
         }
     }
 
