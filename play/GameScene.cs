@@ -38,9 +38,15 @@ namespace Play
             RegisterHero();
         }
 
+        /// <summary>A field of the target's class, public or not, as the inspector sees it; null where it has none.</summary>
+        public static FieldInfo Field(object target, string name)
+        {
+            return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        }
+
         static void Set(object target, string field, object value)
         {
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+            Field(target, field)?.SetValue(target, value);
         }
 
         static partial void BuildGame()
@@ -124,30 +130,11 @@ namespace Play
             Host.Prefabs["monster/" + id] = () => Monster(id);
         }
 
-        // a monster by its id: EnemyEntity, its Attack_<id>, Spine, PolyNav, a collider and an HP bar
+        // a monster by its id, with its icon on the minimap
         static GameObject Monster(string id)
         {
-            GameObject go = Make(id);
-            go.tag = "Monster_Tag";
-            go.layer = LayerMask.NameToLayer("Monster_Layer");
-            go.SetActive(true);
-            EnemyEntity enemy = go.AddComponent<EnemyEntity>();
-            enemy.id = id;
-            enemy.skeletonAnimation = go.AddComponent<SkeletonAnimation>();
-            go.AddComponent<PolyNavAgent>();
+            GameObject go = Unit<EnemyEntity>(id, "Monster_Tag", "Monster_Layer").gameObject;
             go.AddComponent<MakeMapObject>().redIcon = Resources.Load<GameObject>("ui/minimap/icon_monster");
-            CircleCollider2D body = go.AddComponent<CircleCollider2D>();
-            body.radius = 0.15f;
-            body.offset = new Vector2(0f, 0.15f);
-            enemy.center = Make("center", go.transform, 0f, 0.15f).transform;
-            enemy.healthBar = Make("HealthBar", go.transform, 0f, 0.5f);
-            enemy.clipHealth = Make<tk2dClippedSprite>("clip", enemy.healthBar.transform);
-            enemy.healthBar.SetActive(false);
-            Component attack = go.AddComponent(typeof(EnemyEntity).Assembly.GetType("Attack_" + id));
-            FieldInfo owner = attack.GetType().GetField("enemyEntity", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (owner != null) owner.SetValue(attack, enemy);
-            FieldInfo bullet = attack.GetType().GetField("bullet");
-            if (bullet != null) bullet.SetValue(attack, Resources.Load<GameObject>(id == "11014" ? "bullet/bl_11014" : "bullet/arrow"));
             return go;
         }
 
@@ -215,11 +202,6 @@ namespace Play
 
     public static partial class Session
     {
-        static object Field(object target, string name)
-        {
-            return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(target);
-        }
-
         /// <summary>In battle: gold, house HP, the result if any, and each unit of both camps.</summary>
         static partial void ShowBattle(StringBuilder sb)
         {
@@ -240,10 +222,10 @@ namespace Play
                     IHealth health = unit.GetComponent<IHealth>();
                     sb.Append("\nunit " + unit.name + " (" + side + ") HP ");
                     if (health is HouseHealth) { sb.Append(ui.CurrentHouseHp + "/" + ui.Hp); continue; }
-                    sb.Append(Convert.ToInt32(Field(health, "currentHp")) + "/" + Field(health, "hp"));
-                    SkeletonAnimation skeleton = (SkeletonAnimation)(Field(health, "skeletonAnimation") ?? Field(health, "m_Animation"));
-                    bool dead = (bool)(Field(health, "dead") ?? Field(health, "isDie"));
-                    sb.Append(" " + (dead ? "dead" : Field(health, "currentState") + " [" + skeleton.state + "]") + " at " + (Vector2)unit.transform.position);
+                    sb.Append(Convert.ToInt32(Scenes.Field(health, "currentHp").GetValue(health)) + "/" + Scenes.Field(health, "hp").GetValue(health));
+                    SkeletonAnimation skeleton = (SkeletonAnimation)(Scenes.Field(health, "skeletonAnimation") ?? Scenes.Field(health, "m_Animation")).GetValue(health);
+                    bool dead = (bool)(Scenes.Field(health, "dead") ?? Scenes.Field(health, "isDie")).GetValue(health);
+                    sb.Append(" " + (dead ? "dead" : Scenes.Field(health, "currentState").GetValue(health) + " [" + skeleton.state + "]") + " at " + (Vector2)unit.transform.position);
                     ShowEffects(sb, unit);
                 }
             }

@@ -69,25 +69,14 @@ namespace Play
                 Host.Prefabs["ui/minimap/" + name] = () => { tk2dSprite icon = Make<tk2dSprite>(name); icon.SetSprite(name); return icon.gameObject; };
         }
 
-        // a hero by its id: PlayerEntity with its effects, Spine, PolyNav, a collider, an HP bar and a minimap icon;
+        // a hero by its id, with its effects and its icon on the minimap;
         // inactive, so that GameController.SpawnPlayer names it by its id before it wakes
         static GameObject Hero(string id)
         {
-            GameObject go = Make(id);
-            go.tag = "Soldier_Tag";
-            go.layer = LayerMask.NameToLayer("Soldier_Layer");
+            PlayerEntity hero = Unit<PlayerEntity>(id, "Soldier_Tag", "Soldier_Layer", "m_Animation", "m_ClipHealth");
+            GameObject go = hero.gameObject;
             go.SetActive(false);
-            PlayerEntity hero = go.AddComponent<PlayerEntity>();
-            Set(hero, "m_Animation", go.AddComponent<SkeletonAnimation>());
-            go.AddComponent<PolyNavAgent>();
-            BoxCollider2D body = go.AddComponent<BoxCollider2D>();
-            body.size = new Vector2(0.3f, 0.3f);
-            body.offset = new Vector2(0f, 0.15f);
             go.AddComponent<MakeMapObject>().redIcon = Resources.Load<GameObject>("ui/minimap/icon_hero");
-            Set(hero, "center", Make("center", go.transform, 0f, 0.15f).transform);
-            GameObject bar = Make("HealthBar", go.transform, 0f, 0.5f);
-            Set(hero, "m_ClipHealth", Make<tk2dClippedSprite>("clip", bar.transform));
-            bar.SetActive(false);
             string[] fields = { "m_Bullet", "m_EffectSkill1", "m_EffectSkill2", "m_EffectSkill3", "m_EffectSkill4" };
             for (int i = 0; i < fields.Length; i++)
                 if (HeroEffects[id][i] != null) Set(hero, fields[i], Resources.Load<GameObject>(HeroEffects[id][i]));

@@ -27,7 +27,7 @@ namespace Play
 
         static void RegisterSoldier(string id)
         {
-            Host.Prefabs["soldier/" + id] = () => Unit<SoldierEntity>(id, "Soldier_Tag", "Soldier_Layer");
+            Host.Prefabs["soldier/" + id] = () => Unit<SoldierEntity>(id, "Soldier_Tag", "Soldier_Layer").gameObject;
         }
 
         /// <summary>The castle's upgrade bubble and its buttons, the castle's tap and marker, and the summon icons.</summary>
@@ -76,8 +76,8 @@ namespace Play
         // a summon, kept inactive until GameController has named it by its id
         static GameObject Summon(string id)
         {
-            GameObject go = Unit<SummonEntity>(id, "Soldier_Tag", "Soldier_Layer");
-            SummonEntity summon = go.GetComponent<SummonEntity>();
+            SummonEntity summon = Unit<SummonEntity>(id, "Soldier_Tag", "Soldier_Layer");
+            GameObject go = summon.gameObject;
             summon.bullet = Resources.Load<GameObject>(id == "61003" ? "bullet/pilot" : id == "62004" ? "bullet/circle" : "bullet/arrow");
             if (Host.Prefabs.ContainsKey("effect/summon/Effect_" + id)) summon.effect = Resources.Load<GameObject>("effect/summon/Effect_" + id);
             go.SetActive(false);
@@ -87,7 +87,7 @@ namespace Play
         // a boss, with its hitbox: BossAttack<id> where the game has one, else BossAttack
         static GameObject Boss(string id)
         {
-            GameObject go = Unit<BossEntity>(id, "Monster_Tag", "Monster_Layer");
+            GameObject go = Unit<BossEntity>(id, "Monster_Tag", "Monster_Layer").gameObject;
             go.GetComponent<CircleCollider2D>().radius = 0.25f;
             GameObject hitbox = Make("hitbox", go.transform, 0f, 0.15f);
             Type type = typeof(BossAttack).Assembly.GetType("BossAttack" + id) ?? typeof(BossAttack);
@@ -98,31 +98,36 @@ namespace Play
             return go;
         }
 
-        /// <summary>A unit by its id: its entity class T, Attack_&lt;id&gt; pointing at it (with an arrow where it shoots), Spine, PolyNav, a collider and an HP bar.</summary>
-        static GameObject Unit<T>(string id, string tag, string layer) where T : MonoBehaviour
+        /// <summary>
+        /// A unit by its id: its entity class T, Spine, PolyNav, a body (the hero's a box), a center, an HP bar, and
+        /// Attack_&lt;id&gt; pointing at it where it has one (with an arrow, or 11014's own bullet, where it shoots).
+        /// </summary>
+        static T Unit<T>(string id, string tag, string layer, string skeleton = "skeletonAnimation", string clip = "clipHealth") where T : MonoBehaviour
         {
             GameObject go = Make(id);
             go.tag = tag;
             go.layer = LayerMask.NameToLayer(layer);
             T entity = go.AddComponent<T>();
             Set(entity, "id", id);
-            Set(entity, "skeletonAnimation", go.AddComponent<SkeletonAnimation>());
+            Set(entity, skeleton, go.AddComponent<SkeletonAnimation>());
             go.AddComponent<PolyNavAgent>();
-            CircleCollider2D body = go.AddComponent<CircleCollider2D>();
-            body.radius = 0.15f;
-            body.offset = new Vector2(0f, 0.15f);
+            if (entity is PlayerEntity) go.AddComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
+            else go.AddComponent<CircleCollider2D>().radius = 0.15f;
+            go.GetComponent<Collider2D>().offset = new Vector2(0f, 0.15f);
             Set(entity, "center", Make("center", go.transform, 0f, 0.15f).transform);
             GameObject bar = Make("HealthBar", go.transform, 0f, 0.5f);
             Set(entity, "healthBar", bar);
-            Set(entity, "clipHealth", Make<tk2dClippedSprite>("clip", bar.transform));
+            Set(entity, clip, Make<tk2dClippedSprite>("clip", bar.transform));
             bar.SetActive(false);
-            Component attack = go.AddComponent(typeof(T).Assembly.GetType("Attack_" + id));
-            foreach (FieldInfo f in attack.GetType().GetFields())
+            Type attack = typeof(T).Assembly.GetType("Attack_" + id);
+            if (attack == null) return entity;
+            Component component = go.AddComponent(attack);
+            foreach (FieldInfo f in attack.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
-                if (f.FieldType == typeof(T)) f.SetValue(attack, entity);
-                if (f.Name == "bullet") f.SetValue(attack, Resources.Load<GameObject>("bullet/arrow"));
+                if (f.FieldType == typeof(T)) f.SetValue(component, entity);
+                if (f.Name == "bullet") f.SetValue(component, Resources.Load<GameObject>(id == "11014" ? "bullet/bl_11014" : "bullet/arrow"));
             }
-            return go;
+            return entity;
         }
 
         static T RoundBullet<T>(string name) where T : Component

@@ -64,7 +64,7 @@ namespace Game.Tests
         protected static UIController UI { get { return UIController.Instance; } }
         protected static string Text(string name) { return Host.Find(name).GetComponent<tk2dTextMesh>().text; }
         protected static string Sprite(string name) { return Host.Find(name).GetComponent<tk2dBaseSprite>().CurrentSprite.name; }
-        protected static float Hp(Component unit) { return (float)unit.GetType().GetField("currentHp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(unit); }
+        protected static float Hp(Component unit) { return (float)Scenes.Field(unit, "currentHp").GetValue(unit); }
 
         /// <summary>From the menu to the map, as a player goes: Play, then the doors close and open.</summary>
         protected void GoToMap()

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Play;
 using UnityEngine;
 using Xunit;
@@ -13,8 +12,7 @@ namespace Game.Tests
         static PlayerEntity Hero { get { return Game.listCampA.Select(u => u.GetComponent<PlayerEntity>()).FirstOrDefault(p => p != null); } }
         static string Shown { get { return Session.Show(); } }
         static bool Clickable(string button) { return Shown.Split('\n').First(l => l.StartsWith("buttons: ")).Substring(9).Split(", ").Contains(button); }
-        static object Field(object o, string name) { return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o); }
-        static bool Dead(EnemyEntity e) { return (bool)Field(e, "dead"); }
+        static bool Dead(EnemyEntity e) { return (bool)Scenes.Field(e, "dead").GetValue(e); }
 
         /// <summary>A battle of the stage with the hero at camp A's first point, the tutorial closed on stage 1.</summary>
         void Battle(int stage = 1)

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using Play;
 using UnityEngine;
 using Xunit;
