@@ -267,12 +267,8 @@ namespace Play
             d.m_Scroll_Items = Make<tk2dUIScrollableArea>("ScrollItems", table).gameObject;
             for (int i = 0; i < 5; i++)
                 Button("BtnBuyDiamonds" + i, d.m_Scroll_Diamond.transform, d.gameObject, "OnClickBuyDiamonds" + i, -2.4f + i * 1.2f);
-            tk2dUIItem tabDiamond = Button("BtnTabDiamond", table, d.gameObject, "OnClickSwitchTab", -1f, 1.8f);
-            tabDiamond.gameObject.AddComponent<Index>().m_Index = 0;
-            d.m_Btn_Diamond = tabDiamond.GetComponent<tk2dSprite>();
-            tk2dUIItem tabItems = Button("BtnTabItems", table, d.gameObject, "OnClickSwitchTab", 1f, 1.8f);
-            tabItems.gameObject.AddComponent<Index>().m_Index = 1;
-            d.m_Btn_Items = tabItems.GetComponent<tk2dSprite>();
+            d.m_Btn_Diamond = Indexed<tk2dSprite>(Button("BtnTabDiamond", table, d.gameObject, "OnClickSwitchTab", -1f, 1.8f), 0);
+            d.m_Btn_Items = Indexed<tk2dSprite>(Button("BtnTabItems", table, d.gameObject, "OnClickSwitchTab", 1f, 1.8f), 1);
             Button("BtnShopExit", table, d.gameObject, "OnClickExit", 3f, 1.8f);
             return d.gameObject;
         }

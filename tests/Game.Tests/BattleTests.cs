@@ -102,7 +102,7 @@ namespace Game.Tests
             GameStatic.Diamond = 9;
             Run("click BtnContinue", "wait 2");
             Assert.Equal("map", Host.SceneName);
-            Assert.Equal("9", Xxtea.Decrypt(PlayerPrefs.GetString(Xxtea.Encrypt("Diamond"))));
+            Assert.Equal("9", Saved("Diamond"));
         }
 
         [Fact]

@@ -64,6 +64,7 @@ namespace Game.Tests
         protected static UIController UI { get { return UIController.Instance; } }
         protected static string Text(string name) { return Host.Find(name).GetComponent<tk2dTextMesh>().text; }
         protected static string Sprite(string name) { return Host.Find(name).GetComponent<tk2dBaseSprite>().CurrentSprite.name; }
+        protected static string Saved(string key) { return Xxtea.Decrypt(PlayerPrefs.GetString(Xxtea.Encrypt(key))); }
         protected static float Hp(Component unit) { return (float)Scenes.Field(unit, "currentHp").GetValue(unit); }
 
         /// <summary>From the menu to the map, as a player goes: Play, then the doors close and open.</summary>
@@ -75,6 +76,7 @@ namespace Game.Tests
         }
 
         protected static GameController Game { get { return GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>(); } }
+        protected static BossEntity Boss { get { return Game.listCampB.Select(u => u.GetComponent<BossEntity>()).First(b => b != null); } }
 
         /// <summary>The stage's battle in the mode, as the map's Play button starts it, past the first stage's tutorial.</summary>
         protected void Battle(int stage, int mode)

@@ -8,7 +8,6 @@ namespace Game.Tests
 {
     public class HeroTests : GameTest
     {
-        static BossEntity Boss { get { return Game.listCampB.Select(u => u.GetComponent<BossEntity>()).First(b => b != null); } }
         static PlayerEntity Hero { get { return Game.listCampA.Select(u => u.GetComponent<PlayerEntity>()).FirstOrDefault(p => p != null); } }
         static string Shown { get { return Session.Show(); } }
         static bool Clickable(string button) { return Shown.Split('\n').First(l => l.StartsWith("buttons: ")).Substring(9).Split(", ").Contains(button); }

@@ -83,7 +83,7 @@ namespace Game.Tests
             Assert.False(Session.Run("click BtnQuitYes"));
             Assert.Contains("[quit]", Output.ToString());
             PlayerPrefs.Load();
-            Assert.Equal("9", Xxtea.Decrypt(PlayerPrefs.GetString(Xxtea.Encrypt("Diamond"))));
+            Assert.Equal("9", Saved("Diamond"));
 
             GoToMap();
             Run("click BtnBack", "wait 2.1");
@@ -156,7 +156,7 @@ namespace Game.Tests
 
             Run("click BtnRate", "quit");
             PlayerPrefs.Load();
-            Assert.Equal("True", Xxtea.Decrypt(PlayerPrefs.GetString(Xxtea.Encrypt("isRated"))));
+            Assert.Equal("True", Saved("isRated"));
         }
 
         [Theory]

@@ -6,8 +6,6 @@ namespace Game.Tests
 {
     public class MenuTests : GameTest
     {
-        static string Saved(string key) { return Xxtea.Decrypt(PlayerPrefs.GetString(Xxtea.Encrypt(key))); }
-
         [Fact]
         public void FirstStartSavesDefaultsAndALaterStartRestoresChangedProgress()
         {

@@ -7,7 +7,6 @@ namespace Game.Tests
 {
     public class UnitsTests : GameTest
     {
-        static BossEntity Boss { get { return Game.listCampB.Select(u => u.GetComponent<BossEntity>()).First(b => b != null); } }
         static string Buttons { get { return Session.Show().Split('\n').First(l => l.StartsWith("buttons:")); } }
         static string Greyed { get { return Session.Show().Split('\n').First(l => l.StartsWith("greyed:")); } }
 
