@@ -29,9 +29,9 @@ public class EnemyController : MonoBehaviour
         if (Time.time - lastRepath > repathRate)
         {
             lastRepath = Time.time + Random.value * repathRate * 0.5f;
-            if (path.Length > 0)
+            if (targetIndex < path.Length)
             {
-                currentWayPoint = path[0];
+                currentWayPoint = path[targetIndex];
             }
         }
         if (path == null) return;
