@@ -92,6 +92,8 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
             this.m_AtkMax = this.m_SoldierData.attack_max;
             this.m_Def = this.m_SoldierData.defense;
             this.m_atkRange = (float)this.m_SoldierData.attack_area;
+            this.m_atkSearch = (float)this.m_SoldierData.attack_search;
+            this.m_reachRange = (float)this.m_SoldierData.attack_search;
             this.m_MoveSpeed = (float)this.m_SoldierData.move_speed;
             this.m_AttackInterval = this.m_SoldierData.attack_interval;
         }
@@ -248,21 +250,24 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
         switch (m_ID)
         {
             case "11001":
+            case "11002":
+            case "11003":
                 {
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
 
             case "11004":
+            case "11005":
                 {
                     if (state == "atk1")
                     {
                         GameObject go = GameSpawner.Instance.Create(bullet, transform.TransformPoint(0, 0.15f, 0));
-                        go.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax);
+                        go.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1);
                         go.GetComponent<Arrow>().end = m_Target;
                     }
                     else if (state == "atk2")
@@ -270,7 +275,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                         IHealth health = m_Target.GetComponent<IHealth>();
                         if (health != null)
                         {
-                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                         }
                     }
                 }
@@ -283,7 +288,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                         IHealth health = m_Target.GetComponent<IHealth>();
                         if (health != null)
                         {
-                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                         }
                     }
                     else if (state == "skill1")
@@ -301,7 +306,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -311,7 +316,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -321,7 +326,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -331,7 +336,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -341,7 +346,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -351,7 +356,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -361,7 +366,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -371,7 +376,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     if (state == "atk1")
                     {
                         GameObject go = GameSpawner.Instance.Create(bullet, transform.TransformPoint(0, 0.15f, 0));
-                        go.GetComponent<bl_11014>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax);
+                        go.GetComponent<bl_11014>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1);
                         go.GetComponent<bl_11014>().end = m_Target;
                     }
                     else if (state == "skill1")
@@ -382,7 +387,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                         IHealth health = m_Target.GetComponent<IHealth>();
                         if (health != null)
                         {
-                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                         }
                     }
                 }
@@ -393,7 +398,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -403,7 +408,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -413,7 +418,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -423,7 +428,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -433,7 +438,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -443,7 +448,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -453,7 +458,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -463,7 +468,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -473,7 +478,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -483,7 +488,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -493,7 +498,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -503,7 +508,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -513,7 +518,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     if (state == "atk1")
                     {
                         GameObject go = GameSpawner.Instance.Create(bullet, transform.TransformPoint(0, 0.15f, 0));
-                        go.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax);
+                        go.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1);
                         go.GetComponent<Arrow>().end = m_Target;
                     }
                     else if (state == "atk2")
@@ -521,7 +526,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                         IHealth health = m_Target.GetComponent<IHealth>();
                         if (health != null)
                         {
-                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                         }
                     }
                 }
@@ -532,7 +537,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     if (state == "atk1")
                     {
                         GameObject go = GameSpawner.Instance.Create(bullet, transform.TransformPoint(0, 0.15f, 0));
-                        go.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax);
+                        go.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1);
                         go.GetComponent<Arrow>().end = m_Target;
                     }
                     else if (state == "atk2")
@@ -540,7 +545,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                         IHealth health = m_Target.GetComponent<IHealth>();
                         if (health != null)
                         {
-                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                         }
                     }
                 }
@@ -551,7 +556,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -561,7 +566,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -571,7 +576,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -581,7 +586,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -591,7 +596,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -601,7 +606,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -611,7 +616,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -621,7 +626,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -631,7 +636,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -641,7 +646,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -651,7 +656,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -661,7 +666,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -671,7 +676,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -681,7 +686,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -691,7 +696,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -701,7 +706,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -711,7 +716,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -721,7 +726,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -731,7 +736,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -741,7 +746,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -751,7 +756,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -761,7 +766,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -771,7 +776,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -781,7 +786,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -791,7 +796,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -802,7 +807,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -812,7 +817,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -822,7 +827,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -832,7 +837,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -842,7 +847,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -852,7 +857,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                     }
                 }
                 break;
@@ -862,7 +867,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     if (state == "atk1")
                     {
                         GameObject go = GameSpawner.Instance.Create(bullet, transform.TransformPoint(0, 0.15f, 0));
-                        go.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax);
+                        go.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1);
                         go.GetComponent<Arrow>().end = m_Target;
                     }
                     else if (state == "atk2")
@@ -870,7 +875,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                         IHealth health = m_Target.GetComponent<IHealth>();
                         if (health != null)
                         {
-                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
+                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
                         }
                     }
                 }
@@ -1752,7 +1757,10 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
 
     public void HitDamage(float damage)
     {
-        currentHp -= (damage - this.m_Def);
+        if (damage > this.m_Def)
+            currentHp -= (damage - this.m_Def);
+        else
+            currentHp -= damage;
         if (currentHp > 0)
         {
             UpdateHealthBar();
@@ -1765,7 +1773,10 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
 
     public void HitDamage(float damage, System.Action<bool> callback)
     {
-        this.currentHp -= (damage - this.m_Def);
+        if (damage > this.m_Def)
+            this.currentHp -= (damage - this.m_Def);
+        else
+            this.currentHp -= damage;
         if (this.currentHp > 0f)
         {
             this.UpdateHealthBar();
