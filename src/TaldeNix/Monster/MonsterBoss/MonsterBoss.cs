@@ -73,8 +73,6 @@ public class MonsterBoss : MonoBehaviour, IHealth, IDeath {
         m_StartPosition = transform.position;
         agent.maxSpeed = m_MoveSpeed;
         currentState = MonsterState.search;
-        m_Animation.state.Event += OnAnimationEvent;
-        m_Animation.state.Complete += OnAnimationComplete;
 
         ignoreLayerMask = ~((1 << LayerMask.NameToLayer("Default"))
             | (1 << LayerMask.NameToLayer("Obstacle_Layer"))
@@ -96,6 +94,8 @@ public class MonsterBoss : MonoBehaviour, IHealth, IDeath {
         SetData();
         agent.OnDestinationReached += OnDestinationReached;
         agent.OnDestinationInvalid += OnDestinationInvalid;
+        m_Animation.state.Event += OnAnimationEvent;
+        m_Animation.state.Complete += OnAnimationComplete;
     }
 
     void OnDisable()
@@ -158,7 +158,7 @@ public class MonsterBoss : MonoBehaviour, IHealth, IDeath {
         IHealth Target = m_Target.GetComponent<IHealth>();
         if (Target != null)
         {
-            Target.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax));
+            Target.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1));
         }
     }
 
@@ -413,7 +413,10 @@ public class MonsterBoss : MonoBehaviour, IHealth, IDeath {
         {
             return;
         }
-        currentHp -= (damage - m_Def);
+        if (damage > m_Def)
+            currentHp -= (damage - m_Def);
+        else
+            currentHp -= damage;
         if (currentHp > 0)
         {
             m_ClipHealth.ClipRect = new Rect(-1 + currentHp / m_Hp, 0, 1, 1);
@@ -430,7 +433,10 @@ public class MonsterBoss : MonoBehaviour, IHealth, IDeath {
         {
             return;
         }
-        currentHp -= (damage - m_Def);
+        if (damage > m_Def)
+            currentHp -= (damage - m_Def);
+        else
+            currentHp -= damage;
         if (currentHp > 0)
         {
             m_ClipHealth.ClipRect = new Rect(-1 + currentHp / m_Hp, 0, 1, 1);
