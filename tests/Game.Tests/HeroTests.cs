@@ -72,7 +72,11 @@ namespace Game.Tests
         {
             Battle();
             PlayerEntity hero = Hero;
+            EnemyEntity brute = Spawn("12009", -2.9f, 0f);   // fights the hero, then the castle once the hero walks off
+            Run("wait 3.5", "tap 1 -0.35", "wait 4");
             hero.HitDamage(5000f);
+            Assert.Same(HouseController.instance.m_CampA, brute.target);   // the hero's fall is not its own
+            brute.HitDamage(100000f);
             Run("wait 0.1");
             Assert.False(Clickable("BtnSkill1"));
             Assert.DoesNotContain(hero.gameObject, Game.listCampA);

@@ -145,6 +145,8 @@ public class EnemyEntity : MonoBehaviour, IHealth, IEffect, IDeath {
 		// EVENT
 		skeletonAnimation.state.Event -= OnAnimationEvent;
 		skeletonAnimation.state.Complete -= OnAnimationComplete;
+		if (death != null)
+			death.OnKilled -= OnTargetDeath;
 	}
 
 	void OnGameWinLose(GameEventArgs arg0)
@@ -752,6 +754,8 @@ public class EnemyEntity : MonoBehaviour, IHealth, IEffect, IDeath {
 		{
 			if (!hasTarget)
 			{
+				if (death != null)
+					death.OnKilled -= OnTargetDeath;
 				target = gameController.FindTarget(gameObject, gameController.listCampA);
 				if (target != null)
 				{
@@ -851,7 +855,13 @@ public class EnemyEntity : MonoBehaviour, IHealth, IEffect, IDeath {
 	}
 	public void HitDamage(float damage, System.Action<bool> callback) 
 	{
-		currentHp -= (damage - def);
+		if (dead || isGameWinLose)
+			return;
+			
+		if (damage > def)
+			currentHp -= (damage - def);
+		else
+			currentHp -= damage;
 
 		if (currentHp > 0) 
 		{
@@ -941,6 +951,7 @@ public class EnemyEntity : MonoBehaviour, IHealth, IEffect, IDeath {
 				case HitType.kboom:
 					bzzt = spawnPool.Spawn(GameResources.Instance.m_Resources["kboom"]);
 					bzzt.position = transform.TransformPoint(0, 0.3f, 0);
+					bzzt.GetComponent<HitTypeHandler>().PlayAnimation();
 					break;
 				case HitType.miss:
 					bzzt = spawnPool.Spawn(GameResources.Instance.m_Resources["miss"]);
