@@ -94,6 +94,8 @@ public class BossEntity : MonoBehaviour, IHealth, IDeath {
 
         skeletonAnimation.state.Event -= OnAnimationEvent;
         skeletonAnimation.state.Complete -= OnAnimationComplete;
+        if (death != null)
+            death.OnKilled -= OnTargetDeath;
     }
 
     void OnDestinationInvalid() {
@@ -153,6 +155,8 @@ public class BossEntity : MonoBehaviour, IHealth, IDeath {
             target = targetInSearchRange.gameObject;
             healthTarget = target.GetComponent<IHealth>();
             enemy = target.GetComponent<SoldierEntity>();
+            if (death != null)
+                death.OnKilled -= OnTargetDeath;
             death = target.GetComponent<IDeath>();
             if (death != null) {
                 death.OnKilled += OnTargetDeath;
@@ -228,6 +232,8 @@ public class BossEntity : MonoBehaviour, IHealth, IDeath {
                         navAgent.SetDestination(myTransform.position);
                         healthTarget = target.GetComponent<IHealth>();
                         enemy = target.GetComponent<SoldierEntity>();
+                        if (death != null)
+                            death.OnKilled -= OnTargetDeath;
                         death = target.GetComponent<IDeath>();
                         if (death != null) {
                             death.OnKilled += OnTargetDeath;
@@ -632,6 +638,8 @@ public class BossEntity : MonoBehaviour, IHealth, IDeath {
 
         if (OnDeath != null)
             OnDeath();
+        if (OnKilled != null)
+            OnKilled(this, new EventArgs());
 
         GameEventManager.TriggerEvent("OnGameWinLose", new GameEventArgs() { Boolean = true });
     }
@@ -681,7 +689,14 @@ public class BossEntity : MonoBehaviour, IHealth, IDeath {
     /// </summary>
     /// <param name="damage"></param>
     public void HitDamage(float damage, Action<bool> callback) {
-        currentHp -= (damage - def);
+        if ((dead == true) || (isGameWinLose == true))
+            return;
+
+        if (damage < def) {
+            currentHp -= damage;
+        } else {
+            currentHp -= (damage - def);
+        }
 
         if (currentHp > 0) {
             clipHealth.ClipRect = new Rect(-1f + (float)currentHp / hp, 0, 1, 1);
@@ -770,6 +785,7 @@ public class BossEntity : MonoBehaviour, IHealth, IDeath {
                 case HitType.kboom:
                     Transform kboom = spawnPool.Spawn(GameResources.Instance.m_Resources["kboom"]);
                     kboom.transform.position = transform.TransformPoint(0, 0.3f, 0);
+                    kboom.GetComponent<HitTypeHandler>().PlayAnimation();
                     break;
                 case HitType.miss:
                     Transform miss = spawnPool.Spawn(GameResources.Instance.m_Resources["miss"]);
