@@ -256,7 +256,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -267,7 +267,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     if (state == "atk1")
                     {
                         GameObject go = GameSpawner.Instance.Create(bullet, transform.TransformPoint(0, 0.15f, 0));
-                        go.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1);
+                        go.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax);
                         go.GetComponent<Arrow>().end = m_Target;
                     }
                     else if (state == "atk2")
@@ -275,7 +275,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                         IHealth health = m_Target.GetComponent<IHealth>();
                         if (health != null)
                         {
-                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                         }
                     }
                 }
@@ -288,7 +288,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                         IHealth health = m_Target.GetComponent<IHealth>();
                         if (health != null)
                         {
-                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                         }
                     }
                     else if (state == "skill1")
@@ -306,7 +306,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -316,7 +316,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -326,7 +326,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -336,7 +336,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -346,7 +346,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -356,7 +356,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -366,7 +366,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -376,7 +376,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     if (state == "atk1")
                     {
                         GameObject go = GameSpawner.Instance.Create(bullet, transform.TransformPoint(0, 0.15f, 0));
-                        go.GetComponent<bl_11014>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1);
+                        go.GetComponent<bl_11014>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax);
                         go.GetComponent<bl_11014>().end = m_Target;
                     }
                     else if (state == "skill1")
@@ -387,7 +387,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                         IHealth health = m_Target.GetComponent<IHealth>();
                         if (health != null)
                         {
-                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                         }
                     }
                 }
@@ -398,7 +398,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -408,7 +408,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -418,7 +418,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -428,7 +428,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -438,7 +438,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -448,7 +448,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -458,7 +458,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -468,7 +468,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -478,7 +478,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -488,7 +488,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -498,7 +498,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -508,7 +508,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -518,7 +518,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     if (state == "atk1")
                     {
                         GameObject go = GameSpawner.Instance.Create(bullet, transform.TransformPoint(0, 0.15f, 0));
-                        go.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1);
+                        go.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax);
                         go.GetComponent<Arrow>().end = m_Target;
                     }
                     else if (state == "atk2")
@@ -526,7 +526,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                         IHealth health = m_Target.GetComponent<IHealth>();
                         if (health != null)
                         {
-                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                         }
                     }
                 }
@@ -537,7 +537,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     if (state == "atk1")
                     {
                         GameObject go = GameSpawner.Instance.Create(bullet, transform.TransformPoint(0, 0.15f, 0));
-                        go.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1);
+                        go.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax);
                         go.GetComponent<Arrow>().end = m_Target;
                     }
                     else if (state == "atk2")
@@ -545,7 +545,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                         IHealth health = m_Target.GetComponent<IHealth>();
                         if (health != null)
                         {
-                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                         }
                     }
                 }
@@ -556,7 +556,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -566,7 +566,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -576,7 +576,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -586,7 +586,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -596,7 +596,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -606,7 +606,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -616,7 +616,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -626,7 +626,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -636,7 +636,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -646,7 +646,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -656,7 +656,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -666,7 +666,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -676,7 +676,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -686,7 +686,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -696,7 +696,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -706,7 +706,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -716,7 +716,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -726,7 +726,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -736,7 +736,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -746,7 +746,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -756,7 +756,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -766,7 +766,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -776,7 +776,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -786,7 +786,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -796,7 +796,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -807,7 +807,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -817,7 +817,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -827,7 +827,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -837,7 +837,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -847,7 +847,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -857,7 +857,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                     {
-                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                        health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                     }
                 }
                 break;
@@ -867,7 +867,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     if (state == "atk1")
                     {
                         GameObject go = GameSpawner.Instance.Create(bullet, transform.TransformPoint(0, 0.15f, 0));
-                        go.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1);
+                        go.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(m_AtkMin, m_AtkMax);
                         go.GetComponent<Arrow>().end = m_Target;
                     }
                     else if (state == "atk2")
@@ -875,7 +875,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                         IHealth health = m_Target.GetComponent<IHealth>();
                         if (health != null)
                         {
-                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1), EffectType.blood_white);
+                            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax), EffectType.blood_white);
                         }
                     }
                 }
