@@ -69,6 +69,13 @@ namespace Game.Tests
             Run("wait 3.5");
             Assert.DoesNotContain(monster, Game.listCampB);
             Assert.Equal(1, GameStatic.m_CountEnemyKilled);
+
+            UI.Gold = 3000;
+            for (int i = 0; i < 3; i++) Run("click House", "click BtnUpgradeGeneral", "wait 0.2");
+            Run("click Summon61002", "click Summon61003", "click Summon61004");
+            Assert.Equal(0, GameStatic.m_CountSpawnAllTeam);
+            Run("click Summon61005");
+            Assert.Equal(1, GameStatic.m_CountSpawnAllTeam);   // each of the five called: a whole team
         }
 
         [Fact]

@@ -12,6 +12,7 @@ public class UIIconSummon : MonoBehaviour {
 	private SummonPrefs m_SummonPref;
 
 	private float m_CDTime = 300;
+	private static int countIcon = 0;
 	// Use this for initialization
 	void Start()
 	{
@@ -52,26 +53,26 @@ public class UIIconSummon : MonoBehaviour {
 
 			GameStatic.m_CountSpawnSummoner += 1;
 
-			int countIcon = 0;
 			switch (index) {
 			case 0:
-				countIcon += 1;
+				countIcon |= 1;
 				break;
 			case 1:
-				countIcon += 1;
+				countIcon |= 2;
 				break;
 			case 2:
-				countIcon += 1;
+				countIcon |= 4;
 				break;
 			case 3:
-				countIcon += 1;
+				countIcon |= 8;
 				break;
 			case 4:
-				countIcon += 1;
+				countIcon |= 16;
 				break;
 			}
-			if (countIcon >= 5) {
+			if (countIcon == 31) {
 				GameStatic.m_CountSpawnAllTeam += 1;
+				countIcon = 0;
 			}
 		}
 
