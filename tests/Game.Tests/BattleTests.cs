@@ -54,7 +54,7 @@ namespace Game.Tests
             Spawn("11001", 3f).HitDamage(100f, EffectType.blood_red);
             Assert.Equal(111 + 3, UI.Gold);
             Assert.Contains("kill_reward(Clone)", Host.Objects.Select(o => o.name));
-            Run("wait 0.02", "click gold_reward(Clone)");
+            Run("wait 0.02", "click gold_reward(Clone)", "click gold_reward(Clone)");   // a second tap before it goes gives nothing
             Assert.Equal(111 + 3 + 8, UI.Gold);
             Assert.Contains("text Gold: 122", Session.Show());
         }
@@ -185,6 +185,8 @@ namespace Game.Tests
             Spawn("11001", 3f).HitDamage(100f, EffectType.blood_red);
             string[] names = { "diamond_reward(Clone)", "gold_reward(Clone)" };
             Assert.Equal(drop == null ? new string[0] : new[] { drop }, Host.Objects.Select(o => o.name).Where(names.Contains).ToArray());
+            if (drop != null) Run("wait 0.02", "click " + drop, "click " + drop);
+            Assert.Equal(drop == names[0] ? 1 : 0, GameStatic.Diamond);   // a gem of 1, given once however often it is tapped
         }
     }
 }

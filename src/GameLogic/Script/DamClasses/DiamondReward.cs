@@ -22,6 +22,7 @@ public class DiamondReward : MonoBehaviour {
 
 
 	private int value;
+	private bool clicked;
 	// Use this for initialization
 	void Start () {
 		_diamond = sprite.gameObject;
@@ -40,6 +41,8 @@ public class DiamondReward : MonoBehaviour {
 	}
 	
 	public void OnClickReward(){
+		if (clicked) return;
+		clicked = true;
 		t1.Kill(false);
 		t2.Kill(false);
 		
