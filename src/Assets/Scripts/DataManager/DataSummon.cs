@@ -46,7 +46,7 @@ public class DataSummon
           new SummonItem(0, 100, 1066, 30, 74, 4, 1f, 2f, 1.09f, 1),
           new SummonItem(1, 100, 1066, 30, 74, 4, 1f, 2f, 1.09f, 1),
           new SummonItem(2, 100, 1231, 32, 77, 5, 1f, 2f, 1.09f, 1),
-          new SummonItem(3, 100, 1407, 34, 83, 6, 1.8f, 2f, 1.09f, 1)}},
+          new SummonItem(3, 100, 1407, 34, 83, 6, 1f, 2f, 1.09f, 1)}},
         {"62004", new List<SummonItem>() {
           new SummonItem(0, 100, 954, 41, 86, 5, 1.8f, 2.5f, 1.38f, 1),
           new SummonItem(1, 100, 954, 41, 86, 5, 1.8f, 2.5f, 1.38f, 1),
