@@ -77,6 +77,8 @@ public class Dialog_Summon : MonoBehaviour
         if (GameStatic.m_SummonPrefs[m_Index].level < 3)
         {
             GameStatic.m_SummonPrefs[m_Index].level++;
+            m_Text_Name.text = DataSummon.SummonStory[m_Index].name + " ^C00ff00ff" + "Lv." + GameStatic.m_SummonPrefs[m_Index].level;
+            m_Text_Name.Commit();
             SetDetailSummonText();
         }
     }
