@@ -105,13 +105,13 @@ public class AudioManager : MonoBehaviour {
 	public void PlaySound2D(AudioClip clip) {
 		if (GameStatic.Sound == 1) {
 			if (clip != null)
-				sfx2DSource.PlayOneShot (clip, sfxVolumePercent);
+				sfx2DSource.PlayOneShot (clip, sfxVolumePercent * masterVolumePercent);
 		}
 	}
 
 	public void PlaySound2D(string soundName) {
 		if (GameStatic.Sound == 1)
-			sfx2DSource.PlayOneShot (GetClipFromName (soundName), sfxVolumePercent);
+			sfx2DSource.PlayOneShot (GetClipFromName (soundName), sfxVolumePercent * masterVolumePercent);
 	}
 	                      
 	IEnumerator AnimateMusicCrossfade(float duration) {
