@@ -15,7 +15,7 @@ public class MapController : MonoBehaviour
 	private void Awake()
 	{
 		scrTiledMap = GetComponent<TiledMap>();
-		Anchor_TopLeft = scrTiledMap.GetAnchorTiledMap(TiledMap.Anchor_TiledMap.UpperCenter);
+		Anchor_TopLeft = scrTiledMap.GetAnchorTiledMap(TiledMap.Anchor_TiledMap.UpperLeft);
 		Anchor_BottomLeft = scrTiledMap.GetAnchorTiledMap(TiledMap.Anchor_TiledMap.LowerLeft);
 		Anchor_MiddleLeft = scrTiledMap.GetAnchorTiledMap(TiledMap.Anchor_TiledMap.MiddleLeft);
 		Anchor_MiddleRight = scrTiledMap.GetAnchorTiledMap(TiledMap.Anchor_TiledMap.MiddleRight);
