@@ -320,7 +320,7 @@ public class Dialog_Heroes : MonoBehaviour {
 	}
 
 	void FadeMaskAvatar() {
-		DOTween.Kill (t_Fade);
+		DOTween.Kill (m_Comm_Mask_Avatar);
 		m_Comm_Mask_Avatar.color = new Color (1, 1, 1, 0);
 		t_Fade = m_Comm_Mask_Avatar.DOFade (0.75f, 0.1f).SetLoops (2, LoopType.Yoyo);
 	}
