@@ -192,6 +192,7 @@ namespace Play
         {
             Dialog_WinLose dialog = Make<Dialog_WinLose>("Dialog_WinLose");
             dialog.skeletonAnimation = dialog.gameObject.AddComponent<SkeletonAnimation>();
+            dialog.skeletonAnimation.AnimationName = "animation";   // the result's show: Continue and Restart take a tap once it ends
             dialog.soundVictory = Resources.Load<AudioClip>("sound/victory");
             dialog.soundLose = Resources.Load<AudioClip>("sound/lose");
             Button("BtnContinue", dialog.transform, dialog.gameObject, "OnClickContinue", 0.8f, -1.2f);

@@ -100,8 +100,9 @@ namespace Game.Tests
             Assert.Equal(2, Game.listCampB.Count);   // the monster and the boss
 
             GameStatic.Diamond = 9;
-            Run("click BtnContinue", "wait 2");
+            Run("click BtnContinue", "click BtnContinue", "wait 2");
             Assert.Equal("map", Host.SceneName);
+            Assert.Single(Output.ToString().Split('\n'), l => l == "[scene] map");   // a double tap goes once
             Assert.Equal("9", Saved("Diamond"));
         }
 

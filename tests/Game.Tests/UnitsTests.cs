@@ -126,6 +126,8 @@ namespace Game.Tests
             Boss.HitDamage(100000f);
             Run("wait 0.1");
             Assert.Contains("result: win", Session.Show());
+            Run("click BtnContinue", "wait 2");
+            Assert.Equal("game", Host.SceneName);   // not before the result's show ends
             Run("click BtnContinue", "wait 2", "quit");
             ResetGameStatic();
             Boot();

@@ -42,6 +42,9 @@ public class Dialog_WinLose : MonoBehaviour
 
     public void OnClickContinue()
     {
+        if (!m_isOnClick)
+            return;
+        m_isOnClick = false;
         GameObject doorPrefab = Resources.Load<GameObject>("ui/UI_Door");
         GameObject doorObj = GameObject.Instantiate(doorPrefab) as GameObject;
 
@@ -51,6 +54,9 @@ public class Dialog_WinLose : MonoBehaviour
 
     public void OnClickRestart()
     {
+        if (!m_isOnClick)
+            return;
+        m_isOnClick = false;
         GameObject doorPrefab = Resources.Load<GameObject>("ui/UI_Door");
         GameObject doorObj = GameObject.Instantiate(doorPrefab) as GameObject;
         doorObj.GetComponent<Door>().DoLoadIn("map");
