@@ -201,11 +201,11 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 			break;
 		case "skill1":
 			if (gameObject.name == "61003") {
-				if (m_Target.GetComponent<IHealth> () != null) {
+				if (m_Target != null && m_Target.GetComponent<IHealth> () != null) {
 					m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_red));
 				}
 			} else if (gameObject.name == "61004") {
-				if (m_Target.GetComponent<IHealth> () != null) {
+				if (m_Target != null && m_Target.GetComponent<IHealth> () != null) {
 					m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_red));
 				}
 			}
@@ -594,7 +594,10 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 	}
 
 	public void HitDamage (float damage) {
-		currentHp -= (damage - m_Def);
+		if (damage > m_Def)
+			currentHp -= (damage - m_Def);
+		else
+			currentHp -= damage;
 		if (currentHp > 0) {
 			UpdateHealthBar ();
 		} else {
@@ -733,6 +736,9 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 			IDeath component = item.GetComponent<IDeath> ();
 			if (component != null) {
 			}
+		}
+		if (OnKilled != null) {
+			OnKilled (this, new EventArgs ());
 		}
 	}
 
@@ -885,13 +891,16 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 	}
 
 	int m_Def_save;
+	int m_MistCount;
 	public void Mist () {
 		
-		m_Def_save = m_Def;
+		if (m_MistCount++ == 0)
+			m_Def_save = m_Def;
 		StartCoroutine (InvokeMethod (() => {
 			m_Def = m_Def + Mathf.RoundToInt(m_Def * (scrGameController.mist_defense / 100f));
 		}, scrGameController.mist_time_action, 1, () => {
-			m_Def = m_Def_save;
+			if (--m_MistCount == 0)
+				m_Def = m_Def_save;
 		}));
 	}
 
