@@ -100,6 +100,7 @@ public class SummonEntity : MonoBehaviour, IHealth, IEffect, IDeath
     GameObject hprecovery;
 
     int m_Def_save;
+    int m_MistCount;
     #endregion Skill
     void MappingData()
     {
@@ -174,6 +175,7 @@ public class SummonEntity : MonoBehaviour, IHealth, IEffect, IDeath
         skeletonAnimation.state.Start -= OnAnimationStart;
         skeletonAnimation.state.Event -= OnAnimationEvent;
         skeletonAnimation.state.Complete -= OnAnimationComplete;
+        if (death != null) { death.OnKilled -= OnTargetDeath; }
     }
     void OnGameWinLose(GameEventArgs arg0)
     {
@@ -251,6 +253,7 @@ public class SummonEntity : MonoBehaviour, IHealth, IEffect, IDeath
                 {
                     hasTarget = false;
                     navAgent.avoidRadius = 0.15f;
+                    if (death != null) { death.OnKilled -= OnTargetDeath; }
                 }
                 timeUpdate += Time.deltaTime;
                 if (timeUpdate > atkInterval)
@@ -508,7 +511,7 @@ public class SummonEntity : MonoBehaviour, IHealth, IEffect, IDeath
                 break;
             case "skill1":
                 // 執暈術(61003) , 圍捕術(61004)
-                if (gameObject.name == "61003")
+                if (gameObject.name == "61003" && target != null)
                 { //執暈術攻擊
                     IHealth h = target.GetComponent<IHealth>();
                     if (h != null)
@@ -516,7 +519,7 @@ public class SummonEntity : MonoBehaviour, IHealth, IEffect, IDeath
                         h.HitDamage(UnityEngine.Random.Range(atkMin, atkMax), EffectType.blood_red);
                     }
                 }
-                else if (gameObject.name == "61004")
+                else if (gameObject.name == "61004" && target != null)
                 { // 圍捕術
                     IHealth h = target.GetComponent<IHealth>();
                     if (h != null)
@@ -613,7 +616,10 @@ public class SummonEntity : MonoBehaviour, IHealth, IEffect, IDeath
     }
     public void HitDamage(float damage)
     {
-        currentHp -= damage - (def);
+        if (damage > def)
+            currentHp -= damage - (def);
+        else
+            currentHp -= damage;
         if (currentHp > 0)
         {
             UpdateHealthBar();
@@ -626,7 +632,10 @@ public class SummonEntity : MonoBehaviour, IHealth, IEffect, IDeath
 
     public void HitDamage(float damage, Action<bool> callback)
     {
-        currentHp -= damage - (def);
+        if (damage > def)
+            currentHp -= damage - (def);
+        else
+            currentHp -= damage;
         if (currentHp > 0)
         {
             UpdateHealthBar();
@@ -716,6 +725,7 @@ public class SummonEntity : MonoBehaviour, IHealth, IEffect, IDeath
                 case HitType.kboom:
                     Transform kboom = spawnPool.Spawn(GameResources.Instance.m_Resources["kboom"]);
                     kboom.transform.position = transform.TransformPoint(0, 0.3f, 0);
+                    kboom.GetComponent<HitTypeHandler>().PlayAnimation();
                     break;
                 case HitType.miss:
                     Transform miss = spawnPool.Spawn(GameResources.Instance.m_Resources["miss"]);
@@ -957,7 +967,8 @@ public class SummonEntity : MonoBehaviour, IHealth, IEffect, IDeath
     // 水霧術 防禦值暫時上升
     public void Mist()
     {
-        m_Def_save = def;
+        if (m_MistCount++ == 0)
+            m_Def_save = def;
         StartCoroutine(InvokeMethod(
             () =>
             {
@@ -966,7 +977,8 @@ public class SummonEntity : MonoBehaviour, IHealth, IEffect, IDeath
             , gameController.mist_time_action, 1,
             () =>
             {
-                def = m_Def_save;
+                if (--m_MistCount == 0)
+                    def = m_Def_save;
             }));
     }
 
