@@ -73,6 +73,7 @@ public class SoldierEntity : MonoBehaviour, IHealth, IDeath, IEffect {
     private GameObject hprecovery;   
     // ... mist
     private int m_Def_save;    
+    private int m_MistCount;
     
     static Dictionary<string, int> jo;
     static Dictionary<string, int> jp;
@@ -139,6 +140,7 @@ public class SoldierEntity : MonoBehaviour, IHealth, IDeath, IEffect {
             skeletonAnimation.state.Event -= OnAnimationEvent;
             skeletonAnimation.state.Complete -= OnAnimationComplete;           
         }
+        if (death != null) death.OnKilled -= OnTargetDeath;
     }
 
     void OnGameWinLose (GameEventArgs arg0) {
@@ -190,6 +192,7 @@ public class SoldierEntity : MonoBehaviour, IHealth, IDeath, IEffect {
                 if (distanceToTarget > atkSearch) {
                     hasTarget = false;
                     navAgent.avoidRadius = 0.15f;
+                    if (death != null) death.OnKilled -= OnTargetDeath;
                 }
 
                 timeUpdate += Time.deltaTime;
@@ -400,7 +403,13 @@ public class SoldierEntity : MonoBehaviour, IHealth, IDeath, IEffect {
 
     // Processing Damage
     public void HitDamage(float damage) {
-        currentHp -= damage - def;
+        if (dead) {
+            return;
+        }
+        if (damage > def)
+            currentHp -= damage - def;
+        else
+            currentHp -= damage;
 
         if (currentHp > 0) {
             UpdateHealthBar();
@@ -411,7 +420,13 @@ public class SoldierEntity : MonoBehaviour, IHealth, IDeath, IEffect {
 
     // Processing Damage with callback
     public void HitDamage(float damage, System.Action<bool> callback) {
-        currentHp -= damage - def;
+        if (dead) {
+            return;
+        }
+        if (damage > def)
+            currentHp -= damage - def;
+        else
+            currentHp -= damage;
 
         if (currentHp > 0) {
             UpdateHealthBar();
@@ -496,6 +511,7 @@ public class SoldierEntity : MonoBehaviour, IHealth, IDeath, IEffect {
                 case HitType.kboom:
                     Transform Kboom = spawnPool.Spawn (GameResources.Instance.m_Resources ["kboom"]);
                     Kboom.transform.position = transform.TransformPoint (0, 0.300f, 0);      
+                    Kboom.GetComponent<HitTypeHandler>().PlayAnimation();
                     break;     
                 case HitType.miss:  
                     Transform miss = spawnPool.Spawn (GameResources.Instance.m_Resources ["miss"]);
@@ -710,11 +726,13 @@ public class SoldierEntity : MonoBehaviour, IHealth, IDeath, IEffect {
 
     // ... mist
     public void Mist() {
-        m_Def_save = def;        
+        if (m_MistCount++ == 0)
+            m_Def_save = def;        
         StartCoroutine(InvokeMethod(() => {
             def = def + Mathf.RoundToInt(def * (gameController.mist_defense / 100f));                
         }, gameController.mist_time_action, 1, () => {
-            def = m_Def_save;
+            if (--m_MistCount == 0)
+                def = m_Def_save;
         }));       
     }
 
