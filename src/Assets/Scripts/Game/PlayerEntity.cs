@@ -160,6 +160,9 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
         m_Animation.state.Start -= OnAnimationStart;
         m_Animation.state.Event -= OnAnimationEvent;
         m_Animation.state.Complete -= OnAnimationComplete;
+        if (targetIDeath != null) {
+            targetIDeath.OnKilled -= OnTargetDeath;
+        }
     }
 
     private void OnGameWinLose(GameEventArgs arg0) {
@@ -196,6 +199,9 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
     }
 
     private void linkTarget() {
+        if (targetIDeath != null) {
+            targetIDeath.OnKilled -= OnTargetDeath;
+        }
         targetIHealth = target.GetComponent<IHealth>();
         targetIEffect = target.GetComponent<IEffect>();
         targetIDeath = target.GetComponent<IDeath>();
@@ -609,7 +615,7 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
         switch (gameObject.name) {
             case "90001": {
                     if (targetIHealth != null) {
-                        targetIHealth.HitDamage(UnityEngine.Random.Range(atkMin, atkMax), EffectType.blood_red);
+                        targetIHealth.HitDamage(UnityEngine.Random.Range(atkMin, atkMax + 1), EffectType.blood_red);
                     }
                 }
                 break;
@@ -617,13 +623,13 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
                     if (state.Equals("atk1")) {
                         if (target != null) {
                             var arrow90002 = GameSpawner.Instance.Create(m_Bullet, center.position);
-                            arrow90002.GetComponent<bullet_90002>().m_Atk = UnityEngine.Random.Range(atkMin, atkMax);
+                            arrow90002.GetComponent<bullet_90002>().m_Atk = UnityEngine.Random.Range(atkMin, atkMax + 1);
                             arrow90002.GetComponent<bullet_90002>().end = target.transform;
                         }
                     }
                     else if (state.Equals("atk2")) {
                         if (targetIHealth != null) {
-                            targetIHealth.HitDamage(UnityEngine.Random.Range(atkMin, atkMax), EffectType.blood_red);
+                            targetIHealth.HitDamage(UnityEngine.Random.Range(atkMin, atkMax + 1), EffectType.blood_red);
                         }
                     }
                     else if (state.Equals("skill3")) {
@@ -635,7 +641,7 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
             case "90003": {
                     if (state.Equals("atk1") || state.Equals("atk2")) {
                         if (targetIHealth != null) {
-                            targetIHealth.HitDamage(UnityEngine.Random.Range(atkMin, atkMax), EffectType.blood_red);
+                            targetIHealth.HitDamage(UnityEngine.Random.Range(atkMin, atkMax + 1), EffectType.blood_red);
                         }
                     }
                     else if (state.Equals("skill1")) {
@@ -654,7 +660,7 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
                     if (state.Equals("atk1") || state.Equals("atk2")) {
                         if (target != null) {
                             var arrow90005 = GameSpawner.Instance.Create(m_Bullet, center.position);
-                            arrow90005.GetComponent<bullet_90005>().m_Atk = UnityEngine.Random.Range(atkMin, atkMax);
+                            arrow90005.GetComponent<bullet_90005>().m_Atk = UnityEngine.Random.Range(atkMin, atkMax + 1);
                             arrow90005.GetComponent<bullet_90005>().end = target.transform;
                         }
                     }
@@ -686,7 +692,9 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
                             else {
                                 var icon = GameSpawner.Instance.Create(m_EffectSkill2, target.transform.position);
                                 icon.GetComponent<S2_90005>().damage = skill2Property.damage;
-                                targetIEffect.Stun(skill2Property.time_stun);
+                                if (targetIEffect != null) {
+                                    targetIEffect.Stun(skill2Property.time_stun);
+                                }
                             }
                         }
                         else if (m_TypeOfSkill == 4) {
@@ -699,7 +707,7 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
             case "90007": {
                     if (state.Equals("atk1") || state.Equals("atk2")) {
                         if (target != null && targetIHealth != null) {
-                            targetIHealth.HitDamage(UnityEngine.Random.Range(atkMin, atkMax), EffectType.blood_red);
+                            targetIHealth.HitDamage(UnityEngine.Random.Range(atkMin, atkMax + 1), EffectType.blood_red);
                         }
                     }
                     else if (state.Equals("skill1")) {
@@ -1115,6 +1123,7 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
     private GameObject hprecovery;
 
     int m_Def_save;
+    int m_MistCount;
     #endregion
 
     #region 状态
@@ -1199,11 +1208,13 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
     }
 
     public void Mist() {
-        m_Def_save = def;
+        if (m_MistCount++ == 0)
+            m_Def_save = def;
         StartCoroutine(InvokeMethod(() => {
             def = def + Mathf.RoundToInt(def * (scrGameController.mist_defense / 100f));
         }, scrGameController.mist_time_action, 1, () => {
-            def = m_Def_save;
+            if (--m_MistCount == 0)
+                def = m_Def_save;
         }));
     }
 
