@@ -17,7 +17,7 @@ public class PlayerTrigger : MonoBehaviour
                     iHealthMonster.HitDamage(scrPlayerEntity.skill2Property.damage, EffectType.blood_red);
                     if (iEffectMonster != null)
                     {
-                        scrPlayerEntity.Stun(scrPlayerEntity.skill2Property.time_stun);
+                        iEffectMonster.Stun(scrPlayerEntity.skill2Property.time_stun);
                     }
                 }
                 else if (scrPlayerEntity.m_TypeOfSkill == 3)

@@ -61,6 +61,7 @@ public class IC_61016 : MonoBehaviour {
         switch (state.ToString())
         {
             case "atk1":
+                SetAnimation("wait", true);
                 break;
             case "wait":
                 break;
