@@ -144,14 +144,21 @@ namespace Game.Tests
             Assert.Contains("text SupportCooldown0: 80", Shown);
 
             hero.currentHp = 1000f;
+            SummonEntity summon = Game.SpawnClone("61001", new Vector3(-2.6f, -0.5f, 0f)).GetComponent<SummonEntity>();
             Run("click BtnSupport1", "tap -3 -0.5", "click BtnSupport2", "tap -3 -0.5", "wait 0.1");
             Assert.Equal(1022f, hero.currentHp);
             Assert.Contains("text value: +22", Shown);
-            Assert.Equal(21, hero.def);
+            Assert.Equal(new[] { 21, 11 }, new[] { hero.def, summon.def });
+            Vector3 away = new Vector3(0f, 3f, 0f);   // both step out of the mist and back in while it lasts: a second mist on the first
+            hero.transform.position += away;
+            summon.transform.position += away;
+            Run("wait 0.1");
+            hero.transform.position -= away;
+            summon.transform.position -= away;
             Run("wait 2");
             Assert.Equal(1066f, hero.currentHp);
-            Run("wait 2");
-            Assert.Equal(15, hero.def);
+            Run("wait 2.2");
+            Assert.Equal(new[] { 15, 8 }, new[] { hero.def, summon.def });
 
             EnemyEntity target = Spawn("12001", 3f, -0.5f);
             Run("click BtnSupport3", "tap 3 -1.5", "wait 1.6");
@@ -247,6 +254,39 @@ namespace Game.Tests
             Assert.False(Clickable("BtnSkill2"));
             Run("wait 0.3");
             Assert.True(Clickable("BtnSkill2"));
+        }
+
+        [Fact]
+        public void EarthshockStunsTheMonstersThatTheBarbariansBladeTouches()
+        {
+            GameStatic.m_HeroSelected = 2;
+            GameStatic.m_HeroPrefs[2] = new HeroPrefs("90003", 1, 1, 1, 1, 0, 0);
+            Battle();
+            EnemyEntity monster = Spawn("12009", -1.5f, -0.5f);
+            Run("click BtnSkill2", "wait 1.2");
+            Assert.Equal(4000f - (150f - 25f), Hp(monster));
+            Assert.NotNull(monster.transform.Find("Effect_Stun(Clone)"));
+        }
+
+        [Fact]
+        public void LinasFireStrikeHitsATappedMonsterBeyondHerReachAndHerFireBeastStrikesOnAndOn()
+        {
+            GameStatic.m_HeroSelected = 1;
+            GameStatic.m_HeroPrefs[1] = new HeroPrefs("90005", 1, 1, 1, 1, 0, 1);
+            Battle();
+            EnemyEntity monster = Spawn("12009", -0.7f, -0.5f);
+            Run("tap " + At(monster.transform.position), "click BtnSkill2", "wait 0.6");
+            Assert.DoesNotContain("Exception", Output.ToString());
+            Assert.Equal(4000f - (150f - 25f), Hp(monster));
+
+            Run("wait 0.5", "click BtnSkill4", "wait 3");   // the meteor falls and leaves the fire beast
+            IC_61016 beast = Host.Objects.Select(o => o.GetComponent<IC_61016>()).First(b => b != null);
+            WithoutHero();
+            monster.transform.position = beast.transform.position + new Vector3(0.3f, 0f, 0f);
+            Run("wait 1");
+            float hp = Hp(monster);
+            Run("wait 1.5");
+            Assert.Equal(hp - 10f, Hp(monster));   // its next blow: 10, within the monster's defence
         }
     }
 }

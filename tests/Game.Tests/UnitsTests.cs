@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Play;
 using UnityEngine;
@@ -79,6 +80,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASummonTakesWeakBlowsInFullAndFightsOnWhenItsTargetRunsOffOrDiesMidSkill()
+        {
+            Battle(1, 1, 100);
+            FixRandom(0.5);
+            Vector3 a = HouseController.instance.m_CampA.transform.position + new Vector3(2f, 0f, 0f);
+            SummonEntity summon = Game.SpawnClone("61002", a).GetComponent<SummonEntity>();
+            Game.SpawnSkeleton("11003", a + new Vector3(0.5f, 0f, 0f));
+            EnemyEntity first = Game.listCampB.Last().GetComponent<EnemyEntity>();
+            Run("wait 3");
+            Assert.Equal(1103f - 13f, Hp(summon));   // a blow of 13, within its defence of 15, goes through in full
+
+            first.transform.position += new Vector3(4f, 0f, 0f);   // out of its search: it turns to the next, and the first's death is no more its business
+            Game.SpawnSkeleton("11003", summon.transform.position + new Vector3(0.3f, 0f, 0f));
+            GameObject second = Game.listCampB.Last();
+            Run("wait 1.5");
+            first.HitDamage(1000f);
+            Assert.Same(second, summon.target);
+
+            FixRandom(0.9);   // 61003's skill1, which strikes its target as it ends
+            SummonEntity stunner = Game.SpawnClone("61003", a + new Vector3(0f, -0.8f, 0f)).GetComponent<SummonEntity>();
+            Run("wait 3.35");
+            Assert.Equal("skill1", stunner.skeletonAnimation.state.ToString());
+            stunner.target.GetComponent<EnemyEntity>().HitDamage(1000f);   // dead just before the skill ends
+            Run("wait 0.3");
+            Assert.DoesNotContain("Exception", Output.ToString());
+            Assert.Equal("wait", stunner.skeletonAnimation.state.ToString());
+        }
+
+        [Fact]
         public void TheLevelsSoldiersJoinCampAOnTheirTimeSpanAndFightTheWave()
         {
             Battle(1, 1, 100);
@@ -92,6 +122,34 @@ namespace Game.Tests
             Assert.Equal(new[] { -0.5, -1.3 }, soldiers.Select(p => System.Math.Round(p.y, 1)));
             Run("wait 14");
             Assert.True(GameStatic.m_CountEnemyKilled > 0 || Game.listCampB.Any(m => m.name == "11001" && Hp(m.GetComponent<EnemyEntity>()) < 30f));
+        }
+
+        [Fact]
+        public void ASoldierFightsOnWhenItsTargetRunsOffAndAMistOnAMistWearsOff()
+        {
+            GameStatic.m_SkillPrefs[2].Unlock = 1;
+            Battle(2, 1, 100);
+            FixRandom(0.5);
+            Session.Wait(8.04f - Time.time);
+            SoldierEntity soldier = Game.listCampA.Select(u => u.GetComponent<SoldierEntity>()).First(s => s != null);
+            Vector3 p = soldier.transform.position;
+            Run("click BtnSupport2", "tap " + FormattableString.Invariant($"{p.x} {p.y + 0.15f}"), "wait 0.1");
+            Assert.Equal(4, soldier.def);
+            soldier.transform.position += new Vector3(0f, 3f, 0f);   // out of the mist and back in while it lasts
+            Run("wait 0.1");
+            soldier.transform.position = p;
+
+            Game.SpawnSkeleton("11003", p + new Vector3(0.3f, 0f, 0f));
+            EnemyEntity first = Game.listCampB.Last().GetComponent<EnemyEntity>();
+            Run("wait 2");
+            first.transform.position += new Vector3(4f, 0f, 0f);
+            Game.SpawnSkeleton("11003", soldier.transform.position + new Vector3(0.2f, 0f, 0f));
+            GameObject second = Game.listCampB.Last();
+            Run("wait 2");
+            first.HitDamage(1000f);
+            Assert.Same(second, soldier.target);
+            Run("wait 0.3");
+            Assert.Equal(3, soldier.def);
         }
 
         [Fact]
