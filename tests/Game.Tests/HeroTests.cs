@@ -287,6 +287,7 @@ namespace Game.Tests
             float hp = Hp(monster);
             Run("wait 1.5");
             Assert.Equal(hp - 10f, Hp(monster));   // its next blow: 10, within the monster's defence
+            Assert.DoesNotContain("Exception", Output.ToString());
         }
     }
 }

@@ -136,7 +136,10 @@ public class GameController : MonoBehaviour
     {
         GameObject summon = GameSpawner.Instance.Create(prefab, pos);
         summon.name = prefab.name;
-        summon.GetComponent<SummonEntity>().gameController = this;
+        SummonEntity entity = summon.GetComponent<SummonEntity>();
+        if (entity == null)
+            return summon;
+        entity.gameController = this;
         summon.SetActive(true);
         listCampA.Add(summon);
         return summon;
