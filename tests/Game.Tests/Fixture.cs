@@ -66,6 +66,8 @@ namespace Game.Tests
         protected static string Sprite(string name) { return Host.Find(name).GetComponent<tk2dBaseSprite>().CurrentSprite.name; }
         protected static string Saved(string key) { return Xxtea.Decrypt(PlayerPrefs.GetString(Xxtea.Encrypt(key))); }
         protected static float Hp(Component unit) { return (float)Scenes.Field(unit, "currentHp").GetValue(unit); }
+        /// <summary>The tap that lands on a unit standing at p: its body is 0.15 above its feet.</summary>
+        protected static string At(Vector3 p) { return FormattableString.Invariant($"{p.x} {p.y + 0.15f}"); }
 
         /// <summary>From the menu to the map, as a player goes: Play, then the doors close and open.</summary>
         protected void GoToMap()

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using Play;
 using UnityEngine;
@@ -27,8 +26,6 @@ namespace Game.Tests
             Run("wait 0.01");
             return monster;
         }
-
-        static string At(Vector3 p) { return FormattableString.Invariant($"{p.x} {p.y + 0.15f}"); }
 
         [Fact]
         public void TheHeroAppearsWalksWhereTappedAttacksTheMonsterTappedAndFightsThoseNearItself()

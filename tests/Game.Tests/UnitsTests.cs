@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using Play;
 using UnityEngine;
@@ -133,7 +132,7 @@ namespace Game.Tests
             Session.Wait(8.04f - Time.time);
             SoldierEntity soldier = Game.listCampA.Select(u => u.GetComponent<SoldierEntity>()).First(s => s != null);
             Vector3 p = soldier.transform.position;
-            Run("click BtnSupport2", "tap " + FormattableString.Invariant($"{p.x} {p.y + 0.15f}"), "wait 0.1");
+            Run("click BtnSupport2", "tap " + At(p), "wait 0.1");
             Assert.Equal(4, soldier.def);
             soldier.transform.position += new Vector3(0f, 3f, 0f);   // out of the mist and back in while it lasts
             Run("wait 0.1");
