@@ -9,7 +9,7 @@ public class Attack_20007 : UnityEngine.MonoBehaviour, IAttack
             switch (state)
             {
                 case "atk1":
-                    bossEntity.healthTarget.HitDamage((float)UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
+                    bossEntity.healthTarget.HitDamage(UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
                     break;
                 case "atk2":
                     break;

@@ -9,7 +9,7 @@ public class Attack_20013 : UnityEngine.MonoBehaviour, IAttack
             switch (state)
             {
                 case "atk1":
-                    bossEntity.healthTarget.HitDamage((float)UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
+                    bossEntity.healthTarget.HitDamage(UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
                     break;
                 case "atk2":
                     break;
@@ -17,7 +17,7 @@ public class Attack_20013 : UnityEngine.MonoBehaviour, IAttack
                     break;
                 case "skill1":
 
-                    bossEntity.healthTarget.HitDamage((float)UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
+                    bossEntity.healthTarget.HitDamage(UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
                     break;
                 case "skill2":
                     break;

@@ -9,16 +9,16 @@ public class Attack_20014 : UnityEngine.MonoBehaviour, IAttack
             switch (state)
             {
                 case "atk1":
-                    bossEntity.healthTarget.HitDamage((float)UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
+                    bossEntity.healthTarget.HitDamage(UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
                     break;
                 case "atk2":
-                    bossEntity.healthTarget.HitDamage((float)UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
+                    bossEntity.healthTarget.HitDamage(UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
                     break;
                 case "atk3":
                     break;
                 case "skill1":
 
-                    bossEntity.healthTarget.HitDamage((float)UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
+                    bossEntity.healthTarget.HitDamage(UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
                     break;
                 case "skill2":
                     break;

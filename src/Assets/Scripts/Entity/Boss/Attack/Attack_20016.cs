@@ -9,7 +9,7 @@ public class Attack_20016 : UnityEngine.MonoBehaviour, IAttack
             switch (state)
             {
                 case "atk1":
-                    bossEntity.healthTarget.HitDamage((float)UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
+                    bossEntity.healthTarget.HitDamage(UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
                     break;
                 case "atk2":
                     break;
@@ -17,7 +17,7 @@ public class Attack_20016 : UnityEngine.MonoBehaviour, IAttack
                     break;
                 case "skill1":
                     GameSpawner.Instance.Create(UnityEngine.Resources.Load<UnityEngine.GameObject>("effect/monster/Effect_11014"), bossEntity.target.transform.position, 0.5f);
-                    bossEntity.healthTarget.HitDamage((float)UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
+                    bossEntity.healthTarget.HitDamage(UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_white);
                     break;
                 case "skill2":
                     break;

@@ -9,7 +9,7 @@ public class BossAttack20004 : UnityEngine.MonoBehaviour
             IHealth health = collision.gameObject.GetComponent<IHealth>();
             if (health != null)
             {
-                health.HitDamage((float)UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_red);
+                health.HitDamage(UnityEngine.Random.Range(bossEntity.atkMin, bossEntity.atkMax), EffectType.blood_red);
             }
         }
     }
