@@ -227,7 +227,7 @@ public class MonsterBoss : MonoBehaviour, IHealth, IDeath {
                 if (timeWait > 3f)
                 {
                     timeWait = 0;
-                    Vector2 pos = (Vector3)m_StartPosition + (Vector3)UnityEngine.Random.insideUnitCircle * 1.2f;
+                    Vector2 pos = m_StartPosition + (Vector3)UnityEngine.Random.insideUnitCircle * 1.2f;
                     agent.SetDestination(pos);
                     SetAnimation("run", true);
 

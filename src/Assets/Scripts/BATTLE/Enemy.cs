@@ -91,10 +91,10 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
             this.m_AtkMin = this.m_SoldierData.attack_min;
             this.m_AtkMax = this.m_SoldierData.attack_max;
             this.m_Def = this.m_SoldierData.defense;
-            this.m_atkRange = (float)this.m_SoldierData.attack_area;
-            this.m_atkSearch = (float)this.m_SoldierData.attack_search;
-            this.m_reachRange = (float)this.m_SoldierData.attack_search;
-            this.m_MoveSpeed = (float)this.m_SoldierData.move_speed;
+            this.m_atkRange = this.m_SoldierData.attack_area;
+            this.m_atkSearch = this.m_SoldierData.attack_search;
+            this.m_reachRange = this.m_SoldierData.attack_search;
+            this.m_MoveSpeed = this.m_SoldierData.move_speed;
             this.m_AttackInterval = this.m_SoldierData.attack_interval;
         }
         else
@@ -104,10 +104,10 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
             this.m_AtkMin = this.m_MonsterData.attack_min;
             this.m_AtkMax = this.m_MonsterData.attack_max;
             this.m_Def = this.m_MonsterData.defense;
-            this.m_atkRange = (float)this.m_MonsterData.attack_area;
-            this.m_atkSearch = (float)this.m_MonsterData.attack_search;
-            this.m_reachRange = (float)this.m_MonsterData.attack_search;
-            this.m_MoveSpeed = (float)this.m_MonsterData.move_speed;
+            this.m_atkRange = this.m_MonsterData.attack_area;
+            this.m_atkSearch = this.m_MonsterData.attack_search;
+            this.m_reachRange = this.m_MonsterData.attack_search;
+            this.m_MoveSpeed = this.m_MonsterData.move_speed;
             this.m_AttackInterval = this.m_MonsterData.attack_interval;
             this.m_AwardGold = this.m_MonsterData.kill_reward;
         }
@@ -295,7 +295,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
                     {
                         for (int i = 0; i < 5; i++)
                         {
-                            scrGameController.SpawnSkeleton("11021", (Vector3)((Vector2)transform.position + UnityEngine.Random.insideUnitCircle * 0.2f));
+                            scrGameController.SpawnSkeleton("11021", (Vector2)transform.position + UnityEngine.Random.insideUnitCircle * 0.2f);
                         }
                     }
                 }

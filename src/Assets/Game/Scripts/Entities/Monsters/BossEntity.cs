@@ -653,7 +653,7 @@ public class BossEntity : MonoBehaviour, IHealth, IDeath {
     }
 
     void UpdateHealthBar() {
-        clipHealth.ClipRect = new Rect(-1f + currentHp / (float)hp, 0, 1, 1);
+        clipHealth.ClipRect = new Rect(-1f + currentHp / hp, 0, 1, 1);
 
         if (!clipHealth.transform.parent.gameObject.activeSelf) {
             EnableHealthBar();
@@ -678,7 +678,7 @@ public class BossEntity : MonoBehaviour, IHealth, IDeath {
 
 
         if (currentHp > 0) {
-            clipHealth.ClipRect = new Rect(-1f + (float)currentHp / hp, 0, 1, 1);
+            clipHealth.ClipRect = new Rect(-1f + currentHp / hp, 0, 1, 1);
         } else {
             Die();
         }
@@ -699,7 +699,7 @@ public class BossEntity : MonoBehaviour, IHealth, IDeath {
         }
 
         if (currentHp > 0) {
-            clipHealth.ClipRect = new Rect(-1f + (float)currentHp / hp, 0, 1, 1);
+            clipHealth.ClipRect = new Rect(-1f + currentHp / hp, 0, 1, 1);
         } else {
             Die();
             callback(true);

@@ -23,7 +23,7 @@ public class Attack_62005 : MonoBehaviour, IAttack {
 
 				case "skill1":
 					summonEntity.isCloneSummoner = true;
-					GameObject clone = summonEntity.gameController.SpawnClone(this.gameObject.name + "_1", (Vector3)((Vector2)transform.position + Random.insideUnitCircle));
+					GameObject clone = summonEntity.gameController.SpawnClone(this.gameObject.name + "_1", (Vector2)transform.position + Random.insideUnitCircle);
 					clone.GetComponent<SummonEntity>().OnCloneKilled += OnCloneDeath;
 					break;
 				case "skill2":
