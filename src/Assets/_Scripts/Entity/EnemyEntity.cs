@@ -799,8 +799,8 @@ public class EnemyEntity : MonoBehaviour, IHealth, IEffect, IDeath {
 		}
 		else if (value == 1)
 		{
-			GameObject diam = Instantiate(GameResources.Instance.m_Resources["gold_reward"], myTransform.position, Quaternion.identity);
-			diam.SendMessage("SetValue", UnityEngine.Random.Range(8, 20));
+			GameObject gold = Instantiate(GameResources.Instance.m_Resources["gold_reward"], myTransform.position, Quaternion.identity);
+			gold.SendMessage("SetValue", UnityEngine.Random.Range(8, 20));
 		}
 		
 		if (OnKilled != null)
@@ -884,114 +884,114 @@ public class EnemyEntity : MonoBehaviour, IHealth, IEffect, IDeath {
 	{
 		if (UnityEngine.Random.value < 0.5f)
 		{
-			HitType color = HitType.none;
+			HitType hitType = HitType.none;
 	
 			if (damage >= (atkMin + atkMax)/2)
-				color = HitType.crit;
+				hitType = HitType.crit;
 			else 
 			{
 				switch (UnityEngine.Random.Range(0, 12))
 				{
 					case 0:
-						color = HitType.bzzt;
+						hitType = HitType.bzzt;
 						break;
 					case 1:
 						break;
 					case 2:
-						color = HitType.kapow;
+						hitType = HitType.kapow;
 						break;
 					case 3:
-						color = HitType.kboom;
+						hitType = HitType.kboom;
 						break;
 					case 4:
 						break;
 					case 5:
-						color = HitType.oof;
+						hitType = HitType.oof;
 						break;
 					case 6:
-						color = HitType.pow;
+						hitType = HitType.pow;
 						break;
 					case 7:
-						color = HitType.puff;
+						hitType = HitType.puff;
 						break;
 					case 8:
-						color = HitType.shunt;
+						hitType = HitType.shunt;
 						break;
 					case 9:
-						color = HitType.sok;
+						hitType = HitType.sok;
 						break;
 					case 10:
-						color = HitType.whaam;
+						hitType = HitType.whaam;
 						break;
 					case 11:
-						color = HitType.zap;
+						hitType = HitType.zap;
 						break;
 				}
 			}
 
-			switch (color)
+			switch (hitType)
 			{
 				case HitType.none:
 					break;
 				case HitType.bzzt:
-					Transform bzzt = spawnPool.Spawn(GameResources.Instance.m_Resources["bzzt"]);
-					bzzt.position = transform.TransformPoint(0, 0.3f, 0);
-					bzzt.GetComponent<HitTypeHandler>().PlayAnimation();
+					Transform popup = spawnPool.Spawn(GameResources.Instance.m_Resources["bzzt"]);
+					popup.position = transform.TransformPoint(0, 0.3f, 0);
+					popup.GetComponent<HitTypeHandler>().PlayAnimation();
 					break;
 				case HitType.crit:
-					bzzt = spawnPool.Spawn(GameResources.Instance.m_Resources["crit"]);
-					bzzt.position = transform.TransformPoint(0, 0.3f, 0);
-					bzzt.GetComponent<HitTypeHandler>().PlayAnimation();
+					popup = spawnPool.Spawn(GameResources.Instance.m_Resources["crit"]);
+					popup.position = transform.TransformPoint(0, 0.3f, 0);
+					popup.GetComponent<HitTypeHandler>().PlayAnimation();
 					break;
 				case HitType.kapow:
-					bzzt = spawnPool.Spawn(GameResources.Instance.m_Resources["kapow"]);
-					bzzt.position = transform.TransformPoint(0, 0.3f, 0);
-					bzzt.GetComponent<HitTypeHandler>().PlayAnimation();
+					popup = spawnPool.Spawn(GameResources.Instance.m_Resources["kapow"]);
+					popup.position = transform.TransformPoint(0, 0.3f, 0);
+					popup.GetComponent<HitTypeHandler>().PlayAnimation();
 					break;
 				case HitType.kboom:
-					bzzt = spawnPool.Spawn(GameResources.Instance.m_Resources["kboom"]);
-					bzzt.position = transform.TransformPoint(0, 0.3f, 0);
-					bzzt.GetComponent<HitTypeHandler>().PlayAnimation();
+					popup = spawnPool.Spawn(GameResources.Instance.m_Resources["kboom"]);
+					popup.position = transform.TransformPoint(0, 0.3f, 0);
+					popup.GetComponent<HitTypeHandler>().PlayAnimation();
 					break;
 				case HitType.miss:
-					bzzt = spawnPool.Spawn(GameResources.Instance.m_Resources["miss"]);
-					bzzt.position = transform.TransformPoint(0, 0.3f, 0);
-					bzzt.GetComponent<HitTypeHandler>().PlayAnimation();
+					popup = spawnPool.Spawn(GameResources.Instance.m_Resources["miss"]);
+					popup.position = transform.TransformPoint(0, 0.3f, 0);
+					popup.GetComponent<HitTypeHandler>().PlayAnimation();
 					break;
 				case HitType.oof:
-					bzzt = spawnPool.Spawn(GameResources.Instance.m_Resources["oof"]);
-					bzzt.position = transform.TransformPoint(0, 0.3f, 0);
-					bzzt.GetComponent<HitTypeHandler>().PlayAnimation();
+					popup = spawnPool.Spawn(GameResources.Instance.m_Resources["oof"]);
+					popup.position = transform.TransformPoint(0, 0.3f, 0);
+					popup.GetComponent<HitTypeHandler>().PlayAnimation();
 					break;
 				case HitType.pow:
-					bzzt = spawnPool.Spawn(GameResources.Instance.m_Resources["pow"]);
-					bzzt.position = transform.TransformPoint(0, 0.3f, 0);
-					bzzt.GetComponent<HitTypeHandler>().PlayAnimation();
+					popup = spawnPool.Spawn(GameResources.Instance.m_Resources["pow"]);
+					popup.position = transform.TransformPoint(0, 0.3f, 0);
+					popup.GetComponent<HitTypeHandler>().PlayAnimation();
 					break;
 				case HitType.puff:
-					bzzt = spawnPool.Spawn(GameResources.Instance.m_Resources["puff"]);
-					bzzt.position = transform.TransformPoint(0, 0.3f, 0);
-					bzzt.GetComponent<HitTypeHandler>().PlayAnimation();
+					popup = spawnPool.Spawn(GameResources.Instance.m_Resources["puff"]);
+					popup.position = transform.TransformPoint(0, 0.3f, 0);
+					popup.GetComponent<HitTypeHandler>().PlayAnimation();
 					break;
 				case HitType.shunt:
-					bzzt = spawnPool.Spawn(GameResources.Instance.m_Resources["shunt"]);
-					bzzt.position = transform.TransformPoint(0, 0.3f, 0);
-					bzzt.GetComponent<HitTypeHandler>().PlayAnimation();
+					popup = spawnPool.Spawn(GameResources.Instance.m_Resources["shunt"]);
+					popup.position = transform.TransformPoint(0, 0.3f, 0);
+					popup.GetComponent<HitTypeHandler>().PlayAnimation();
 					break;
 				case HitType.sok:
-					bzzt = spawnPool.Spawn(GameResources.Instance.m_Resources["sok"]);
-					bzzt.position = transform.TransformPoint(0, 0.3f, 0);
-					bzzt.GetComponent<HitTypeHandler>().PlayAnimation();
+					popup = spawnPool.Spawn(GameResources.Instance.m_Resources["sok"]);
+					popup.position = transform.TransformPoint(0, 0.3f, 0);
+					popup.GetComponent<HitTypeHandler>().PlayAnimation();
 					break;
 				case HitType.whaam:
-					bzzt = spawnPool.Spawn(GameResources.Instance.m_Resources["whaam"]);
-					bzzt.position = transform.TransformPoint(0, 0.3f, 0);
-					bzzt.GetComponent<HitTypeHandler>().PlayAnimation();
+					popup = spawnPool.Spawn(GameResources.Instance.m_Resources["whaam"]);
+					popup.position = transform.TransformPoint(0, 0.3f, 0);
+					popup.GetComponent<HitTypeHandler>().PlayAnimation();
 					break;
 				case HitType.zap:
-					bzzt = spawnPool.Spawn(GameResources.Instance.m_Resources["zap"]);
-					bzzt.position = transform.TransformPoint(0, 0.3f, 0);
-					bzzt.GetComponent<HitTypeHandler>().PlayAnimation();
+					popup = spawnPool.Spawn(GameResources.Instance.m_Resources["zap"]);
+					popup.position = transform.TransformPoint(0, 0.3f, 0);
+					popup.GetComponent<HitTypeHandler>().PlayAnimation();
 					break;
 			}
 		}
@@ -1004,12 +1004,12 @@ public class EnemyEntity : MonoBehaviour, IHealth, IEffect, IDeath {
 			switch(effect_type)
 			{
 				case EffectType.blood_red:
-					Transform blood_red = spawnPool.Spawn(GameResources.Instance.m_Resources["blood_red"]);
-					blood_red.position = transform.TransformPoint(0, 0.15f, 0);
+					Transform blood = spawnPool.Spawn(GameResources.Instance.m_Resources["blood_red"]);
+					blood.position = transform.TransformPoint(0, 0.15f, 0);
 					break;
 				case EffectType.blood_white:
-					blood_red = spawnPool.Spawn(GameResources.Instance.m_Resources["blood_white"]);
-					blood_red.position = transform.TransformPoint(0, 0.15f, 0);
+					blood = spawnPool.Spawn(GameResources.Instance.m_Resources["blood_white"]);
+					blood.position = transform.TransformPoint(0, 0.15f, 0);
 					break;
 			}
 		}
