@@ -924,10 +924,10 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
         }
         else
         {
-            Collider2D nearObstacleCollider = Physics2D.OverlapCircle(
+            Collider2D targetInSearchRange = Physics2D.OverlapCircle(
                 transform.TransformPoint(0, 0.15f, 0), m_atkSearch, ignoreLayerMask);
 
-            if (nearObstacleCollider == null)
+            if (targetInSearchRange == null)
             {
                 agent.SetDestination(m_Target.position);
                 currentState = EnemyState.reach;
@@ -935,7 +935,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
             else
             {
                 agent.SetDestination(this.transform.position);
-                m_Target = nearObstacleCollider.gameObject.transform;
+                m_Target = targetInSearchRange.gameObject.transform;
                 currentState = EnemyState.wait;
             }
             if (m_Target.position.x < transform.position.x)
@@ -977,10 +977,10 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
         }
         else
         {
-            Collider2D nearObstacleCollider = Physics2D.OverlapCircle(
+            Collider2D targetInAttackRange = Physics2D.OverlapCircle(
                 transform.TransformPoint(0, 0.15f, 0), m_atkRange, ignoreLayerMask);
 
-            if (nearObstacleCollider != null)
+            if (targetInAttackRange != null)
             {
                 switch (m_ID)
                 {
@@ -1729,11 +1729,11 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
 
     private void Look(Transform a, Transform b)
     {
-        Collider2D area = Physics2D.OverlapCircle(
+        Collider2D obstacle = Physics2D.OverlapCircle(
             transform.TransformPoint(0, 0.15f, 0), m_reachRange, 1 << LayerMask.NameToLayer("Obstacle_Layer"));
         if (a.position.x > b.position.x)
         {
-            if (area == null)
+            if (obstacle == null)
             {
                 transform.Translate(new Vector2(Random.Range(-1f, 1f), 1f) * m_MoveSpeed * Time.deltaTime);
             }
@@ -1744,7 +1744,7 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
         }
         else
         {
-            if (area == null)
+            if (obstacle == null)
             {
                 transform.Translate(-new Vector2(Random.Range(-1f, 1f), 1f) * m_MoveSpeed * Time.deltaTime);
             }
@@ -1819,8 +1819,8 @@ public class Enemy : MonoBehaviour, IHealth, IDeath, IEffect
         List<GameObject> objs = isPartner ? scrGameController.listCampB : scrGameController.listCampA;
         foreach (GameObject obj in objs)
         {
-            IDeath effect = obj.GetComponent<IDeath>();
-            if (effect != null)
+            IDeath death = obj.GetComponent<IDeath>();
+            if (death != null)
             {
             }
         }
