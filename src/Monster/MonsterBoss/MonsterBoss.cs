@@ -155,10 +155,10 @@ public class MonsterBoss : MonoBehaviour, IHealth, IDeath {
 
     private void EventAttack()
     {
-        IHealth Target = m_Target.GetComponent<IHealth>();
-        if (Target != null)
+        IHealth health = m_Target.GetComponent<IHealth>();
+        if (health != null)
         {
-            Target.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1));
+            health.HitDamage(UnityEngine.Random.Range(m_AtkMin, m_AtkMax + 1));
         }
     }
 
@@ -215,10 +215,10 @@ public class MonsterBoss : MonoBehaviour, IHealth, IDeath {
         }
         else
         {
-            Collider2D FindTargetInRadiusSkill = Physics2D.OverlapCircle(transform.TransformPoint(0, 0.3f, 0), m_atkRange * 2.5f, ignoreLayerMask);
-            if (FindTargetInRadiusSkill != null)
+            Collider2D targetInRange = Physics2D.OverlapCircle(transform.TransformPoint(0, 0.3f, 0), m_atkRange * 2.5f, ignoreLayerMask);
+            if (targetInRange != null)
             {
-                m_Target = FindTargetInRadiusSkill.gameObject.transform;
+                m_Target = targetInRange.gameObject.transform;
                 currentState = MonsterState.run;
             }
             else
@@ -299,8 +299,8 @@ public class MonsterBoss : MonoBehaviour, IHealth, IDeath {
         }
         else
         {
-            Collider2D FindTargetInRadiusSkill = Physics2D.OverlapCircle(transform.TransformPoint(0, 0.3f, 0), m_atkRange, ignoreLayerMask);
-            if (FindTargetInRadiusSkill == null)
+            Collider2D targetInRange = Physics2D.OverlapCircle(transform.TransformPoint(0, 0.3f, 0), m_atkRange, ignoreLayerMask);
+            if (targetInRange == null)
             {
                 currentState = MonsterState.reach;
                 agent.SetDestination(m_Target.position);
@@ -308,7 +308,7 @@ public class MonsterBoss : MonoBehaviour, IHealth, IDeath {
             else
             {
                 agent.SetDestination(transform.position);
-                m_Target = FindTargetInRadiusSkill.gameObject.transform;
+                m_Target = targetInRange.gameObject.transform;
                 currentState = MonsterState.wait;
             }
 
@@ -342,8 +342,8 @@ public class MonsterBoss : MonoBehaviour, IHealth, IDeath {
         }
         else
         {
-            Collider2D FindTargetInRadiusSkill = Physics2D.OverlapCircle(transform.TransformPoint(0, 0.3f, 0), m_atkRange, ignoreLayerMask);
-            if (FindTargetInRadiusSkill != null)
+            Collider2D targetInRange = Physics2D.OverlapCircle(transform.TransformPoint(0, 0.3f, 0), m_atkRange, ignoreLayerMask);
+            if (targetInRange != null)
             {
                 SetAnimation("atk1", false);
                 if (m_Target.position.x < transform.position.x)
@@ -367,10 +367,10 @@ public class MonsterBoss : MonoBehaviour, IHealth, IDeath {
 
     private void Look(Transform a, Transform b)
     {
-        Collider2D dis = Physics2D.OverlapCircle(transform.TransformPoint(0, 0.3f, 0), m_reachRange, 1 << LayerMask.NameToLayer("Obstacle_Layer"));
+        Collider2D obstacle = Physics2D.OverlapCircle(transform.TransformPoint(0, 0.3f, 0), m_reachRange, 1 << LayerMask.NameToLayer("Obstacle_Layer"));
         if (a.position.x > b.position.x)
         {
-            if (dis == null)
+            if (obstacle == null)
             {
                 transform.Translate(new Vector2(UnityEngine.Random.Range(-1f, 1f), 1) * m_MoveSpeed * Time.deltaTime);
             }
@@ -379,7 +379,7 @@ public class MonsterBoss : MonoBehaviour, IHealth, IDeath {
                 currentState = MonsterState.run;
             }
         }
-        else if (dis == null)
+        else if (obstacle == null)
         {
             transform.Translate(-(new Vector2(UnityEngine.Random.Range(-1f, 1f), 1) * m_MoveSpeed * Time.deltaTime));
         }
