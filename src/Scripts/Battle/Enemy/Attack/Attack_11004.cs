@@ -25,9 +25,9 @@ public class Attack_11004 : MonoBehaviour, IAttack
 			}
 			else
 			{
-				GameObject gameObject = GameSpawner.Instance.Create(bullet, base.transform.TransformPoint(0f, 0.15f, 0f));
-				gameObject.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(enemyEntity.atkMin, enemyEntity.atkMax);
-				gameObject.GetComponent<Arrow>().end = enemyEntity.target.transform;
+				GameObject arrow = GameSpawner.Instance.Create(bullet, base.transform.TransformPoint(0f, 0.15f, 0f));
+				arrow.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(enemyEntity.atkMin, enemyEntity.atkMax);
+				arrow.GetComponent<Arrow>().end = enemyEntity.target.transform;
 			}
 		}
 	}

@@ -16,9 +16,9 @@ public class Attack_11005 : MonoBehaviour, IAttack
 			case "atk1":
 				if (enemyEntity.target != null)
 				{
-					GameObject gameObject = GameSpawner.Instance.Create(bullet, enemyEntity.center.position);
-					gameObject.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(enemyEntity.atkMin, enemyEntity.atkMax);
-					gameObject.GetComponent<Arrow>().end = enemyEntity.target.transform;
+					GameObject arrow = GameSpawner.Instance.Create(bullet, enemyEntity.center.position);
+					arrow.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(enemyEntity.atkMin, enemyEntity.atkMax);
+					arrow.GetComponent<Arrow>().end = enemyEntity.target.transform;
 				}
 				break;
 			case "atk2":

@@ -20,9 +20,9 @@ public class Attack_12005 : MonoBehaviour, IAttack
 			}
 			else
 			{
-				GameObject gameObject = GameSpawner.Instance.Create(bullet, enemyEntity.center.position);
-				gameObject.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(enemyEntity.atkMin, enemyEntity.atkMax);
-				gameObject.GetComponent<Arrow>().end = enemyEntity.target.transform;
+				GameObject arrow = GameSpawner.Instance.Create(bullet, enemyEntity.center.position);
+				arrow.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(enemyEntity.atkMin, enemyEntity.atkMax);
+				arrow.GetComponent<Arrow>().end = enemyEntity.target.transform;
 			}
 		}
 	}
