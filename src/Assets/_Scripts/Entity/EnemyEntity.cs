@@ -1016,8 +1016,7 @@ public class EnemyEntity : MonoBehaviour, IHealth, IEffect, IDeath {
 	}
 	float GetDistanceX(Vector3 current, Vector3 target)
 	{
-		float distance = Mathf.Abs(current.x - target.x);
-		return distance;
+		return Mathf.Abs(current.x - target.x);
 	}
 	int RandomProbability( int[] probs )
 	{
