@@ -20,9 +20,9 @@ public class Circle : MonoBehaviour {
 			if (coll.gameObject.transform == end) {
 				m_Animation.state.SetAnimation (0, "explode", false);
 				Destroy (gameObject,0.5f);
-				IHealth iheath = coll.gameObject.GetComponent<IHealth> ();
-				if (iheath != null) {
-					iheath.HitDamage (m_Atk, EffectType.blood_red);
+				IHealth ihealth = coll.gameObject.GetComponent<IHealth> ();
+				if (ihealth != null) {
+					ihealth.HitDamage (m_Atk, EffectType.blood_red);
 				}
 			}
 		}

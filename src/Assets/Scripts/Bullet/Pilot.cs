@@ -15,9 +15,9 @@ public class Pilot : MonoBehaviour {
 
 		if (coll.gameObject.tag == "Monster_Tag" || coll.gameObject.tag == "Soldier_Tag") {
 			if (coll.gameObject.transform == end) {
-				IHealth iheath = coll.gameObject.GetComponent<IHealth> ();
-				if (iheath != null) {
-					iheath.HitDamage (m_Atk, EffectType.blood_red);
+				IHealth ihealth = coll.gameObject.GetComponent<IHealth> ();
+				if (ihealth != null) {
+					ihealth.HitDamage (m_Atk, EffectType.blood_red);
 				}
 				Destroy (gameObject);
 			}

@@ -24,9 +24,9 @@ public class skill1_bullet_90002 : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D coll){
 
 		if (coll.gameObject.tag == "Monster_Tag") {
-				IHealth iheath = coll.gameObject.GetComponent<IHealth> ();
-				if (iheath != null) {
-					iheath.HitDamage (m_Atk, EffectType.blood_red);
+				IHealth ihealth = coll.gameObject.GetComponent<IHealth> ();
+				if (ihealth != null) {
+					ihealth.HitDamage (m_Atk, EffectType.blood_red);
 				}
 		}
 	}
