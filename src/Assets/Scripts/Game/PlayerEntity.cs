@@ -52,11 +52,11 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
     public HeroSkillProperty skill3Property;
     public HeroSkillProperty skill4Property;
 
-    public HeroPrefs herorPrefs {
+    public HeroPrefs heroPrefs {
         get {
-            foreach (HeroPrefs heroPrefs in GameStatic.m_HeroPrefs) {
-                if (heroPrefs.Id == gameObject.name)
-                    return heroPrefs;
+            foreach (HeroPrefs prefs in GameStatic.m_HeroPrefs) {
+                if (prefs.Id == gameObject.name)
+                    return prefs;
             }
             return null;
         }
@@ -64,19 +64,19 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
 
     private void MappingData() {
         var heroItems = DataConnector.GetHeroById(idPlayer);
-        if (herorPrefs.Skill1 >= 1) {
-            skill1Property = DataHero.HeroSkillPropertyDictionary[idPlayer][0][herorPrefs.Skill1 - 1];
+        if (heroPrefs.Skill1 >= 1) {
+            skill1Property = DataHero.HeroSkillPropertyDictionary[idPlayer][0][heroPrefs.Skill1 - 1];
         }
-        if (herorPrefs.Skill2 >= 1) {
-            skill2Property = DataHero.HeroSkillPropertyDictionary[idPlayer][1][herorPrefs.Skill2 - 1];
+        if (heroPrefs.Skill2 >= 1) {
+            skill2Property = DataHero.HeroSkillPropertyDictionary[idPlayer][1][heroPrefs.Skill2 - 1];
         }
-        if (herorPrefs.Skill3 >= 1) {
-            skill3Property = DataHero.HeroSkillPropertyDictionary[idPlayer][2][herorPrefs.Skill3 - 1];
+        if (heroPrefs.Skill3 >= 1) {
+            skill3Property = DataHero.HeroSkillPropertyDictionary[idPlayer][2][heroPrefs.Skill3 - 1];
         }
-        if (herorPrefs.Skill4 >= 1) {
-            skill4Property = DataHero.HeroSkillPropertyDictionary[idPlayer][3][herorPrefs.Skill4 - 1];
+        if (heroPrefs.Skill4 >= 1) {
+            skill4Property = DataHero.HeroSkillPropertyDictionary[idPlayer][3][heroPrefs.Skill4 - 1];
         }
-        var p = heroItems[herorPrefs.Level];
+        var p = heroItems[heroPrefs.Level];
         hp = p.hp;
         atkMin = p.attack_min;
         atkMax = p.attack_max;
@@ -97,7 +97,7 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
     public float reachRange;
     public float moveSpeed;
     public float atkInterval;
-    bool hasRefectDamage;
+    bool hasReflectDamage;
     bool hasDecreaseDamage;
 
     private bool vikingAttackSkill3; //存储英雄攻击状态
@@ -221,9 +221,9 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
 
         while (!isGameWinLose) {
             if (!moveFlag && !hasTarget) {
-                var colliders = Physics2D.OverlapCircle(center.position, 2.5f, ignoreLayerMask);
-                if (colliders != null) {
-                    target = colliders.gameObject;
+                var hitCollider = Physics2D.OverlapCircle(center.position, 2.5f, ignoreLayerMask);
+                if (hitCollider != null) {
+                    target = hitCollider.gameObject;
                     currentState = State.Chasing;
                 }
                 else {
@@ -349,10 +349,10 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
                             navAgent.SetDestination(target.transform.position);
                             // to know when to stop chasing / to attack
                             if (!hasTarget) {
-                                var colliders = Physics2D.OverlapCircle(center.position, atkRange, ignoreLayerMask);
-                                if (colliders != null) {
+                                var hitCollider = Physics2D.OverlapCircle(center.position, atkRange, ignoreLayerMask);
+                                if (hitCollider != null) {
                                     hasTarget = true;
-                                    target = colliders.gameObject;
+                                    target = hitCollider.gameObject;
                                     linkTarget();
                                     if (!dragonUpChaos) {
                                         SetAnimation("wait", true);
@@ -797,9 +797,9 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
                                 GameSpawner.Instance.Create(m_EffectSkill2, new Vector3(0, .3f, 0), myTransform, skill2Property.time_action);
 
                                 StartCoroutine(InvokeMethod(() => {
-                                    hasRefectDamage = true;
+                                    hasReflectDamage = true;
                                 }, skill2Property.time_action, 1, () => {
-                                    hasRefectDamage = false;
+                                    hasReflectDamage = false;
                                 }));//技能2命名反弹伤害
                             }
                             break;
@@ -808,12 +808,12 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
                                     SetAnimation("skill1", false);
                                 }
                                 GameSpawner.Instance.Create(m_EffectSkill2, new Vector3(0, 0, 0), myTransform, skill2Property.time_action);
-                                var m_AttackInterval_Stogare = atkInterval;
+                                var atkInterval_save = atkInterval;
                                 StartCoroutine(InvokeMethod(() => {
                                     atkInterval = atkInterval - atkInterval * (skill2Property.percentage_atk_speed / 100f);
                                     m_Animation.timeScale = 1.5f;
                                 }, skill2Property.time_action, 1, () => {
-                                    atkInterval = m_AttackInterval_Stogare;
+                                    atkInterval = atkInterval_save;
                                     m_Animation.timeScale = 1;
                                 }));
                             }
@@ -953,7 +953,7 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
         if (isDie || isGameWinLose)
             return;
 
-        if (hasRefectDamage) {
+        if (hasReflectDamage) {
             if (targetIHealth != null) {
                 if (RandomProbability(new int[]{
                                     skill2Property.percentage_chance_refect,
