@@ -221,8 +221,7 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 		switch (gameObject.name) {
 		case "61001":
 			if (state == "skill1") {
-				GameObject Clone = null;
-				Clone = GameSpawner.Instance.Create (effect, m_Target.position,0.5f);
+				GameSpawner.Instance.Create (effect, m_Target.position,0.5f);
 			}
 			if (m_Target.GetComponent<IHealth> () != null) {
 				m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_white));
@@ -230,8 +229,7 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 			break;
 		case "61002":
 			if (state == "skill1") {
-				GameObject Clone = null;
-				Clone = GameSpawner.Instance.Create (effect, Vector3.zero, this.transform, 3f);
+				GameSpawner.Instance.Create (effect, Vector3.zero, this.transform, 3f);
 			} else {
 				if (m_Target.GetComponent<IHealth> () != null) {
 					m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_white));
@@ -259,12 +257,12 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 				}
 			} else if (state == "skill1") {
 				this.transform.position = m_Target.position;
-				GameObject Clone = GameSpawner.Instance.Create (effect, new Vector3(0.15f, 0.2f, 0),this.transform,.2f);
+				GameSpawner.Instance.Create (effect, new Vector3(0.15f, 0.2f, 0),this.transform,.2f);
 			}
 			break;
 		case "61005":
 			if (state == "atk3") {
-				GameObject Clone = GameSpawner.Instance.Create (effect, Vector3.zero, this.m_Target, .3f);
+				GameSpawner.Instance.Create (effect, Vector3.zero, this.m_Target, .3f);
 			}
 			if (m_Target.GetComponent<IHealth> () != null) {
 				m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_white));
@@ -285,7 +283,7 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 					m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_red));
 				}
 			} else if (state == "skill1") {
-				GameObject Clone = GameSpawner.Instance.Create (effect, Vector3.zero, this.m_Target, 1f);
+				GameSpawner.Instance.Create (effect, Vector3.zero, this.m_Target, 1f);
 				if (m_Target.GetComponent<IHealth> () != null) {
 					m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_white));
 				}

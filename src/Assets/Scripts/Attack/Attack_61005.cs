@@ -18,7 +18,7 @@ public class Attack_61005 : MonoBehaviour, IAttack {
                     summonEntity.healthTarget.HitDamage(Random.Range(summonEntity.atkMin, summonEntity.atkMax), EffectType.blood_red);
                     break;
                 case "skill1":                    
-                    GameObject effect = GameSpawner.Instance.Create(summonEntity.effect, Vector3.zero, summonEntity.target.transform, 0.3f);
+                    GameSpawner.Instance.Create(summonEntity.effect, Vector3.zero, summonEntity.target.transform, 0.3f);
                     summonEntity.healthTarget.HitDamage(Random.Range(summonEntity.atkMin, summonEntity.atkMax), EffectType.blood_red);
                     break;
                 case "skill2":                    

@@ -722,7 +722,7 @@ public class PlayerEntity : MonoBehaviour, IHealth, IDeath, IEffect {
                         int def_save = this.def;
 
                         StartCoroutine(InvokeMethod(() => {
-                            var shield = GameSpawner.Instance.Create(m_EffectSkill3, new Vector3(0, 0, 0), myTransform, skill3Property.time_action);
+                            GameSpawner.Instance.Create(m_EffectSkill3, new Vector3(0, 0, 0), myTransform, skill3Property.time_action);
                             this.def = this.def + Mathf.RoundToInt(def_save * (skill3Property.percentage_defense / 100f));
                         }, skill3Property.time_action, 1, () => {
                             this.def = this.def - Mathf.RoundToInt(def_save * (skill3Property.percentage_defense / 100f));

@@ -10,7 +10,7 @@ public class S3_90005 : MonoBehaviour
     {
         path[0] = transform.position;
         path[1] = end;
-        var tween = transform.DOPath(path, 5, PathType.Linear, PathMode.Sidescroller2D, 10, null).SetDelay(0.1f).SetLookAt(0.01f).SetEase(Ease.Linear).SetSpeedBased().OnComplete(() => {
+        transform.DOPath(path, 5, PathType.Linear, PathMode.Sidescroller2D, 10, null).SetDelay(0.1f).SetLookAt(0.01f).SetEase(Ease.Linear).SetSpeedBased().OnComplete(() => {
             Destroy(this.gameObject);
         });
     }

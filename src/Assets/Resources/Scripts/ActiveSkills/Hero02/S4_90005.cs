@@ -21,7 +21,7 @@ public class S4_90005 : MonoBehaviour
 
         path[0] = transform.position;
         path[1] = end;
-        var tween = transform.DOPath(path, 10, PathType.Linear, PathMode.Sidescroller2D, 10, null).SetEase(Ease.Linear).SetLookAt(0.01f).SetSpeedBased().OnComplete(() => {
+        transform.DOPath(path, 10, PathType.Linear, PathMode.Sidescroller2D, 10, null).SetEase(Ease.Linear).SetLookAt(0.01f).SetSpeedBased().OnComplete(() => {
             this.transform.rotation = Quaternion.identity;
             m_Animation.state.SetAnimation(0, "state2", false);
         });
