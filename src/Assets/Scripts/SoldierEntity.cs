@@ -393,7 +393,7 @@ public class SoldierEntity : MonoBehaviour, IHealth, IDeath, IEffect {
 
     void UpdateHealthBar ()
     {
-        clipHealth.ClipRect = new Rect (-1 + (float)currentHp / hp, 0, 1, 1);
+        clipHealth.ClipRect = new Rect (-1 + currentHp / hp, 0, 1, 1);
         if (!clipHealth.transform.parent.gameObject.activeSelf) {
             EnableHealthBar ();
             CancelInvoke ("DisableHealthBar");

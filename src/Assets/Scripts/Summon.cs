@@ -202,11 +202,11 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 		case "skill1":
 			if (gameObject.name == "61003") {
 				if (m_Target != null && m_Target.GetComponent<IHealth> () != null) {
-					m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_red));
+					m_Target.GetComponent<IHealth> ().HitDamage (UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_red));
 				}
 			} else if (gameObject.name == "61004") {
 				if (m_Target != null && m_Target.GetComponent<IHealth> () != null) {
-					m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_red));
+					m_Target.GetComponent<IHealth> ().HitDamage (UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_red));
 				}
 			}
 			currentState = SummonState.wait;
@@ -224,7 +224,7 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 				GameSpawner.Instance.Create (effect, m_Target.position,0.5f);
 			}
 			if (m_Target.GetComponent<IHealth> () != null) {
-				m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_white));
+				m_Target.GetComponent<IHealth> ().HitDamage (UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_white));
 			}
 			break;
 		case "61002":
@@ -232,7 +232,7 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 				GameSpawner.Instance.Create (effect, Vector3.zero, this.transform, 3f);
 			} else {
 				if (m_Target.GetComponent<IHealth> () != null) {
-					m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_white));
+					m_Target.GetComponent<IHealth> ().HitDamage (UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_white));
 				}
 			}
 			break;
@@ -243,7 +243,7 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 				Clone.GetComponent<Pilot>().end = m_Target;
 			} else if (state == "atk2") {
 				if (m_Target.GetComponent<IHealth> () != null) {
-					m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_red));
+					m_Target.GetComponent<IHealth> ().HitDamage (UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_red));
 				}
 			} else if (state == "skill1") {
 				this.transform.position = m_Target.position;
@@ -253,7 +253,7 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 		case "61004":
 			if (state == "atk1" || state == "atk2") {
 				if (m_Target.GetComponent<IHealth> () != null) {
-					m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_white));
+					m_Target.GetComponent<IHealth> ().HitDamage (UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_white));
 				}
 			} else if (state == "skill1") {
 				this.transform.position = m_Target.position;
@@ -265,12 +265,12 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 				GameSpawner.Instance.Create (effect, Vector3.zero, this.m_Target, .3f);
 			}
 			if (m_Target.GetComponent<IHealth> () != null) {
-				m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_white));
+				m_Target.GetComponent<IHealth> ().HitDamage (UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_white));
 			}
 			break;
 		case "62001":
 			if (m_Target.GetComponent<IHealth> () != null) {
-				m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_white));
+				m_Target.GetComponent<IHealth> ().HitDamage (UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_white));
 			}
 			break;
 		case "62002":
@@ -280,19 +280,19 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 				Clone.GetComponent<Arrow> ().end = m_Target;
 			} else if (state == "atk1") {
 				if (m_Target.GetComponent<IHealth> () != null) {
-					m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_red));
+					m_Target.GetComponent<IHealth> ().HitDamage (UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_red));
 				}
 			} else if (state == "skill1") {
 				GameSpawner.Instance.Create (effect, Vector3.zero, this.m_Target, 1f);
 				if (m_Target.GetComponent<IHealth> () != null) {
-					m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_white));
+					m_Target.GetComponent<IHealth> ().HitDamage (UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_white));
 				}
 			}
 			break;
 		case "62003":
 			if (state == "atk1") {
 				if (m_Target.GetComponent<IHealth> () != null) {
-					m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_red));
+					m_Target.GetComponent<IHealth> ().HitDamage (UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_red));
 				}
 			} else if (state == "skill1") {
 				Debug.Log("hoa gau");
@@ -305,7 +305,7 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 				Clone.GetComponent<Circle> ().end = m_Target;
 			} else if (state == "atk1") {
 				if (m_Target.GetComponent<IHealth> () != null) {
-					m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_red));
+					m_Target.GetComponent<IHealth> ().HitDamage (UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_red));
 				}
 			} else if (state == "skill1") {
 			}
@@ -313,7 +313,7 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 		case "62005":
 			if (state == "atk1" || state == "atk2") {
 				if (m_Target.GetComponent<IHealth> () != null) {
-					m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_white));
+					m_Target.GetComponent<IHealth> ().HitDamage (UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_white));
 				}
 			} else if (state == "skill1") {
 				scrGameController.SpawnClone (gameObject.name + "_1", (Vector3)((Vector2)transform.position + UnityEngine.Random.insideUnitCircle));
@@ -321,7 +321,7 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 			break;
 		case "62005_1":
 			if (m_Target.GetComponent<IHealth> () != null) {
-				m_Target.GetComponent<IHealth> ().HitDamage ((float)UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_red));
+				m_Target.GetComponent<IHealth> ().HitDamage (UnityEngine.Random.Range (m_AtkMin, m_AtkMax), (EffectType.blood_red));
 			}
 			break;
 		}

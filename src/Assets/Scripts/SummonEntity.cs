@@ -790,8 +790,7 @@ public class SummonEntity : MonoBehaviour, IHealth, IEffect, IDeath
     }
     float GetDistanceX(Vector3 current, Vector3 target)
     {
-        float x = Math.Abs(current.x - target.x);
-        return (float)x;
+        return Math.Abs(current.x - target.x);
     }
 
     int RandomProbability(int[] probs)

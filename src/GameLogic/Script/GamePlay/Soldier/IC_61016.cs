@@ -48,7 +48,7 @@ public class IC_61016 : MonoBehaviour {
             case "atk1":
                 if (e.ToString() == "event" && m_Target != null)
                 {
-                    IHealth health = m_Target.GetComponent(typeof(IHealth)) as IHealth;
+                    IHealth health = m_Target.GetComponent<IHealth>();
                     if (health != null)
                         health.HitDamage(Random.Range(10, 50), EffectType.blood_red);
                 }
