@@ -57,9 +57,9 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
     }
 
     void SetData() {
-		List<SummonItem> sum = DataConnector.GetSummonById(gameObject.name);
+		List<SummonItem> summonItems = DataConnector.GetSummonById(gameObject.name);
 
-		SummonItem item = sum [this.summonPrefs.level];
+		SummonItem item = summonItems [this.summonPrefs.level];
 
 		m_Hp = item.hp;
 		m_AtkMin = item.attack_min;
@@ -81,7 +81,7 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 	void Start () {
 		_agent.maxSpeed = m_MoveSpeed;
 		m_Animation.skeletonDataAsset.GetSkeletonData (false);
-		if (CheckBornAnimationExits ()) {
+		if (CheckBornAnimationExists ()) {
 			currentState = SummonState.none;
 			m_Animation.state.SetAnimation (0, "born", false);
 		} else {
@@ -774,7 +774,7 @@ public class Summon : MonoBehaviour,IHealth,IDeath,IEffect {
 		return probs.Length - 1;
 	}
 
-	bool CheckBornAnimationExits() {
+	bool CheckBornAnimationExists() {
 		Spine.SkeletonData data = m_Animation.skeletonDataAsset.GetSkeletonData (false);
 		foreach (var anim in data.Animations) {
 			if (anim.Name == "born") {

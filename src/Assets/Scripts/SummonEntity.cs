@@ -104,8 +104,8 @@ public class SummonEntity : MonoBehaviour, IHealth, IEffect, IDeath
     #endregion Skill
     void MappingData()
     {
-        List<SummonItem> s = DataConnector.GetSummonById(name);
-        summonDatabase = s[summonPrefs.level];
+        List<SummonItem> summonItems = DataConnector.GetSummonById(name);
+        summonDatabase = summonItems[summonPrefs.level];
         hp = summonDatabase.hp;
         atkMin = summonDatabase.attack_min;
         atkMax = summonDatabase.attack_max;
@@ -187,7 +187,7 @@ public class SummonEntity : MonoBehaviour, IHealth, IEffect, IDeath
     }
     void OnDestinationReached() { }
 
-    bool CheckBornAnimationExits()
+    bool CheckBornAnimationExists()
     {
         Spine.SkeletonData skeletonData = skeletonAnimation.skeletonDataAsset.GetSkeletonData(false);
         foreach (Spine.Animation animation in skeletonData.Animations)
