@@ -509,9 +509,9 @@ public class SoldierEntity : MonoBehaviour, IHealth, IDeath, IEffect {
                     kapow.GetComponent<HitTypeHandler>().PlayAnimation();
                     break;     
                 case HitType.kboom:
-                    Transform Kboom = spawnPool.Spawn (GameResources.Instance.m_Resources ["kboom"]);
-                    Kboom.transform.position = transform.TransformPoint (0, 0.300f, 0);      
-                    Kboom.GetComponent<HitTypeHandler>().PlayAnimation();
+                    Transform kboom = spawnPool.Spawn (GameResources.Instance.m_Resources ["kboom"]);
+                    kboom.transform.position = transform.TransformPoint (0, 0.300f, 0);      
+                    kboom.GetComponent<HitTypeHandler>().PlayAnimation();
                     break;     
                 case HitType.miss:  
                     Transform miss = spawnPool.Spawn (GameResources.Instance.m_Resources ["miss"]);
@@ -584,11 +584,11 @@ public class SoldierEntity : MonoBehaviour, IHealth, IDeath, IEffect {
         int count = 0;
         foreach (int x in probs)
             count += x;
-        float selectSam = UnityEngine.Random.value * count;
+        float randomPoint = UnityEngine.Random.value * count;
         for (int z = 0; z < probs.Length; z++) {
-            if (selectSam < probs [z])
+            if (randomPoint < probs [z])
                 return z;
-            selectSam -= probs [z];
+            randomPoint -= probs [z];
         }
         return probs.Length - 1;
     }
