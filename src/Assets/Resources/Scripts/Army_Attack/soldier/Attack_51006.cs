@@ -11,9 +11,9 @@ public class Attack_51006 : MonoBehaviour, IAttack
             {
                 case "atk1":
                     {
-                        GameObject gb = GameSpawner.Instance.Create(bullet, soldierEntity.center.position);
-                        gb.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(soldierEntity.atkMin, soldierEntity.atkMax);
-                        gb.GetComponent<Arrow>().end = soldierEntity.target.transform;
+                        GameObject arrow = GameSpawner.Instance.Create(bullet, soldierEntity.center.position);
+                        arrow.GetComponent<Arrow>().m_Atk = UnityEngine.Random.Range(soldierEntity.atkMin, soldierEntity.atkMax);
+                        arrow.GetComponent<Arrow>().end = soldierEntity.target.transform;
                         break;
                     }
                 case "atk2":
