@@ -22,8 +22,8 @@ public class MenuController : MonoBehaviour
 	}
 	public void OnClickPlay()
 	{
-		GameObject gameObject = Resources.Load<GameObject>("ui/UI_Door");
-		GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject);
-		gameObject2.GetComponent<Door>().DoLoadIn("map");
+		GameObject prefab = Resources.Load<GameObject>("ui/UI_Door");
+		GameObject door = UnityEngine.Object.Instantiate(prefab);
+		door.GetComponent<Door>().DoLoadIn("map");
 	}
 }
