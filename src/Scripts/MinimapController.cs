@@ -15,21 +15,21 @@ public class MinimapController : MonoBehaviour
 	public static List<MapObject> mapObjects = new List<MapObject>();
 	private float width;
 	private float height;
-	public static void RegisterMapObject(GameObject o, GameObject i)
+	public static void RegisterMapObject(GameObject owner, GameObject iconPrefab)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(i);
+		GameObject icon = UnityEngine.Object.Instantiate(iconPrefab);
 		mapObjects.Add(new MapObject
 		{
-			owner = o,
-			icon = gameObject
+			owner = owner,
+			icon = icon
 		});
 	}
-	public static void RemoveMapObject(GameObject o)
+	public static void RemoveMapObject(GameObject owner)
 	{
 		List<MapObject> list = new List<MapObject>();
 		for (int i = 0; i < mapObjects.Count; i++)
 		{
-			if (mapObjects[i].owner == o)
+			if (mapObjects[i].owner == owner)
 			{
 				UnityEngine.Object.Destroy(mapObjects[i].icon);
 			}
