@@ -59,8 +59,8 @@ public class CameraDragMove : MonoBehaviour
 	void Start ()
     {
         Vector3 shiftPos = Anchor_LowerLeft.position - new Vector3(-0.16f, -0.16f, 0);
-        GameObject shadow = Instantiate(GetMapObject(), Anchor_UpperLeft.position, Quaternion.identity) as GameObject;
-        scrMapController = shadow.GetComponent<MapController>();
+        GameObject map = Instantiate(GetMapObject(), Anchor_UpperLeft.position, Quaternion.identity) as GameObject;
+        scrMapController = map.GetComponent<MapController>();
         scrTileObjects = scrMapController.objects.GetComponent<TileObjects>();
 
         m_ResetCamera = Camera.main.transform.position;
