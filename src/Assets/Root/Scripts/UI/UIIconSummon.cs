@@ -12,7 +12,7 @@ public class UIIconSummon : MonoBehaviour {
 	private SummonPrefs m_SummonPref;
 
 	private float m_CDTime = 300;
-	private static int countIcon = 0;
+	private static int calledIcons = 0;
 	// Use this for initialization
 	void Start()
 	{
@@ -55,24 +55,24 @@ public class UIIconSummon : MonoBehaviour {
 
 			switch (index) {
 			case 0:
-				countIcon |= 1;
+				calledIcons |= 1;
 				break;
 			case 1:
-				countIcon |= 2;
+				calledIcons |= 2;
 				break;
 			case 2:
-				countIcon |= 4;
+				calledIcons |= 4;
 				break;
 			case 3:
-				countIcon |= 8;
+				calledIcons |= 8;
 				break;
 			case 4:
-				countIcon |= 16;
+				calledIcons |= 16;
 				break;
 			}
-			if (countIcon == 31) {
+			if (calledIcons == 31) {
 				GameStatic.m_CountSpawnAllTeam += 1;
-				countIcon = 0;
+				calledIcons = 0;
 			}
 		}
 
