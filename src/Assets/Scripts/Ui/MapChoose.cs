@@ -69,7 +69,7 @@ public class MapChoose : MonoBehaviour
                 String = GameStatic.m_HeroPrefs[GameStatic.m_HeroSelected].Id + "_head"
             }
         );
-        SetDeDetailRewardByStar();
+        SetDetailRewardByStar();
     }
 
     void OnEnable()
@@ -179,7 +179,7 @@ public class MapChoose : MonoBehaviour
 
                 GameStatic.m_TreasureIndex = GameStatic.m_TreasureIndex + 1;
                 GameStatic.Diamond += GameStatic.m_TreasurePrefs[GameStatic.m_TreasureIndex].award;
-                SetDeDetailRewardByStar();
+                SetDetailRewardByStar();
             }
             else
             {
@@ -230,8 +230,8 @@ public class MapChoose : MonoBehaviour
     public void OnClickMail()
     {
         AudioManager.instance.PlaySound2D("Button");
-        GameObject _DailyReward = Instantiate(Resources.Load<GameObject>("ui/dialog/Dialog_UI_Mail"), m_MiddleCenter) as GameObject;
-        _DailyReward.transform.localPosition = new Vector3(0, 0, -1f);
+        GameObject _Mail = Instantiate(Resources.Load<GameObject>("ui/dialog/Dialog_UI_Mail"), m_MiddleCenter) as GameObject;
+        _Mail.transform.localPosition = new Vector3(0, 0, -1f);
     }
 
     public void OnClickAddDiamonds()
@@ -286,7 +286,7 @@ public class MapChoose : MonoBehaviour
         return _Star;
     }
 
-    private void SetDeDetailRewardByStar()
+    private void SetDetailRewardByStar()
     {
         m_TxtLeftStar.text = GameStatic.m_TreasurePrefs[GameStatic.m_TreasureIndex].star + "";
         m_TxtLeftStar.Commit();
