@@ -196,9 +196,9 @@ public class UIController : MonoBehaviour {
 		}
 		GameStatic.countAds ++;
 
-		GameObject obj = Resources.Load<GameObject>("ui/dialog/Dialog_WinLose");
-		GameObject obj1 = GameSpawner.Instance.Create(obj, new Vector3(0, 0, 9), gameObject.transform);
-		obj1.GetComponent<Dialog_WinLose>().isWinOrLose = isWinOrLose;
+		GameObject prefab = Resources.Load<GameObject>("ui/dialog/Dialog_WinLose");
+		GameObject dialog = GameSpawner.Instance.Create(prefab, new Vector3(0, 0, 9), gameObject.transform);
+		dialog.GetComponent<Dialog_WinLose>().isWinOrLose = isWinOrLose;
 
 		LifeCycleGame.Instance.SaveGame();
 	}
