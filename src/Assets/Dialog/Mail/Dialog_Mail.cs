@@ -21,7 +21,7 @@ public class Dialog_Mail : MonoBehaviour
 	{
 		for (int i = 0; i < 20; i++)
 		{
-			GameObject uimail = (GameObject)Instantiate(m_UIMail, m_Content);
+			GameObject uimail = Instantiate(m_UIMail, m_Content);
 			uimail.transform.localPosition = new Vector3(0f, m_Y, 0f);
 			m_Y -= 0.4f;
 		}
