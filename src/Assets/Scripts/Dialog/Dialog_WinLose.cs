@@ -46,7 +46,7 @@ public class Dialog_WinLose : MonoBehaviour
             return;
         m_isOnClick = false;
         GameObject doorPrefab = Resources.Load<GameObject>("ui/UI_Door");
-        GameObject doorObj = GameObject.Instantiate(doorPrefab) as GameObject;
+        GameObject doorObj = GameObject.Instantiate(doorPrefab);
 
         doorObj.GetComponent<Door>().DoLoadIn("map");
         LifeCycleGame.Instance.SaveGame();
@@ -58,7 +58,7 @@ public class Dialog_WinLose : MonoBehaviour
             return;
         m_isOnClick = false;
         GameObject doorPrefab = Resources.Load<GameObject>("ui/UI_Door");
-        GameObject doorObj = GameObject.Instantiate(doorPrefab) as GameObject;
+        GameObject doorObj = GameObject.Instantiate(doorPrefab);
         doorObj.GetComponent<Door>().DoLoadIn("map");
     }
 }
