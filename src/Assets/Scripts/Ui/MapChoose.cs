@@ -46,7 +46,7 @@ public class MapChoose : MonoBehaviour
     {
         Application.targetFrameRate = 60;
         GameObject _ObjDoor = Resources.Load<GameObject>("ui/UI_Door");
-        GameObject _door = Instantiate(_ObjDoor) as GameObject;
+        GameObject _door = Instantiate(_ObjDoor);
         _door.GetComponent<Door>().DoLoadOut();
     }
 
@@ -112,7 +112,7 @@ public class MapChoose : MonoBehaviour
     {
         AudioManager.instance.PlaySound2D("Button");
         GameObject _ObjDoor = Resources.Load<GameObject>("ui/UI_Door");
-        GameObject _door = Instantiate(_ObjDoor) as GameObject;
+        GameObject _door = Instantiate(_ObjDoor);
         _door.GetComponent<Door>().DoLoadIn("menu");
     }
 
@@ -172,7 +172,7 @@ public class MapChoose : MonoBehaviour
             if (GameStatic.Star >= GameStatic.m_TreasurePrefs[GameStatic.m_TreasureIndex + 1].star)
             {
                 GameObject _Award = Instantiate(Resources.Load<GameObject>
-                                                            ("ui/dialog/Dialog_UI_Award"), m_MiddleCenter) as GameObject;
+                                                            ("ui/dialog/Dialog_UI_Award"), m_MiddleCenter);
                 _Award.transform.localPosition = new Vector3(0, 0, -1f);
                 Dialog_Award _scrAward = _Award.GetComponent<Dialog_Award>();
                 _scrAward.SetAward("ico_gem", GameStatic.m_TreasurePrefs[GameStatic.m_TreasureIndex + 1].award);
@@ -223,14 +223,14 @@ public class MapChoose : MonoBehaviour
     public void OnClickDailyReward()
     {
         AudioManager.instance.PlaySound2D("Button");
-        GameObject _DailyReward = Instantiate(Resources.Load<GameObject>("ui/dialog/Dialog_UI_DailyReward"), m_MiddleCenter) as GameObject;
+        GameObject _DailyReward = Instantiate(Resources.Load<GameObject>("ui/dialog/Dialog_UI_DailyReward"), m_MiddleCenter);
         _DailyReward.transform.localPosition = new Vector3(0, 0, -1f);
     }
 
     public void OnClickMail()
     {
         AudioManager.instance.PlaySound2D("Button");
-        GameObject _Mail = Instantiate(Resources.Load<GameObject>("ui/dialog/Dialog_UI_Mail"), m_MiddleCenter) as GameObject;
+        GameObject _Mail = Instantiate(Resources.Load<GameObject>("ui/dialog/Dialog_UI_Mail"), m_MiddleCenter);
         _Mail.transform.localPosition = new Vector3(0, 0, -1f);
     }
 
