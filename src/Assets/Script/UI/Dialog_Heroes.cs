@@ -362,7 +362,7 @@ public class Dialog_Heroes : MonoBehaviour {
 							this.gameObject.SetActive(false);
 							m_Dialog.transform.localScale = Vector3.one;
 							m_Mask.GetComponent<tk2dSlicedSprite>().color = new Color(0, 0, 0, 0.6f);
-							GameObject dialogAward = (GameObject)Instantiate (Resources.Load<GameObject>("ui/dialog/Dialog_UI_Award"));
+							GameObject dialogAward = Instantiate (Resources.Load<GameObject>("ui/dialog/Dialog_UI_Award"));
 							dialogAward.transform.position = new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0f);
 							Dialog_Award award = dialogAward.GetComponent<Dialog_Award>();
 							award.SetAward("ico_" + GameStatic.m_HeroPrefs[m_Index].Id, 0);
@@ -382,7 +382,7 @@ public class Dialog_Heroes : MonoBehaviour {
 				SetHeroChecked (GameStatic.m_HeroSelected);
 				SetDetailHeroText();
 			} else {
-				UIToast toast = ((GameObject)Instantiate (Resources.Load<GameObject> ("ui/Toast"))).GetComponent<UIToast> ();
+				UIToast toast = Instantiate (Resources.Load<GameObject> ("ui/Toast")).GetComponent<UIToast> ();
 				toast.gameObject.transform.position = new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0f);
 				if (GameStatic.m_HeroPrefs [m_Index].Unlock == 0) {
 					if (GameStatic.m_CountryCode.Equals ("VN")) {
