@@ -59,7 +59,7 @@ public class CameraDragMove : MonoBehaviour
 	void Start ()
     {
         Vector3 shiftPos = Anchor_LowerLeft.position - new Vector3(-0.16f, -0.16f, 0);
-        GameObject map = Instantiate(GetMapObject(), Anchor_UpperLeft.position, Quaternion.identity) as GameObject;
+        GameObject map = Instantiate(GetMapObject(), Anchor_UpperLeft.position, Quaternion.identity);
         scrMapController = map.GetComponent<MapController>();
         scrTileObjects = scrMapController.objects.GetComponent<TileObjects>();
 
