@@ -544,7 +544,7 @@ public class UIMissionTemplate : MonoBehaviour
 				if(false == isReceived){
 					isReceived = true;
 
-					GameObject dialogAward = (GameObject)Instantiate(Resources.Load<GameObject>("ui/dialog/Dialog_UI_Award"));
+					GameObject dialogAward = Instantiate(Resources.Load<GameObject>("ui/dialog/Dialog_UI_Award"));
 					dialogAward.transform.position = new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0);
 					Dialog_Award scrDialogAward = dialogAward.GetComponent<Dialog_Award>();
 					GameStatic.m_MissionPrefs[m_Index].complete = 1;
