@@ -271,8 +271,7 @@ public class MapChoose : MonoBehaviour
 
         if (Drag)
         {
-            Vector3 offX = new Vector3(Mathf.Clamp((Origin - Diference).x, minX, maxX), 0, -10);
-            Camera.main.transform.position = offX;
+            Camera.main.transform.position = new Vector3(Mathf.Clamp((Origin - Diference).x, minX, maxX), 0, -10);
         }
     }
 
