@@ -64,7 +64,7 @@ public class HouseController : MonoBehaviour
 			return;
 		}
 		float num = 0f;
-		num = ((!(UIController.Instance.strEthos == "general")) ? ((float)m_UpgradeCost[UIController.Instance.strEthos][m_Level + 1]) : 200f);
+		num = ((!(UIController.Instance.strEthos == "general")) ? (m_UpgradeCost[UIController.Instance.strEthos][m_Level + 1]) : 200f);
 		if (UIController.Instance.Gold >= num)
 		{
 			if (Camera.main.transform.position.x > 1.5f)
