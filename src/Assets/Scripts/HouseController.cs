@@ -63,9 +63,9 @@ public class HouseController : MonoBehaviour
 		{
 			return;
 		}
-		float num = 0f;
-		num = ((!(UIController.Instance.strEthos == "general")) ? (m_UpgradeCost[UIController.Instance.strEthos][m_Level + 1]) : 200f);
-		if (UIController.Instance.Gold >= num)
+		float upgradeCost = 0f;
+		upgradeCost = ((!(UIController.Instance.strEthos == "general")) ? (m_UpgradeCost[UIController.Instance.strEthos][m_Level + 1]) : 200f);
+		if (UIController.Instance.Gold >= upgradeCost)
 		{
 			if (Camera.main.transform.position.x > 1.5f)
 			{
