@@ -84,8 +84,8 @@ public class DataConnector
             Dictionary<string, List<Dictionary<int, string>>> _idSoldierSpan = new Dictionary<string, List<Dictionary<int, string>>>();
             for (int j = 0; j < _jsonLevel["group_soldiers"][i]["id_span"].AsArray.Count; j++)
             {
-                IEnumerable<string> _idHeros = _jsonLevel["group_soldiers"][i]["id_span"][j].Keys;
-                foreach (string key in _idHeros)
+                IEnumerable<string> _idSoldiers = _jsonLevel["group_soldiers"][i]["id_span"][j].Keys;
+                foreach (string key in _idSoldiers)
                 {
                     List<Dictionary<int, string>> _list = new List<Dictionary<int, string>>();
                     JSONNode node = _jsonLevel["group_soldiers"][i]["id_span"][j][key];
