@@ -16,8 +16,8 @@ public class GoldReward : MonoBehaviour {
 	private GameObject _shadow;
 	private GameObject _txt;
 	
-	private Tweener t1;
-	private Tweener t2;
+	private Tweener hoverTween;
+	private Tweener shadowTween;
 
 
 	
@@ -29,9 +29,9 @@ public class GoldReward : MonoBehaviour {
 		_shadow = shadow.gameObject;
 		_txt = txtValue.gameObject;
 		
-		t1 = _gold.transform.DOLocalMoveY(_gold.transform.localPosition.y + 0.08f, 1.5f).SetEase(Ease.Linear).SetLoops(-1,LoopType.Yoyo);
+		hoverTween = _gold.transform.DOLocalMoveY(_gold.transform.localPosition.y + 0.08f, 1.5f).SetEase(Ease.Linear).SetLoops(-1,LoopType.Yoyo);
 		
-		t2 = _shadow.transform.DOScale(0.7f, 1.5f).SetEase(Ease.Linear).SetLoops(-1,LoopType.Yoyo);
+		shadowTween = _shadow.transform.DOScale(0.7f, 1.5f).SetEase(Ease.Linear).SetLoops(-1,LoopType.Yoyo);
 	}
 
 	public void SetValue(int value){
@@ -43,8 +43,8 @@ public class GoldReward : MonoBehaviour {
 	public void OnClickReward(){
 		if (clicked) return;
 		clicked = true;
-		t1.Kill(false);
-		t2.Kill(false);
+		hoverTween.Kill(false);
+		shadowTween.Kill(false);
 
 		UIController.Instance.Gold += value;
 		
